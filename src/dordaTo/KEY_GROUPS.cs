@@ -1,0 +1,16 @@
+namespace dordaTo
+{
+    /// <summary>
+    /// Each value is a single bit, so groups combine with bitwise OR. For example, DIGITS | NEG =
+    /// 5.
+    /// </summary>
+    public enum KEY_GROUPS
+    {
+        NONE = 0,   // to fill the out-of-range zero index
+        DIGITS = 1, // 1
+        PERIOD = 2, // 2     
+        NEG = 4,    // 4
+        NAV = 8,    // 8
+        EDIT = 16,  // 16
+    };
+}

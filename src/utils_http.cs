@@ -1,0 +1,226 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+using System.Threading;
+using System.Threading.Tasks;
+
+using System.Net.Http;
+
+
+public class HU_DIR
+{
+  public string Name;
+  public string Type;
+  public string Url;
+};
+
+
+
+
+public partial class HttpUtils : IDisposable
+{
+  string name;
+
+  /// <summary>
+  /// Supplied by the caller and not disposed here, so the caller keeps ownership of the client.
+  /// </summary>
+  HttpClient http_client;
+
+  Utils utils;
+  Utils_Progress utils_progress;
+
+  STATUS status;
+  StatusLog status_log;
+
+
+
+  //----------------------------------------------------------------------------
+  // Ensures that URL never gets cached by adding a time stamp value to it.
+  void Uri_AddCacheBusting(
+    ref Uri uri)
+  {
+    Uri temp;
+
+    // The stamp goes down to ten-thousandths of a second, so calls in quick succession still
+    // produce different URLs.
+    string dt = Utils.DateTime_GetCurrent("dd_MM_yyyy_HH_mm_ss_ffff");
+
+    temp = uri;
+    // Resolving a query-only relative reference keeps the path and replaces any existing query.
+    // Example: .../page?x=1 becomes .../page?_=<stamp>.
+    uri = new Uri(temp, $"?_={dt}");
+
+    GC.KeepAlive(this);
+  }
+
+
+
+  //---------------------------------------------------------------------------
+  // Wrapper for utils_progress pointer, makes null check, etc
+  void ProgressIncrement()
+  {
+    Utils_Progress temp;
+
+    temp = utils_progress;
+    if (temp != null)
+    {
+      temp.Increment();
+    }
+
+    GC.KeepAlive(this);
+  }
+
+
+
+  //----------------------------------------------------------------------------
+  // Constructor -
+  //
+  public HttpUtils(
+    string _parent_name,
+    HttpClient http_client,
+    StatusLog _status_log,
+    Utils_Progress _utils_progress)
+  {
+    // Copy in pointers
+    name = _parent_name + " - HttpUtils";
+    utils = new Utils();
+    utils_progress = _utils_progress;
+
+
+    // Get a logger setup
+    if (_status_log != null)
+    {
+      // Dispose releases whichever log is held here, whether it was passed in or created below.
+      status_log = _status_log;
+    }
+    else
+    {
+      // Create and configure a private log instance
+      status_log = new StatusLog(name, 200);
+    }
+
+    this.http_client = http_client;
+  }
+
+
+
+
+  //----------------------------------------------------------------------------
+  // Dispose handler
+  // Class is complete, free everything in here
+  protected virtual void Dispose(bool disposing)
+  {
+    if (!disposing)
+    {
+      return;
+    }
+
+    // Free Managed Objects Here
+
+    if (status_log != null)
+      status_log.Dispose();
+
+    if (utils != null)
+      utils.Dispose();
+
+    GC.KeepAlive(this);
+  }
+
+
+
+  //----------------------------------------------------------------------------
+  // Dispose  (INTERFACE IMPLEMENTATION)
+  public void Dispose()
+  {
+    Dispose(true);
+    // This object will be cleaned up by the Dispose method.
+    // Therefore, you should call GC.SupressFinalize to
+    // take this object off the finalization queue
+    // and prevent finalization code for this object
+    // from executing a second time.
+    GC.SuppressFinalize(this);
+    GC.KeepAlive(this);
+  }
+
+
+
+
+  //----------------------------------------------------------------------------
+  // Get Web data from http
+  public bool WebPage_Scrape(
+     Uri uri,
+     int timeout_ms,
+     HU_ADD_CACHE_BUSTING acb,
+     ref string result)
+  {
+    StatusLog temp_log;
+    Task<string> task;
+
+    // uri must be non-null and absolute, because AbsoluteUri throws on a relative Uri.
+    string _uri = uri.AbsoluteUri.ToString();
+    string temp = "WebPage_Scrape() " + _uri;
+    temp_log = status_log;
+    temp_log.Add(temp);
+
+
+    // A failed PingTest returns false before any request is made, and result is left unchanged.
+    bool result_ok = PingTest(uri, 1000);
+    if (!result_ok)
+      return false;
+
+    if (acb == HU_ADD_CACHE_BUSTING.YES)
+    {
+      Uri_AddCacheBusting(ref uri);
+    }
+
+    // https://stackoverflow.com/questions/29076070/how-to-get-proper-exception-message-from-taskj-faulted-task/53635390
+    // Non Blocking version
+    task = http_client.GetStringAsync(uri);
+
+    // Blocking version
+    try
+    {
+      // Example: a timeout of 5000 waits up to 7000 ms. Wait returns without throwing when time
+      // runs out, and the request keeps running. A faulted task throws AggregateException here,
+      // which is swallowed so the status check below decides. The HttpClient's own Timeout still
+      // applies independently.
+      task.Wait(timeout_ms + 2000);                   // Wait for task to complete, up to the timeout plus 2 seconds
+    }
+    catch (AggregateException)
+    {
+      // Faulted task - handled below
+    }
+
+
+    // Only a completed task yields data. Faulted, canceled and still-running tasks all return
+    // false, log "Timeout", and leave result unchanged.
+    if (task.Status == TaskStatus.RanToCompletion)
+    {
+      // Good
+      result = task.Result;
+
+      GC.KeepAlive(this);
+      return true;
+    }
+
+    // problem in web do stuff
+    status_log.Add("ERROR - Timeout");
+
+    GC.KeepAlive(this);
+    return false;
+  }
+
+
+
+  //----------------------------------------------------------------------------
+  public void Gui_Show_Log()
+  {
+    status_log.Gui_Show();
+
+    GC.KeepAlive(this);
+  }
+
+
+
+}
