@@ -6,16 +6,13 @@ using System.Net.Sockets;
 using System.Drawing;
 using Ionic.Zip;
 using System.IO.Ports;
-using static Delete_Log_File;
 using System.Reflection;
 using System.Management;
 using static System.Net.Mime.MediaTypeNames;
 using System.DirectoryServices;
 using System.Data;
 using EasyModbus;
-using System.Windows.Media.Animation;
 using System.Net.NetworkInformation;
-using System.Windows.Interop;
 
 /// <summary>
 /// Converts between raw register counts and display units. Raw values are not range-checked except

@@ -18,9 +18,6 @@ using System.Windows.Forms;
 /**************************************
 Namespaces (local) - !!! Add libraries in solution explorer by right click on 'References'
  **************************************/
-using libVELMERIX_ConfigFile;
-using libVELMERIX_MSVS;
-using libVELMERIX_System;
 
 /**************************************
 Class- Sd_Driver_Details

@@ -165,36 +165,6 @@ namespace dordaTo
         }   // End - Form_Closing
 
 
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                // The finally makes sure base.Dispose still runs if disposing the components
-                // throws.
-                try
-                {
-                    if (components != null)
-                    {
-                        components.Dispose();
-                    }
-                }
-                finally
-                {
-                    base.Dispose(disposing);
-                }
-            }
-            else
-            {
-                // On the finalizer path the managed components are left alone and only the base
-                // class cleans up.
-                base.Dispose(disposing);
-
-            }  // End - dispose is true else
-        }    // End - Dispose
 
 	}        // End - form class
 }            // End - dordaTo namespace
