@@ -219,6 +219,59 @@ public partial class CSV : IDisposable
 
 
 
+    /// <summary>
+    /// The same as Data_LoadFromFile(path, filename), with both taken from one full name.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public bool Data_LoadFromFile(string _path_and_filename)
+    {
+    return Data_LoadFromFile(Path.GetDirectoryName(_path_and_filename), Path.GetFileName(_path_and_filename));
+    }
+
+
+
+    /// <summary>
+    /// A copy of one column of the section, with "" where a row was shorter. Returns null when the
+    /// section or the column is absent.
+    /// </summary>
+    public string[] Column_Get(string section_name, int col, EXCLUDE_FIRST_ROW exclude_first_row)
+    {
+    foreach (Section section in sections)
+    {
+    if (SectionName_IsMatch(section.name, section_name) == true)
+    {
+    if (col < 0 || col >= section.columns_strings.Length) { return null; }
+
+    ArrayList column        = new ArrayList(section.columns_strings[col]);
+    if (exclude_first_row == EXCLUDE_FIRST_ROW.YES) { column.RemoveAt(0); }
+
+    return (string[])column.ToArray(typeof(string)); }}
+
+    return null;
+    }
+
+
+
+    /// <summary>
+    /// Maps each row's key_col cell to its value_col cell; a repeated key keeps the later row. An
+    /// absent section or column gives an empty dictionary.
+    /// </summary>
+    public Dictionary<string, string> Columns_Get_AsDictionary(string section_name, int key_col, int value_col, EXCLUDE_FIRST_ROW exclude_first_row)
+    {
+    Dictionary<string, string> rv = new Dictionary<string, string>();
+
+    string[] keys           = Column_Get(section_name, key_col, exclude_first_row);
+    string[] values         = Column_Get(section_name, value_col, exclude_first_row);
+    if (keys == null || values == null) { return rv; }
+
+    int i; for (i = 0; i < keys.Length; i++)
+    { rv[keys[i]]           = values[i]; }
+
+    return rv;
+    }
+
+
+
     public ArrayList LinesWhichStartWith(string starts_with)
     {
     return new ArrayList();

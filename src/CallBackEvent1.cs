@@ -24,6 +24,14 @@ public class CallBackEvent1
         GC.KeepAlive(this);
     }
 
+    // The "+=" form of add_EventHandler, on the same handler list. C# reserves add_EventHandler for
+    // an event of this name, so it is a property, and "-=" through it is not limited to derived classes.
+    public CallBackEvent1.delegate1 EventHandler
+    {
+        get { return _CallBackEvent1; }
+        set { _CallBackEvent1 = value; GC.KeepAlive(this); }
+    }
+
     public void raise_EventHandler(object obj)
     {
         // The local copy keeps a concurrent change to the field between the null check and the

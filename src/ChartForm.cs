@@ -68,7 +68,7 @@ public partial class ChartForm : IDisposable {
     void ChartArea_StartupDefaults()
     {
         Series_AddDummySeries();
-        X_Axis_Config("X-Axis", 0f, 100f, 10f, 5f, CF_X_AXIS_DATA_TYPE.NUMBER, IntervalType.Number, CF_CHART_DIRECTION.LEFT_TO_RIGHT);
+        X_Axis_Config("X-Axis", 0f, 100f, 10f, 5f, CF_X_AXIS_DATA_TYPE.NUMBER, DateTimeIntervalType.Number, CF_CHART_DIRECTION.LEFT_TO_RIGHT);
     }
 
 
@@ -375,6 +375,22 @@ public partial class ChartForm : IDisposable {
 
     
     #region Config File Callback Events
+
+    /// <summary>
+    /// The config form hands over its whole config, on load and on Save, and every part of it is
+    /// applied: reference lines, Y-scale choices, then the average graph.
+    /// </summary>
+    void CallBackFromChild(object obj)
+    {
+        CCF_Config cfg = (CCF_Config) obj;
+
+        YRefLines_Cfg_Changed(cfg);
+        YScale_Cfg_Changed(cfg);
+        AveGraph_Cfg_Changed(cfg);
+
+        chart.Invalidate();
+    }
+
 
     void YRefLines_Cfg_Changed(CCF_Config cfg)
     {
@@ -1022,6 +1038,85 @@ public partial class ChartForm : IDisposable {
 
 
     //====== Initialization ==================================================
+    void Gui_Create()
+    {
+        // Form
+        Custom_Form custom_form = new Custom_Form(new Size(600, 400), new Size(3840, 2160));
+        form = custom_form;
+        form.Name = name;
+        form.Text = name;
+        form.FormClosing += new FormClosingEventHandler(Form_Closing);
+
+        // Form TableLayout
+        main_tlp = new Custom_TableLayoutPanel(form, 4, 3);
+        // Row 0 is the header, row 1 the chart, row 2 the X-axis title and row 3 the footer.
+        main_tlp.Custom_Row_AdjustSizes(new Custom_Tlp_Size_Item(0, SizeType.Absolute, 30),
+                                        new Custom_Tlp_Size_Item(1, SizeType.Percent, 100),
+                                        new Custom_Tlp_Size_Item(2, SizeType.Absolute, 22),
+                                        new Custom_Tlp_Size_Item(3, SizeType.Absolute, 32));
+        // Columns 0 and 2 hold the left and right Y-axis titles. They stay 0 wide until
+        // Y_Axis_Config gives a title to that side.
+        main_tlp.Custom_Col_AdjustSizes(new Custom_Tlp_Size_Item(0, SizeType.Absolute, 0),
+                                        new Custom_Tlp_Size_Item(1, SizeType.Percent, 100),
+                                        new Custom_Tlp_Size_Item(2, SizeType.Absolute, 0));
+
+        // --- header: Y-scale choice and the series in focus ---
+        header_panel            = new Custom_Panel(main_tlp, 0, 0, 1, 3);
+        y_scale_label           = new Custom_Label("Y-Scale", header_panel, 6, 7);
+        y_scale_combobox        = new Custom_ComboBox("y_scale_combobox", header_panel, 280, 64, 3);
+        series_focus_label      = new Custom_Label("Series Focus", header_panel, 360, 7);
+        series_focus_combobox   = new Custom_ComboBox("series_focus_combobox", header_panel, 200, 450, 3);
+        y_scale_combobox        .SelectedIndexChanged += new EventHandler(On_AnyComboBox_SelectedIndexChanged);
+        series_focus_combobox   .SelectedIndexChanged += new EventHandler(On_AnyComboBox_SelectedIndexChanged);
+
+        // --- chart, with the axis titles round it ---
+        chart = new Chart();
+        chart.Name = "chart";
+        chart.Dock = DockStyle.Fill;
+        chart.Margin = new Padding(0);
+        main_tlp.Controls.Add(chart, 1, 1);
+
+        chart_area = new ChartArea();
+        chart_area.Name = "MainChartArea";
+        chart.ChartAreas.Add(chart_area);
+
+        legend = new Legend();
+        legend.Name = "MainLegend";
+        legend.DockedToChartArea = "MainChartArea";
+        legend.Docking = Docking.Top;
+        legend.Alignment = StringAlignment.Center;
+        legend.IsDockedInsideChartArea = false;
+        legend.LegendStyle = LegendStyle.Row;
+        chart.Legends.Add(legend);
+
+        y_axis_left_label       = new Custom_Label("", main_tlp, 1, 0, 1, 1, ContentAlignment.MiddleCenter);
+        y_axis_right_label      = new Custom_Label("", main_tlp, 1, 2, 1, 1, ContentAlignment.MiddleCenter);
+        y_axis_left_label       .Custom_LabelIsVertical();
+        y_axis_right_label      .Custom_LabelIsVertical();
+        y_axis_left_label       .Visible = false;
+        y_axis_right_label      .Visible = false;
+        x_axis_label            = new Custom_Label("", main_tlp, 2, 1, 1, 1, ContentAlignment.MiddleCenter);
+
+        // --- footer: config, status log and the debug value entry ---
+        footer_panel            = new Custom_Panel(main_tlp, 3, 0, 1, 3);
+        cfg_show_button         = new Custom_Button("Config", footer_panel, 80, new Point(6, 4));
+        log_show_button         = new Custom_Button("Status Log", footer_panel, 90, new Point(92, 4));
+        debug_textbox           = new Custom_TextBox(footer_panel, 80, new Point(200, 5), MULTILINE.NO);
+        debug_button            = new Custom_Button("Debug", footer_panel, 70, new Point(286, 4));
+        cfg_show_button         .Click += new EventHandler(On_AnyButtonClick);
+        log_show_button         .Click += new EventHandler(On_AnyButtonClick);
+        debug_button            .Click += new EventHandler(On_AnyButtonClick);
+
+        // Resume Layouts
+        header_panel.Custom_ResumeLayout();
+        footer_panel.Custom_ResumeLayout();
+        main_tlp.Custom_ResumeLayout();
+        custom_form.Custom_ResumeLayout();
+
+        ChartArea_StartupDefaults();
+    }
+
+
     public ChartForm(string _name)
     {
         name = _name;
@@ -1107,6 +1202,41 @@ public partial class ChartForm : IDisposable {
 
     
     //
+    // --- X Axis ---
+    //
+    public void X_Axis_Config(string x_title, float min, float max, float major_interval, float minor_interval, CF_X_AXIS_DATA_TYPE x_data_type, DateTimeIntervalType interval_type, CF_CHART_DIRECTION direction)
+    {
+        x_axis_data_type = x_data_type;
+        x_axis_label.Text = x_title;
+
+        Axis axis = chart_area.AxisX;
+        axis.Minimum = min;
+        axis.Maximum = max;
+        axis.IntervalType = interval_type;
+        // Scrolling series insert their newest point at index 0, so RIGHT_TO_LEFT reverses the
+        // axis: the newest point is on the right and older ones move left.
+        axis.IsReversed = (direction == CF_CHART_DIRECTION.RIGHT_TO_LEFT);
+
+        // --- major-grid, major-ticks and labels ---
+        axis.Interval = major_interval;
+        axis.MajorGrid.Enabled = true;
+        axis.MajorGrid.Interval = major_interval;
+        axis.MajorGrid.LineColor = Utils.Colour_FromRgb(220, 220, 220);
+        axis.MajorTickMark.Enabled = true;
+        axis.MajorTickMark.Interval = major_interval;
+
+        // --- minor-grid and minor-ticks (the minor step is also the panning step) ---
+        axis.MinorGrid.Enabled = true;
+        axis.MinorGrid.Interval = minor_interval;
+        axis.MinorGrid.LineColor = Utils.Colour_FromRgb(240, 240, 240);
+        axis.MinorTickMark.Enabled = true;
+        axis.MinorTickMark.Interval = minor_interval;
+
+        chart.Invalidate();
+    }
+
+
+    //
     // --- Y Axis ---
     //    
     public void Y_Axis_Config_Clear()
@@ -1188,6 +1318,57 @@ public partial class ChartForm : IDisposable {
         {                        
             chart.Series[series_name].Points.Clear();            
         }
+    }
+
+
+    /// <summary>
+    /// The newest value of a scrolling series goes in first (see Series_Scroller_Insert_YValue).
+    /// Then its average follows when the average graph is on, the live label shows only for the
+    /// focused series, and an Auto Y-scale choice is re-checked.
+    /// </summary>
+    public void Series_Scroller_Add_YValue(string series_name, float y_value)
+    {
+        Series series = chart.Series.FindByName(series_name);
+        if(series == null)
+        {
+            status_log.Add("ERROR - Series_Scroller_Add_YValue() - no series " + series_name);
+            return;
+        }
+
+        Series_Scroller_Insert_YValue(series, y_value);
+
+        if(chart_cfg_form.Config_Get().ave_graph.enabled == true)
+        {
+            Series_Scroller_Update_Average(series);
+        }
+
+        ParentSeries_Tag parent_tag = (ParentSeries_Tag) series.Tag;
+        if(series == series_focus_combobox.Tag) //annotation attached to focused series...
+        {
+            parent_tag.live_label.Annotation_Scroller_Update();
+        }
+        else
+        {
+            parent_tag.live_label.Annotation_Hide();
+        }
+
+        List<CCF_YScale_Item> yscale_list = (List<CCF_YScale_Item>) y_scale_combobox.Tag;
+        int index_selected = y_scale_combobox.SelectedIndex;
+        if(yscale_list != null && index_selected != -1 && yscale_list[index_selected].type == CHART_SCALE_TYPE.AUTO)
+        {
+            Series_Scroller_Update_YScale_Auto(yscale_list[index_selected]);
+        }
+
+        chart.Invalidate();
+    }
+
+
+    /// <summary>
+    /// A static series keeps its points at their own X values, in the order added.
+    /// </summary>
+    public void Series_Static_Add_XYValue(string series_name, double x_value, double y_value)
+    {
+        chart.Series[series_name].Points.AddXY(x_value, y_value);
     }
 
 

@@ -130,6 +130,14 @@ public class ConfigFile : IDisposable
         return result;
     }
 
+    public bool ReadKeyBool(string key, bool in_default)
+    {
+        // Stored as "True"/"False" by WriteKeyBool; Convert.ToBoolean throws FormatException on other text.
+        bool result = Convert.ToBoolean(ReadKeyStr(key, Convert.ToString(in_default)));
+        GC.KeepAlive(this);
+        return result;
+    }
+
     public string[] ReadTextLines(string text_block_name)
     {
         // Text blocks sit beside the config file as "<name> - <block>.txt", e.g. "tool -

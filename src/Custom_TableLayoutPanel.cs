@@ -85,7 +85,7 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
     /// Each item restyles one row, whose index must be below RowCount. A later item for the same
     /// row wins.
     /// </summary>
-    public void Custom_Row_AdjustSizes(Custom_Tlp_Size_Item[] size_list)
+    public void Custom_Row_AdjustSizes(params Custom_Tlp_Size_Item[] size_list)
     {
         int i;
         Custom_Tlp_Size_Item Custom_Tlp_Size_Item;
@@ -103,7 +103,7 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
         }
     }
 
-    public void Custom_Col_AdjustSizes(Custom_Tlp_Size_Item[] size_list)
+    public void Custom_Col_AdjustSizes(params Custom_Tlp_Size_Item[] size_list)
     {
         int i;
         Custom_Tlp_Size_Item Custom_Tlp_Size_Item;

@@ -82,4 +82,14 @@ public partial class Custom_TextBox : TextBox
     }
 
 
+
+    private void Standard_Init(MULTILINE multiline, DockStyle dock_style)
+    {
+        this.Dock = dock_style;
+        this.Multiline = (multiline == MULTILINE.YES);
+        // A multi-line box scrolls vertically once its text is taller than the box.
+        if (this.Multiline) this.ScrollBars = ScrollBars.Vertical;
+    }
+
+
 }

@@ -304,6 +304,28 @@ public partial class DGV : IDisposable
         GC.KeepAlive(this);
     }
 
+    /// <summary>
+    /// Selects the first item whose text equals value under comparison. Returns false, leaving the
+    /// cell unchanged, when the cell is null or no item matches.
+    /// </summary>
+    public bool Cell_Combobox_SelectItem_ByValue(System.Windows.Forms.DataGridViewComboBoxCell cbCell, string value, StringComparison comparison)
+    {
+        if (cbCell != null && value != null)
+        {
+            foreach (Object item in cbCell.Items)
+            {
+                if (item != null && string.Equals(item.ToString(), value, comparison))
+                {
+                    cbCell.Value = item;
+                    GC.KeepAlive(this);
+                    return true;
+                }
+            }
+        }
+        GC.KeepAlive(this);
+        return false;
+    }
+
     public void Row_Set_Current(System.Windows.Forms.DataGridView dgv, int row)
     {
         // Uses column 0, so the grid needs at least one column.
@@ -376,6 +398,23 @@ public partial class DGV : IDisposable
     public void Row_AddorInsert(System.Windows.Forms.DataGridView dgv, int at_row_index)
     {
         this.Row_AddorInsert(dgv, at_row_index, (Object[])null);
+    }
+
+    /// <summary>
+    /// An index inside the grid inserts the row there; a negative index or one past the last row
+    /// adds it at the end. values fill the cells from column 0; null leaves the row empty.
+    /// </summary>
+    public void Row_AddorInsert(System.Windows.Forms.DataGridView dgv, int at_row_index, Object[] values)
+    {
+        if (at_row_index < 0 || at_row_index >= dgv.RowCount)
+        {
+            if (values == null) { dgv.Rows.Add(); } else { dgv.Rows.Add(values); }
+        }
+        else
+        {
+            if (values == null) { dgv.Rows.Insert(at_row_index, 1); } else { dgv.Rows.Insert(at_row_index, values); }
+        }
+        GC.KeepAlive(this);
     }
 
     public void Sort(System.Windows.Forms.DataGridView dgv, System.Windows.Forms.DataGridViewColumn column, System.ComponentModel.ListSortDirection sort_direction)
@@ -451,6 +490,21 @@ public partial class DGV : IDisposable
             height = checked(dgv.Rows[i].Height + height);
             i = checked(i + 1);
             num2 = num2 = i;
+        }
+        GC.KeepAlive(this);
+        return height;
+    }
+
+    /// <summary>
+    /// Height of the visible rows first_row to last_row inclusive, header excluded. last_row below
+    /// first_row (an empty grid) gives 0.
+    /// </summary>
+    public int Rows_CalculateTotalHeight(System.Windows.Forms.DataGridView dgv, int first_row, int last_row)
+    {
+        int height = 0;
+        for (int i = first_row; i <= last_row && i < dgv.RowCount; i++)
+        {
+            if (dgv.Rows[i].Visible) { height += dgv.Rows[i].Height; }
         }
         GC.KeepAlive(this);
         return height;

@@ -150,6 +150,58 @@ partial class EasyModbusClient : IDisposable
     }
 
 
+    /// <summary>
+    /// Opens the link with the settings of the config form and reads test_reg_addr once to check
+    /// that the slave answers. Slave address 0 means the one in the config form. An open link is
+    /// closed and opened again, so changed settings take effect. Returns false and logs the
+    /// message on any failure.
+    /// </summary>
+    public bool Connect(int slave_addr, int test_reg_addr)
+    {
+        if (slave_addr == 0)
+        {
+            slave_addr = SlaveAddr_Cfg_Get();
+        }
+
+        try
+        {
+            switch (emc_type)
+            {
+                case EMC_TYPE.MODBUS_TCP:
+                    Ethernet_Config eth_cfg = eth_cfg_form.Config_Get();
+                    modbus_client.IPAddress = eth_cfg.ip_addr;
+                    modbus_client.Port = eth_cfg.port_num;
+                    modbus_client.ConnectionTimeout = eth_cfg.timeout_ms;
+                    status_log.Add("ModbusClient-" + emc_type_str + " Connect " + eth_cfg.ip_addr + ":" + eth_cfg.port_num + ", Slave " + slave_addr);
+                    break;
+
+                case EMC_TYPE.MODBUS_RTU:
+                    SerialDrv_Config sd_cfg = sd_cfg_form.Config_Get();
+                    modbus_client.SerialPort = sd_cfg.comport;
+                    modbus_client.Baudrate = sd_cfg.baudrate;
+                    modbus_client.Parity = sd_cfg.parity;
+                    modbus_client.StopBits = sd_cfg.stop_bits;
+                    modbus_client.ConnectionTimeout = sd_cfg.timeout_ms;
+                    status_log.Add("ModbusClient-" + emc_type_str + " Connect " + sd_cfg.comport + ", " + sd_cfg.baudrate + " " + sd_cfg.bit_protocol + ", Slave " + slave_addr);
+                    break;
+            }
+            modbus_client.UnitIdentifier = (byte)slave_addr;
+
+            modbus_client.Connect();
+
+            // The test read proves the slave is there, not only the port
+            modbus_client.ReadHoldingRegisters(test_reg_addr, 1);
+        }
+        catch (Exception ex)
+        {
+            status_log.Add("ModbusClient-" + emc_type_str + " " + ex.Message);
+            Disconnect();
+            return false;
+        }
+        return true;
+    }
+
+
     public void Disconnect()
     {
         try
@@ -191,7 +243,7 @@ partial class EasyModbusClient : IDisposable
                     qty = 0;
                 }
 
-                Array.Copy(modbus_client.ReadHoldingRegisters(start_addr, k), 0, registers, j, k);
+                Array.Copy(modbus_client.ReadHoldingRegisters(start_addr + j, k), 0, registers, j, k);
                 j += k;
             }
             while (qty > 0);
@@ -289,6 +341,20 @@ partial class EasyModbusClient : IDisposable
     }
 
     // Class Destructor stuffs
+    /// <summary>
+    /// Frees the port, then only what this instance created itself; a borrowed form or log
+    /// belongs to the caller.
+    /// </summary>
+    private void Dispose_Local()
+    {
+        Disconnect();
+
+        if (sd_cfg_form_is_local && sd_cfg_form != null) sd_cfg_form.Dispose();
+        if (eth_cfg_form_is_local && eth_cfg_form != null) eth_cfg_form.Dispose();
+        if (status_log_is_local && status_log != null) status_log.Dispose();
+        if (utils != null) utils.Dispose();
+    }
+
     protected virtual void Dispose(bool disposing)
     {
         if (disposing)

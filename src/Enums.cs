@@ -38,12 +38,14 @@ public enum CF_SERIES_MODE
 {
     STATIC = 0,
     SCROLL = 1,
+    DYNAMIC = SCROLL,
 }
 
 public enum CF_SIZE_TYPE
 {
     FIXED = 0,
     VARIABLE = 1,
+    MAX_MIN_SIZE = FIXED,       // minimum and maximum pinned to the size
 }
 
 public enum CF_X_AXIS_DATA_TYPE
@@ -57,6 +59,7 @@ public enum CF_Y_ALLOW_AUTOSCALE
 {
     YES = 0,
     NO = 1,
+    ENABLED = YES,
 }
 
 public enum CHART_SCALE_TYPE
@@ -345,6 +348,7 @@ public enum ESI_STATUS
     INVALID_PARAMETER = -3,
     INVALID_STATE = -4,
     PENDING = 99,
+    SUCCESS = OK,
 }
 
 internal enum ESI_TASK
@@ -385,6 +389,8 @@ public enum ETHERNET_CFG_LOCKS
     PORT_NUM = 2,
     SLAVE_ADDR = 4,
     TIMEOUT = 8,
+    IP_ADDRESS = IP_ADDR,
+    PORT = PORT_NUM,
 }
 
 public enum ETH_CFG_CALLBACK_CMD
@@ -423,6 +429,12 @@ public enum FileKeepPath
     NO = 1,
 }
 
+public enum MULTILINE
+{
+    YES = 0,
+    NO = 1,
+}
+
 /// <summary>
 /// ALWAYS_OVERWRITE is 0, so an unset policy overwrites.
 /// </summary>
@@ -442,6 +454,8 @@ public enum GENERAL_CALLBACK_CMD
 {
     PROGRESS_INDICATION_PAUSE = 0,
     PROGRESS_INDICATION_CONTINUE = 1,
+    PERIODIC_TIMER_OFF = PROGRESS_INDICATION_PAUSE,
+    PERIODIC_TIMER_ON = PROGRESS_INDICATION_CONTINUE,
 }
 
 public enum GM4_DATAREG_REF
@@ -462,6 +476,12 @@ public enum GM4_JOB
     /// FORM_CLOSING is -1, outside the 0 to 5 run of working jobs.
     /// </summary>
     FORM_CLOSING = -1,
+    // names the job code reads for the same jobs
+    READ_ALL = READ_ALL_ITEMS,
+    FAST_READ = READ_FOCUSED_ITEMS_CONTINUOUS,
+    WRITE_ALL = WRITE_ALL_MODIFIED_ITEMS,
+    // no job at all: the form never sets it, so every job state (IDLE included) differs from it
+    NONE = -2,
 }
 
 public enum GM4_PARM_REF
@@ -601,6 +621,7 @@ public enum HU_IGNORE_FAILURE
 public enum IGB_CALLBACK_CMD
 {
     CONFIG_OR_STATUS_CHANGED = 0,
+    UPDATE_INFO_LABEL = CONFIG_OR_STATUS_CHANGED,
 }
 
 internal enum IHP_TF_DIALOG_TYPE
@@ -766,7 +787,7 @@ internal enum IMPORT_DGV_COL
 }
 
 /// <summary>
-/// Numbered 0 to 41 without gaps, with None at 0 as the unset value.
+/// Numbered 0 to 48 without gaps, with None at 0 as the unset value.
 /// </summary>
 public enum ImacData_Type
 {
@@ -812,6 +833,18 @@ public enum ImacData_Type
     PIM_data_reg_fmt_B = 39,
     PIM_SP_setpoint = 40,
     CalFactor_x800000 = 41,
+    // names the conversions use for the types above
+    Enum_str = Combobox,                    // index into a combobox column's items
+    Gasguard2_Sub_Type_Rule = Gg2_from_type, // scaled by the GG2 sub-type's full range
+    SINT = CalFactor_x800000,               // float scaled by 2^23
+    // further types
+    W = 42,                                 // 16-bit word, typed in hex
+    ui_1 = 43,                              // one byte, typed in hex
+    Bin_b08by2 = 44,                        // 16 bits typed in binary, shown as two groups of 8
+    uInt_x0d4_Set = 45,                     // whole numbers stored x32
+    SingleScale = 46,                       // scaled by the item's own scale factor
+    Percent_x20 = 47,                       // 0..100 % stored as 0..20000
+    uInt_16 = 48,                           // unsigned, written in hex as "$xxx"
 }
 
 public enum ImacModule_Version_Action

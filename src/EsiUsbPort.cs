@@ -75,6 +75,198 @@ public partial class EsiUsbPort : IDisposable
   String name;
   #region "MainThread Functions"
 
+  // Pause between two pressure readings, and between two looks at an idle task.
+  const Int32 READ_PERIOD_MS = 250;
+  const Int32 IDLE_PERIOD_MS = 100;
+
+  /// <summary>
+  /// Runs for the life of the port, until Dispose asks it to stop. Each pass acts on active_task,
+  /// which the constructor, the Search button and Read_Start / Read_Stop set, moves it on, and
+  /// reports every state the window shows to MainThread_ProgressChanged.
+  /// INIT searches for gauges. On the first failure the ESI software is run once (KICK_ESI_*) and
+  /// the search repeated. A search that finds a gauge goes straight on to read it, so the first
+  /// start of the reference gets readings once the search is done. READ_CONTINUE reads the sensor
+  /// chosen in the window every READ_PERIOD_MS into esi_data, in the configured unit and gauge type.
+  /// </summary>
+  private void MainThread_DoWork()
+  {
+    status_log.Add("MainThread_DoWork()");
+
+    while ( main_thread.Custom_WasAbortRequested() == false )
+    {
+      switch ( active_task )
+      {
+      case ESI_TASK.PRE_IDLE:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.PRE_IDLE);
+          active_task = ESI_TASK.IDLE;
+          break;
+        }
+      case ESI_TASK.INIT:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.INIT);
+          if ( Task_Init() == true )
+          {
+            active_task = ESI_TASK.INIT_COMPLETE;
+          }
+          else if ( is_kick_esi_needed == true )
+          {
+            active_task = ESI_TASK.KICK_ESI_START;
+          }
+          else
+          {
+            active_task = ESI_TASK.INIT_FAILED;
+          }
+          break;
+        }
+      case ESI_TASK.INIT_FAILED:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.INIT_FAILED);
+          active_task = ESI_TASK.PRE_IDLE;
+          break;
+        }
+      case ESI_TASK.INIT_COMPLETE:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.INIT_COMPLETE);
+          active_task = ( esi.devices.Count > 0 ) ? ESI_TASK.READ_START : ESI_TASK.PRE_IDLE;
+          break;
+        }
+      case ESI_TASK.KICK_ESI_START:
+        {
+          // Only once per port: a second failed search is reported as such.
+          is_kick_esi_needed = false;
+          main_thread.ReportProgress(0, ESI_TASK.KICK_ESI_START);
+          active_task = ( Task_KickEsi() == true ) ? ESI_TASK.KICK_ESI_COMPLETE : ESI_TASK.KICK_ESI_FAILED;
+          break;
+        }
+      case ESI_TASK.KICK_ESI_FAILED:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.KICK_ESI_FAILED);
+          active_task = ESI_TASK.INIT_FAILED;
+          break;
+        }
+      case ESI_TASK.KICK_ESI_COMPLETE:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.KICK_ESI_COMPLETE);
+          active_task = ESI_TASK.INIT;
+          break;
+        }
+      case ESI_TASK.READ_START:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.READ_START);
+          if ( Task_Read_Start() == true )
+          {
+            esi_data.Start();
+            active_task = ESI_TASK.READ_CONTINUE;
+          }
+          else
+          {
+            active_task = ESI_TASK.READ_FAILED;
+          }
+          break;
+        }
+      case ESI_TASK.READ_FAILED:
+        {
+          main_thread.ReportProgress(0, ESI_TASK.READ_FAILED);
+          active_task = ESI_TASK.PRE_IDLE;
+          break;
+        }
+      case ESI_TASK.READ_CONTINUE:
+        {
+          float pressure = 0;
+          ESI_STATUS read_status;
+          read_status = (ESI_STATUS)Module1.GetPressure(esi.used_sensor_idx, (Int32)cfg.unit, (Int32)cfg.gauge_type, ref pressure);
+          if ( read_status == ESI_STATUS.SUCCESS )
+          {
+            esi_data.Add_Pressure(pressure);
+          }
+          else
+          {
+            esi_data.read_error_cnt++;
+          }
+          Thread.Sleep(READ_PERIOD_MS);
+          break;
+        }
+      case ESI_TASK.READ_STOP:
+        {
+          Task_Read_Stop();
+          active_task = ESI_TASK.PRE_IDLE;
+          break;
+        }
+      default:
+        {
+          // IDLE, and KICK_ESI_BUSY which is only ever reported
+          Thread.Sleep(IDLE_PERIOD_MS);
+          break;
+        }
+      }
+    }
+    GC.KeepAlive(this);
+  }
+
+  /// <summary>
+  /// Searches for gauges and reads each one's details into esi, logging every step with its status.
+  /// False when the library or no gauge can be reached.
+  /// </summary>
+  private Boolean Task_Init()
+  {
+    ESI_STATUS esi_status;
+
+    esi.Clear();
+
+    String api_version = "";
+    esi_status = (ESI_STATUS)Module1.GetApiVersion(ref api_version);
+    esi.api_version = api_version;
+    status_log.Add(esi.ApiVersion_PlusStatus(esi_status));
+    if ( esi_status != ESI_STATUS.SUCCESS )
+    {
+      return false;
+    }
+
+    Int32 sensor_cnt = 0;
+    esi_status = (ESI_STATUS)Module1.GetSensorCount(ref sensor_cnt);
+    esi.device_qty = sensor_cnt;
+    status_log.Add(esi.SensorCount_PlusStatus(esi_status));
+    if ( esi_status != ESI_STATUS.SUCCESS || sensor_cnt <= 0 )
+    {
+      return false;
+    }
+
+    esi.Devices_Allocate(sensor_cnt);
+    Int32 loopcnt;
+    for ( loopcnt = 0; loopcnt < esi.devices.Count; loopcnt++ )
+    {
+      Esi_Device d = esi.devices[loopcnt];
+      Boolean all_ok = true;
+
+      esi_status = (ESI_STATUS)Module1.GetSensorInfo(loopcnt, ref d.sn, ref d.port_num);
+      status_log.Add(esi.SensorInfo_PlusStatus(loopcnt, esi_status));
+      all_ok &= ( esi_status == ESI_STATUS.SUCCESS );
+
+      esi_status = (ESI_STATUS)Module1.GetPressureRange(loopcnt, ref d.range);
+      status_log.Add(esi.PressureRange_PlusStatus(loopcnt, esi_status));
+      all_ok &= ( esi_status == ESI_STATUS.SUCCESS );
+
+      esi_status = (ESI_STATUS)Module1.GetCalDate(loopcnt, ref d.cal_date);
+      status_log.Add(esi.CalDate_PlusStatus(loopcnt, esi_status));
+      all_ok &= ( esi_status == ESI_STATUS.SUCCESS );
+
+      esi_status = (ESI_STATUS)Module1.SetGaugeDiff(loopcnt);
+      status_log.Add(esi.SetGaugeDiff_PlusStatus(loopcnt, esi_status));
+      all_ok &= ( esi_status == ESI_STATUS.SUCCESS );
+
+      esi_status = (ESI_STATUS)Module1.IsSensorAvailable(loopcnt, ref d.is_available);
+      status_log.Add(esi.IsSensorAvailable_PlusStatus(loopcnt, esi_status));
+      all_ok &= ( esi_status == ESI_STATUS.SUCCESS );
+
+      d.init_status = ( all_ok == true && d.is_available == true ) ? STATUS.PASS : STATUS.FAIL;
+    }
+
+    esi.init_is_complete = true;
+    GC.KeepAlive(this);
+    return true;
+  }
+
   private void MainThread_ProgressChanged()
   {
     // Every case touches window controls directly, so this must run on the thread that owns the

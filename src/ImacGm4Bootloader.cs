@@ -207,6 +207,53 @@ public partial class ImacGm4Bootloader : IDisposable
         return progress;
     }
 
+    //-----------------------------------------------------------------------------------------------
+    // Checks a firmware binary file and breaks out its versions and CRC
+    // - The file is the image the module receives. It starts with an 8 byte header, each item
+    //   16 bits, high byte first:
+    //   [0] Core version, [2] Custom version, [4] Engineering version,
+    //   [6] App CRC = XModem CRC16 of every byte after the header
+    // - parse_ok is only true when the stored CRC matches the calculated CRC
+    //-----------------------------------------------------------------------------------------------
+    public IGB_Gm4_Firmware_Binary_Parsed BinaryFile_CheckAndParse(string path_and_filename)
+    {
+        const int HEADER_NUM_BYTES = 8;
+        IGB_Gm4_Firmware_Binary_Parsed binary_parsed = new IGB_Gm4_Firmware_Binary_Parsed();
+        IGB_Gm4_Info gm4_info_file = binary_parsed.gm4_info_file;
+
+        status_log.Add("BinaryFile_CheckAndParse()");
+        try
+        {
+            binary_parsed.raw_data = File.ReadAllBytes(path_and_filename);
+        }
+        catch (Exception ex)
+        {
+            status_log.Add("ERROR - " + ex.Message);
+            return binary_parsed;
+        }
+
+        // A header with no application after it is not a firmware file
+        byte[] raw_data = binary_parsed.raw_data;
+        if (raw_data.Length <= HEADER_NUM_BYTES)
+        {
+            status_log.Add("ERROR - File too short");
+            return binary_parsed;
+        }
+
+        // Versions as decimal text and CRCs as "0x" hex text, the way App_Info_Get/Extra_Info_Get
+        // store the device's, so the two compare directly
+        gm4_info_file.app_core_ver = Utils.Convert_ucArray_To_Int16BE(raw_data, 0).ToString();
+        gm4_info_file.app_custom_ver = Utils.Convert_ucArray_To_Int16BE(raw_data, 2).ToString();
+        gm4_info_file.app_eng_ver = Utils.Convert_ucArray_To_Int16BE(raw_data, 4).ToString();
+        gm4_info_file.app_crc = "0x" + Utils.Convert_ucArray_To_Int16BE(raw_data, 6).ToString("X4");
+        gm4_info_file.app_crc_calc = "0x" + XModemMaster.Crc16_Calculate(raw_data, HEADER_NUM_BYTES, raw_data.Length - HEADER_NUM_BYTES).ToString("X4");
+        gm4_info_file.AppCrcStatus_Update();
+
+        binary_parsed.parse_ok = gm4_info_file.app_crc_ok;
+        status_log.Add("CRC=" + gm4_info_file.app_crc + ", CRC calc=" + gm4_info_file.app_crc_calc);
+        return binary_parsed;
+    }
+
     //---------------------------------------------------------------------------------------------
     // Returns text with basic information about the port
     //---------------------------------------------------------------------------------------------
@@ -521,6 +568,105 @@ public partial class ImacGm4Bootloader : IDisposable
         }
 
         return true;
+    }
+
+    //-----------------------------------------------------------------------------------------------
+    // Get information about the App on the unit - retries for ~4s (eg while the GM4 powers up)
+    //-----------------------------------------------------------------------------------------------
+    private bool App_Info_Get_WithRetries(IGB_Gm4_Firmware_Update_Task_Item task_item)
+    {
+        const int RETRY_TIME_MS = 4000;
+        System.Diagnostics.Stopwatch stop_watch = System.Diagnostics.Stopwatch.StartNew();
+        do
+        {
+            if (App_Info_Get(task_item) == true) { return true; }
+        } while (stop_watch.ElapsedMilliseconds < RETRY_TIME_MS);
+
+        return false;
+    }
+
+    //-----------------------------------------------------------------------------------------------
+    // Firmware update task
+    // - Cycle GM4 dialog, App/Extra info, Update query dialog, XModem transfer, then verify
+    //-----------------------------------------------------------------------------------------------
+    private bool Task_Firmware_Update(IGB_Gm4_Firmware_Update_Task_Item task_item)
+    {
+        const int NUM_COMMANDS = 5;                 // AI, EI, AU, then AI, EI to verify
+        IGB_Gm4_Info gm4_info_file = task_item.binary_parsed.gm4_info_file;
+        IGB_Gm4_Info gm4_info_device = task_item.gm4_info_device;
+
+        status_log.Add("Task_Firmware_Update()");
+
+        // A file that failed its check is refused before anything is sent
+        if (task_item.binary_parsed.parse_ok == false)
+        {
+            status_log.Add("Binary file check - FAILED");
+            return false;
+        }
+
+        // Progress - 5 per command and 1 per XModem packet (128 data bytes)
+        utils_progress.Reset((NUM_COMMANDS * 5) + ((task_item.binary_parsed.raw_data.Length + 127) / 128));
+
+        if (ser_drv_mk2.Port_Open() == false)
+        {
+            status_log.Add("Port_Open() - FAILED");
+            return false;
+        }
+
+        try
+        {
+            // Dialog the user to cycle GM4 (into Bootloader mode) - the dialog runs outside this thread
+            main_thread.ReportProgress(0, new IGB_Dialog_User_GM4Cycle());
+            main_thread.Custom_DoWork_Wait();
+
+            if (App_Info_Get_WithRetries(task_item) == false)
+            {
+                status_log.Add("No App info from GM4 Bootloader - FAILED");
+                return false;
+            }
+            // Bootloader v6 has no Extra info (S/N & Engineering version), so carry on without it
+            if (Extra_Info_Get(task_item) == false)
+            {
+                status_log.Add("No Extra info from GM4 Bootloader");
+            }
+
+            // Ask the user to Update or not
+            IGB_Dialog_User_QueryUpdate dialog_item = new IGB_Dialog_User_QueryUpdate(gm4_info_device, gm4_info_file);
+            main_thread.ReportProgress(0, dialog_item);
+            main_thread.Custom_DoWork_Wait();
+
+            if (dialog_item.user_chose_yes == false)
+            {
+                status_log.Add("User chose NOT to update");
+                return false;
+            }
+
+            // Send new firmware
+            if (Transfer_BinaryFileData(task_item) == false)
+            {
+                return false;
+            }
+
+            // Verify - the unit must now hold a valid App with the file's versions and CRC
+            gm4_info_device.Reset();
+            if ((App_Info_Get_WithRetries(task_item) == false) ||
+                (gm4_info_device.app_crc_ok == false) ||
+                (gm4_info_device.app_crc != gm4_info_file.app_crc) ||
+                (gm4_info_device.app_core_ver != gm4_info_file.app_core_ver) ||
+                (gm4_info_device.app_custom_ver != gm4_info_file.app_custom_ver))
+            {
+                status_log.Add("Verify - FAILED");
+                return false;
+            }
+            Extra_Info_Get(task_item);
+
+            status_log.Add("Verify - PASSED");
+            return true;
+        }
+        finally
+        {
+            ser_drv_mk2.Port_Close();
+        }
     }
 
     //-----------------------------------------------------------------------------------------------

@@ -3,6 +3,9 @@ using System.ComponentModel;
 using System.Collections;
 using System.Windows.Forms;
 using System.Threading;
+using System.IO;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 public partial class ImacHttpPort : System.IDisposable
 {
@@ -74,6 +77,176 @@ public partial class ImacHttpPort : System.IDisposable
       BackgroundWorker h = Thread1;
       if (h != null) ((System.IDisposable)h).Dispose();
       GC.KeepAlive (this);
+  }
+
+  /// <summary>
+  /// The home page shows its version after the words "Web Interface Version", e.g.
+  /// "Web Interface Version: 1.05" or "Web Interface Version&lt;/td&gt;&lt;td&gt;v1.05" gives "1.05".
+  /// Spaces, ':' and tags between the words and the number are passed over. "" when there is none.
+  /// </summary>
+  public string Imac2_WebPageData_WebInterfaceVersion_Extract(string data)
+  {
+      Match match = Regex.Match (data, @"Web\s*Interface\s*Version(?:\s|:|<[^>]*>)*v?(\d+(?:\.\d+)*)", RegexOptions.IgnoreCase);
+      if (match.Success == false)
+      {
+        status_log.Add ("ERROR - No Web Interface Version found");
+        return "";
+      }
+
+      GC.KeepAlive (this);
+      return match.Groups[1].Value;
+  }
+
+  /// <summary>
+  /// deviceinfo.cgi answers in plain text, one field a line as NAME=value, e.g. "P_FirmW_Ver=2.10".
+  /// Lines without '=' are skipped, and a field the page does not carry is left "".
+  /// </summary>
+  internal IHP_Controller_Info_Raw Imac2_WebPageData_ControllerInfo_Extract(string data)
+  {
+      IHP_Controller_Info_Raw raw_info = new IHP_Controller_Info_Raw();
+      Dictionary<string, string> fields = new Dictionary<string, string>();
+
+      foreach (string line in data.Split (new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+      {
+        int idx = line.IndexOf ('=');
+        if (idx > 0)
+          fields[line.Substring (0, idx).Trim()] = line.Substring (idx + 1).Trim();
+      }
+
+      string Field_Get(string field_name)
+      {
+        string value;
+        if (fields.TryGetValue (field_name, out value) == false)
+        {
+          status_log.Add ("ERROR - " + field_name + " missing");
+          return "";
+        }
+        return value;
+      }
+
+      raw_info.P_Unit_Name = Field_Get ("P_Unit_Name");
+      raw_info.P_FirmW_Ver = Field_Get ("P_FirmW_Ver");
+      raw_info.P_iMAC_Software_Ver = Field_Get ("P_iMAC_Software_Ver");
+      raw_info.P_iMAC_SLP_Ver = Field_Get ("P_iMAC_SLP_Ver");
+      raw_info.P_Serial_Num = Field_Get ("P_Serial_Num");
+      raw_info.P_MAC_Address = Field_Get ("P_MAC_Address");
+      raw_info.P_IP_Address = Field_Get ("P_IP_Address");
+
+      GC.KeepAlive (this);
+      return raw_info;
+  }
+
+  /// <summary>
+  /// A website zip holds the pages the controller serves. Its version is the one its home page
+  /// (the first "index.html" or "index.htm", in any folder) shows, read the way the controller's
+  /// own home page is read. "" when the file is missing, is not a zip, or has no such version.
+  /// </summary>
+  public string Imac2_Fw_ZipFile_WebsiteVersion_Extract(string zip_path_and_filename)
+  {
+      string version = "";
+
+      status_log.Add ("Imac2_Fw_ZipFile_WebsiteVersion_Extract() " + zip_path_and_filename);
+      try
+      {
+        using (Ionic.Zip.ZipFile zip_file = Ionic.Zip.ZipFile.Read (zip_path_and_filename))
+        {
+          foreach (Ionic.Zip.ZipEntry entry in zip_file)
+          {
+            string entry_name = Path.GetFileName (entry.FileName).ToLower();
+            if (entry.IsDirectory || (entry_name != "index.html" && entry_name != "index.htm"))
+              continue;
+
+            using (StreamReader reader = new StreamReader (entry.OpenReader()))
+              version = Imac2_WebPageData_WebInterfaceVersion_Extract (reader.ReadToEnd());
+            break;
+          }
+        }
+      }
+      catch (Exception ex)
+      {
+        status_log.Add ("ERROR - " + ex.Message);
+        version = "";
+      }
+
+      GC.KeepAlive (this);
+      return version;
+  }
+
+  /// <summary>
+  /// A logger zip carries its version in a text entry "version.txt" (the first, in any folder)
+  /// holding the number alone, e.g. "2.10": the text the controller then reports as P_FirmW_Ver.
+  /// "" when the file is missing, is not a zip, or has no such entry.
+  /// </summary>
+  public string Imac2_Fw_ZipFile_LoggerVersion_Extract(string zip_path_and_filename)
+  {
+      string version = "";
+
+      status_log.Add ("Imac2_Fw_ZipFile_LoggerVersion_Extract() " + zip_path_and_filename);
+      try
+      {
+        using (Ionic.Zip.ZipFile zip_file = Ionic.Zip.ZipFile.Read (zip_path_and_filename))
+        {
+          foreach (Ionic.Zip.ZipEntry entry in zip_file)
+          {
+            if (entry.IsDirectory || Path.GetFileName (entry.FileName).ToLower() != "version.txt")
+              continue;
+
+            using (StreamReader reader = new StreamReader (entry.OpenReader()))
+              version = reader.ReadToEnd().Trim();
+            break;
+          }
+        }
+      }
+      catch (Exception ex)
+      {
+        status_log.Add ("ERROR - " + ex.Message);
+        version = "";
+      }
+
+      if (Regex.IsMatch (version, @"^\d+(\.\d+)*$") == false)
+      {
+        status_log.Add ("ERROR - No Logger version found");
+        version = "";
+      }
+
+      GC.KeepAlive (this);
+      return version;
+  }
+
+  /// <summary>
+  /// Compares the version numbers at the end of two labels such as "Website v1.05" and
+  /// "Website v1.10", part by part as whole numbers (1.10 is above 1.9, a missing part counts as 0).
+  /// Returns 1 when to_ver is newer (update), 0 when they are equal, -1 when to_ver is older
+  /// (downgrade), and 2 when either label ends in no version number.
+  /// </summary>
+  public int WebLogVersion_Compare(string from_ver, string to_ver)
+  {
+      Match from_match = Regex.Match (from_ver, @"(\d+(?:\.\d+)*)\s*$");
+      Match to_match = Regex.Match (to_ver, @"(\d+(?:\.\d+)*)\s*$");
+      if (from_match.Success == false || to_match.Success == false)
+        return 2;
+
+      string[] from_parts = from_match.Groups[1].Value.Split ('.');
+      string[] to_parts = to_match.Groups[1].Value.Split ('.');
+      int parts_qty = Math.Max (from_parts.Length, to_parts.Length);
+
+      for (int i = 0; i < parts_qty; i++)
+      {
+        long from_num = 0;
+        long to_num = 0;
+        if (i < from_parts.Length && long.TryParse (from_parts[i], out from_num) == false)
+          return 2;
+        if (i < to_parts.Length && long.TryParse (to_parts[i], out to_num) == false)
+          return 2;
+
+        if (to_num > from_num)
+          return 1;
+        if (to_num < from_num)
+          return -1;
+      }
+
+      GC.KeepAlive (this);
+      return 0;
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

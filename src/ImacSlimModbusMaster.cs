@@ -211,6 +211,12 @@ public partial class ImacSlimModbusMaster : IDisposable {
     private BackgroundWorker Thread1;
     public CallBackEvent1 callback_port_event;
 
+    // Register address of the controller's roll-call / read-by-serial / write-by-serial command
+    // block (IMM_Rc_Rdsn_Wrsn_Ctrl, 9 words). See Rc_Rdsn_Wrsn_Execute for the handshake.
+    private const int RC_RDSN_WRSN_REG_ADDR = 1100;
+    private const int RC_RDSN_WRSN_TIMEOUT_MS = 3000;
+    private const int RC_RDSN_WRSN_POLL_MS = 20;
+
     /// <summary>
     /// Must run after name is set, because the status log is created with it. status_log must exist
     /// before easy_modbus_client, which is given it.
@@ -388,6 +394,216 @@ public partial class ImacSlimModbusMaster : IDisposable {
             // Free Port
             easy_modbus_client.Disconnect();
         }
+    }
+
+    /// <summary>
+    /// Writes the command block held in ctrl.regs_raw, then reads it back until the controller has
+    /// cleared the operation byte (low byte of word 0), which it does when the command is done. The
+    /// reply is left in the block: word 0 = generation << 8, 1 = module address, 2 = serial number
+    /// (0 once a roll call has no more modules), 3 = result (bit 0 set if the command failed), 4 =
+    /// parm block, 5 to 8 = the four parms (for a roll call: type, hw version, fw version). The
+    /// reply is unpacked into ctrl. Returns false only if a Modbus transfer failed; a failed or
+    /// timed out command sets the failed bit of its operation instead.
+    /// </summary>
+    private bool Rc_Rdsn_Wrsn_Execute(IMM_Rc_Rdsn_Wrsn_Ctrl ctrl) {
+        int op = ctrl.regs_raw[0] & 0xFF;
+        int[] regs = new int[ctrl.regs_raw.Length];
+        bool failed = true;
+
+        for (int i = 0; i < regs.Length; i++) {
+            regs[i] = ctrl.regs_raw[i];
+        }
+        if (easy_modbus_client.WriteHoldingRegisters(RC_RDSN_WRSN_REG_ADDR, regs) == false) {
+            return false;
+        }
+
+        DateTime timeout = DateTime.Now.AddMilliseconds(RC_RDSN_WRSN_TIMEOUT_MS);
+        do {
+            System.Threading.Thread.Sleep(RC_RDSN_WRSN_POLL_MS);
+            if (easy_modbus_client.ReadHoldingRegisters(RC_RDSN_WRSN_REG_ADDR, regs.Length, ref regs) == false) {
+                return false;
+            }
+            if ((regs[0] & 0xFF) == 0) {
+                // Done
+                failed = ((regs[3] & 0x0001) != 0);
+                break;
+            }
+        } while (DateTime.Now < timeout);
+        if ((regs[0] & 0xFF) != 0) {
+            status_log.Add("Timeout - Command " + op + " not completed by the controller");
+        }
+
+        // Unpack
+        for (int i = 0; i < regs.Length; i++) {
+            ctrl.regs_raw[i] = (ushort)regs[i];
+        }
+        ctrl.generation = regs[0] >> 8;
+        ctrl.addr = regs[1];
+        ctrl.sn = regs[2];
+        ctrl.parm_block_num = regs[4];
+        ctrl.parm1 = regs[5];
+        ctrl.parm2 = regs[6];
+        ctrl.parm3 = regs[7];
+        ctrl.parm4 = regs[8];
+        switch (op) {
+            case 1:
+            case 2:
+                ctrl.type_num = regs[5];
+                ctrl.hw_ver = regs[6];
+                ctrl.fw_ver = regs[7];
+                ctrl.rc_failed_bit = failed;
+                break;
+            case 8:
+                ctrl.rdsn_failed_bit = failed;
+                break;
+            case 16:
+                ctrl.wrsn_failed_bit = failed;
+                break;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Resets the controller's roll call, then asks for the next module until the controller
+    /// answers with serial number 0. Every module found goes into rc_items.
+    /// </summary>
+    private bool Rollcall(ISMM_ROLLCALL_TASK_ITEM rollcall_task_item) {
+        IMM_Rc_Rdsn_Wrsn_Ctrl ctrl = new IMM_Rc_Rdsn_Wrsn_Ctrl();
+        Imac_Rollcall_Item rc_item;
+
+        status_log.Add("Rollcall()");
+        rollcall_task_item.rc_items.Clear();
+
+        ctrl.RollCall_Reset();
+        rollcall_task_item.modbus_success = Rc_Rdsn_Wrsn_Execute(ctrl);
+        if ((rollcall_task_item.modbus_success == false) || (ctrl.rc_failed_bit == true)) {
+            return false;
+        }
+
+        // One module per request, 256 addresses at most
+        for (int i = 0; i < 256; i++) {
+            ctrl.RollCall_Next();
+            rollcall_task_item.modbus_success = Rc_Rdsn_Wrsn_Execute(ctrl);
+            if ((rollcall_task_item.modbus_success == false) || (ctrl.rc_failed_bit == true)) {
+                return false;
+            }
+            if (ctrl.sn == 0) {
+                // End of the roll call
+                status_log.Add("Rollcall found " + rollcall_task_item.rc_items.Count + " module(s)");
+                rollcall_task_item.rc_success = true;
+                return true;
+            }
+
+            rc_item = new Imac_Rollcall_Item();
+            rc_item.sn = ctrl.sn;
+            rc_item.gen = (IMAC_GEN)ctrl.generation;
+            rc_item.type_num = (IMAC_MOD_TYPE)ctrl.type_num;
+            // PIM modules give their sub-type as their hw version; GM4 types take no other source
+            if (imac_utils.ModuleType_GetInfo(rc_item.type_num).sub_type_value_source == ImacSubType_ValueSource.HW_VER) {
+                rc_item.sub_type_num = (IMAC_SUB_TYPE)ctrl.hw_ver;
+            } else {
+                rc_item.sub_type_num = IMAC_SUB_TYPE.ZERO;
+            }
+            rollcall_task_item.rc_items.Add(rc_item);
+            status_log.Add("Addr " + ctrl.addr + " : S/N " + ctrl.sn + ", Gen " + (ctrl.generation + 1) + ", Type " + ctrl.type_num
+                           + ", HW " + ctrl.hw_ver + ", FW " + ctrl.fw_ver);
+        }
+        return false;
+    }
+
+    private bool Read_Parm_Blk(ISMM_READ_PARMBLK_TASK_ITEM read_task_item) {
+        IMM_Rc_Rdsn_Wrsn_Ctrl ctrl = new IMM_Rc_Rdsn_Wrsn_Ctrl();
+
+        status_log.Add("Read_Parm_Blk() - S/N " + read_task_item.sn + ", Parm Blk Idx " + read_task_item.parm_blk_idx);
+        ctrl.SN_Read(read_task_item.sn, read_task_item.parm_blk_idx, (int)read_task_item.gen);
+        read_task_item.modbus_success = Rc_Rdsn_Wrsn_Execute(ctrl);
+        if (read_task_item.modbus_success == false) {
+            return false;
+        }
+        read_task_item.rd_sn_success = !ctrl.rdsn_failed_bit;
+        if (read_task_item.rd_sn_success == false) {
+            return false;
+        }
+        read_task_item.parms = ctrl.Parms_Get();
+        return true;
+    }
+
+    /// <summary>
+    /// Writes the block, then, if the verify mask has any bit set, reads it back: verify_success
+    /// of a parm is true when the bits of its mask read back as written (a parm with no mask bits
+    /// always passes). A verify failure does not fail the write.
+    /// </summary>
+    private bool Write_Parm_Blk(ISMM_WRITE_PARMBLK_TASK_ITEM write_task_item) {
+        IMM_Rc_Rdsn_Wrsn_Ctrl ctrl = new IMM_Rc_Rdsn_Wrsn_Ctrl();
+        int[] parms = write_task_item.parms;
+        int[] mask = write_task_item.parms_verify_mask;
+        bool verify_needed = false;
+
+        status_log.Add("Write_Parm_Blk() - S/N " + write_task_item.sn + ", Parm Blk Idx " + write_task_item.parm_blk_idx);
+        ctrl.SN_Write(write_task_item.sn, write_task_item.parm_blk_idx, (ushort)parms[0], (ushort)parms[1], (ushort)parms[2],
+                      (ushort)parms[3], (int)write_task_item.gen);
+        write_task_item.modbus_success = Rc_Rdsn_Wrsn_Execute(ctrl);
+        if (write_task_item.modbus_success == false) {
+            return false;
+        }
+        write_task_item.wr_sn_success = !ctrl.wrsn_failed_bit;
+        if (write_task_item.wr_sn_success == false) {
+            return false;
+        }
+
+        // Verify
+        for (int i = 0; i < 4; i++) {
+            write_task_item.verify_success[i] = ((mask[i] & 0xFFFF) == 0);
+            if (write_task_item.verify_success[i] == false) {
+                verify_needed = true;
+            }
+        }
+        if (verify_needed == true) {
+            ISMM_READ_PARMBLK_TASK_ITEM verify_task_item = new ISMM_READ_PARMBLK_TASK_ITEM(write_task_item);
+            if (Read_Parm_Blk(verify_task_item) == true) {
+                for (int i = 0; i < 4; i++) {
+                    write_task_item.verify_success[i] = (((verify_task_item.parms[i] ^ parms[i]) & mask[i] & 0xFFFF) == 0);
+                    if (write_task_item.verify_success[i] == false) {
+                        status_log.Add("Verify Failed - Parm " + i + " : Wrote " + (parms[i] & 0xFFFF) + ", Read " + verify_task_item.parms[i]
+                                       + ", Mask 0x" + (mask[i] & 0xFFFF).ToString("X4"));
+                    }
+                }
+            } else {
+                status_log.Add("Verify Failed - Read back of Parm Blk Idx " + write_task_item.parm_blk_idx + " failed");
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Reads each group in one request (more than 120 registers go in several); the values land in
+    /// reg_data by address. The first failed group ends the task.
+    /// </summary>
+    private bool Read_DataRegisters(ISMM_READ_DATAREGS_TASK_ITEM read_task_item) {
+        foreach (ISMM_Register_Read_Group rrg in read_task_item.reg_read_groups) {
+            int[] registers = new int[rrg.qty];
+
+            status_log.Add("Read_DataRegisters() - Addr " + rrg.start_addr + ", Qty " + rrg.qty);
+            rrg.modbus_success = easy_modbus_client.ReadHoldingRegisters(rrg.start_addr, rrg.qty, ref registers);
+            if (rrg.modbus_success == false) {
+                // The rest would fail the same way
+                break;
+            }
+            for (int i = 0; i < rrg.qty; i++) {
+                read_task_item.reg_data[rrg.start_addr + i] = registers[i];
+            }
+        }
+        return read_task_item.Aggregate_ModbusSuccess();
+    }
+
+    private bool Read_Imac2_Ctrlr_Info(ISMM_READ_IMAC2_CTRLR_INFO_SEGMENT info_task_item) {
+        status_log.Add("Read_Imac2_Ctrlr_Info()");
+        // The segment starts at address 1536
+        if (easy_modbus_client.ReadHoldingRegisters(1536, info_task_item.raw_registers.Length, ref info_task_item.raw_registers) == false) {
+            return false;
+        }
+        info_task_item.Unpack_Raw_Registers(info_task_item.raw_registers);
+        return true;
     }
 
     public ImacSlimModbusMaster(string _name, EthernetConfigForm _eth_cfg_form,

@@ -1959,6 +1959,39 @@ class ImacUtils : IDisposable
 		return return_value;
 	}
 
+	/// <summary>
+	/// The version of the module.txt in the folder path (which ends in a separator), read from the
+	/// first line that holds the word VERSION, e.g. "; VERSION 1.05": the number after the word, with
+	/// a "." decimal point. 0 when the file, that line or the number is missing, so any real version
+	/// counts as newer than a missing file.
+	/// </summary>
+	public float ModuleTxt_Get_Version(string path)
+	{
+		float version = 0.0f;
+		string line;
+
+		StreamReader sr = utils.File_Text_CreateStreamReader(path, "module.txt");
+		if (sr != null)
+		{
+			while ((line = sr.ReadLine()) != null)
+			{
+				int idx = line.IndexOf("VERSION", StringComparison.OrdinalIgnoreCase);
+				if (idx != -1)
+				{
+					string[] words = line.Substring(idx + "VERSION".Length).Split(new[] { ' ', '\t', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 0 || !float.TryParse(words[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out version))
+					{
+						version = 0.0f;
+					}
+					break;
+				}
+			}
+			sr.Dispose();
+		}
+		GC.KeepAlive(this);
+		return version;
+	}
+
 	public string ModuleTxt_GetRollCallName(int module_number)
 	{
 		string txt;
@@ -2243,6 +2276,156 @@ class ImacUtils : IDisposable
 		return String_FromInt(value, imacdata_type, 1.0f, null);
 	}
 
+	/// <summary>
+	/// The text a register value is shown and typed as: the inverse of Int32_FromString for every
+	/// type it accepts, plus the read-only types (Subtype_str and the PIM data registers). Types with
+	/// no rule of their own show the plain number.
+	/// </summary>
+	public string String_FromInt(long value, ImacData_Type imacdata_type, float scale_factor, object @object)
+	{
+		string str;
+		string bits;
+		int decimals;
+		DataGridViewComboBoxColumn dgvccb;
+		ImacModuleTypeRules imtr;
+
+		// A scale of 10 shows one decimal, 100 two; 1 and below show whole numbers.
+		if (scale_factor == 0.0f)
+		{
+			scale_factor = 1.0f;
+		}
+		decimals = scale_factor > 1.0f ? (int)Math.Ceiling(Math.Log10(scale_factor)) : 0;
+
+		switch (imacdata_type)
+		{
+			case ImacData_Type.Enum_str:
+				// The column item at index value; a value with no item shows as the number.
+				dgvccb = @object as DataGridViewComboBoxColumn;
+				if (dgvccb != null && value >= 0 && value < dgvccb.Items.Count)
+				{
+					str = dgvccb.Items[(int)value].ToString();
+				}
+				else
+				{
+					str = value.ToString();
+				}
+				break;
+			case ImacData_Type.ui_1:
+				// Hexadecimal, as typed: 100 shows as 64.
+				str = (value & 0xFF).ToString("X2");
+				break;
+			case ImacData_Type.W:
+				// 51966 shows as CAFE.
+				str = (value & 0xFFFF).ToString("X4");
+				break;
+			case ImacData_Type.uInt_16:
+				str = "$" + value.ToString("X3");
+				break;
+			case ImacData_Type.Bin_b04by4:
+				// Four groups of four bits, most significant first: 5 shows as "0000 0000 0000 0101".
+				bits = Convert.ToString((int)(value & 0xFFFF), 2).PadLeft(16, '0');
+				str = bits.Substring(0, 4) + " " + bits.Substring(4, 4) + " " + bits.Substring(8, 4) + " " + bits.Substring(12, 4);
+				break;
+			case ImacData_Type.Bin_b08by2:
+				bits = Convert.ToString((int)(value & 0xFFFF), 2).PadLeft(16, '0');
+				str = bits.Substring(0, 8) + " " + bits.Substring(8, 8);
+				break;
+			case ImacData_Type.uInt_3:
+			case ImacData_Type.uInt_5:
+			case ImacData_Type.uInt:
+			case ImacData_Type.sInt_5:
+			case ImacData_Type.sInt:
+			case ImacData_Type.L1_Volts:
+			case ImacData_Type.mm:
+			case ImacData_Type.seconds:
+			case ImacData_Type.Rtd1_DegC:
+				str = value.ToString();
+				break;
+			case ImacData_Type.uInt_x1000:
+				str = (value / 1000.0).ToString("F3");
+				break;
+			case ImacData_Type.uInt_x0d4_Set:
+				str = (value / 32).ToString();
+				break;
+			case ImacData_Type.seconds_x4:
+				str = (value / 4.0).ToString("F2");
+				break;
+			case ImacData_Type.Percent_x10:
+			case ImacData_Type.seconds_x10:
+			case ImacData_Type.V_x10:
+			case ImacData_Type.mA_x10:
+			case ImacData_Type.Rtd3_DegC:
+				str = (value / 10.0).ToString("F1");
+				break;
+			case ImacData_Type.SingleScale:
+			case ImacData_Type.PIM_SP_setpoint:
+				// 3600 with a scale of 10 shows as 360.0.
+				str = (value / scale_factor).ToString("F" + decimals);
+				break;
+			case ImacData_Type.V_x100:
+			case ImacData_Type.mpers_x100:
+				str = (value / 100.0).ToString("F2");
+				break;
+			case ImacData_Type.Percent_x20:
+				str = (value * 100.0 / 20000.0).ToString("F2");
+				break;
+			case ImacData_Type.SINT:
+				// 8388608 (0x800000) shows as 1.0000000.
+				str = (value / 8388608.0).ToString("F7");
+				break;
+			case ImacData_Type.PIM_data_reg_fmt_A:
+				// Bit 15 trip, bit 14 warn, bit 13 sign, bits 12..0 the pressure magnitude.
+				str = (((value & 0x2000) != 0 ? -1 : 1) * (value & 0x1FFF) / scale_factor).ToString("F" + decimals);
+				if ((value & 0x4000) != 0)
+				{
+					str += " WARN";
+				}
+				if ((value & 0x8000) != 0)
+				{
+					str += " TRIP";
+				}
+				break;
+			case ImacData_Type.PIM_data_reg_fmt_B:
+				// The whole word is a signed pressure.
+				str = ((short)(value & 0xFFFF) / scale_factor).ToString("F" + decimals);
+				break;
+			case ImacData_Type.Subtype_str:
+				// The name needs the module type's rules as @object; without them the number shows.
+				imtr = @object as ImacModuleTypeRules;
+				str = imtr != null ? ImacModuleTypeRules.SubTypeName_Get(imtr, (IMAC_SUB_TYPE)value) : value.ToString();
+				break;
+			default:
+				str = value.ToString();
+				break;
+		}
+		GC.KeepAlive(this);
+		return str;
+	}
+
+	/// <summary>
+	/// Re-writes text typed as one type as the text of another, e.g. the address "$1F4" (uInt_16)
+	/// as "500" (uInt_5). Text that does not parse as from_type comes back unchanged.
+	/// </summary>
+	public unsafe string String_To_String(string str, ImacData_Type from_type, ImacData_Type to_type)
+	{
+		int value = 0;
+		bool parsed;
+
+		if (str == null)
+		{
+			return "";
+		}
+		if (from_type == ImacData_Type.uInt_16)
+		{
+			parsed = Utils.StringTo_Int32(str.Trim().TrimStart('$'), 16, ref value);
+		}
+		else
+		{
+			parsed = Int32_FromString(str, from_type, &value, int.MinValue, int.MaxValue);
+		}
+		return parsed ? String_FromInt(value, to_type) : str;
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool Int32_FromString(string str, ImacData_Type imacdata_type, float scale_factor, object @object, int* result, int min, int max)
 	{
@@ -2297,6 +2480,7 @@ class ImacUtils : IDisposable
 			case ImacData_Type.uInt_3:
 			// Typed as plain decimal integers with no scaling.
 			case ImacData_Type.uInt_5:
+			case ImacData_Type.sInt:
 			case ImacData_Type.L1_Volts:
 			case ImacData_Type.mm:
 			case ImacData_Type.seconds:
@@ -2713,6 +2897,52 @@ class ImacUtils : IDisposable
 		return ((1 << (bitrange - 1)) & (int)sum) != 0
 				? ~(int)((1L << bitrange) - 1) | (int)sum
 				: (int)sum;
+	}
+
+	/// <summary>
+	/// The inverse of Parm_Unpack: returns a copy of parms with value written into bits
+	/// msb_idx..lsb_idx and every other bit kept. A field of 16 bits or less goes into
+	/// parms[parm_idx]. A 32-bit field puts its low half in parms[parm_idx] and its high half in
+	/// parms[parm_idx + 1]; other fields wider than 16 bits are split the way Parm_Unpack joins them.
+	/// Bits of value above the field are dropped, so -1 fills the field with ones. A null parms is
+	/// taken as four zero words.
+	/// </summary>
+	public static int[] Parm_Pack(int value, int[] parms, int parm_idx, int msb_idx, int lsb_idx)
+	{
+		int[] result;
+		int   bitrange;
+		uint  field;
+		int   low_bits;
+
+		result = (parms == null) ? new int[4] : (int[])parms.Clone();
+		bitrange = msb_idx - lsb_idx + 1;
+		field = (bitrange >= 32) ? (uint)value : (uint)value & ((1u << bitrange) - 1);
+
+		// Writes the low bits of f into bits msb..lsb of a 16-bit word.
+		int Word_Insert(int word, uint f, int msb, int lsb)
+		{
+			uint mask = ((1u << (msb - lsb + 1)) - 1) << lsb;
+			return (int)((((uint)word & ~mask) | ((f << lsb) & mask)) & 0xFFFF);
+		}
+
+		if (bitrange <= 16)
+		{
+			result[parm_idx] = Word_Insert(result[parm_idx], field, msb_idx, lsb_idx);
+		}
+		else if (bitrange == 32)
+		{
+			result[parm_idx] = (int)(field & 0xFFFF);
+			result[parm_idx + 1] = (int)(field >> 16);
+		}
+		else
+		{
+			// Bits 15..lsb_idx of the second word hold the low end of the field, bits
+			// (msb_idx - 16)..0 of the first word the rest.
+			low_bits = 16 - lsb_idx;
+			result[parm_idx + 1] = Word_Insert(result[parm_idx + 1], field & ((1u << low_bits) - 1), 15, lsb_idx);
+			result[parm_idx] = Word_Insert(result[parm_idx], field >> low_bits, msb_idx - 16, 0);
+		}
+		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -74,25 +74,25 @@ public class Sensor_Tools_Manager : IDisposable
 				case GM4_SENSOR_NUM.ONE:
 					switch (gdi.parm_ref)
 					{
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_1_ZERO_OFFSET:
+						case GM4_PARM_REF.S1_ZERO_OFFSET:
 							cal_zero_offset_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_1_GRADIENT:
+						case GM4_PARM_REF.S1_GRADIENT:
 							cal_gradient_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_1_INTERCEPT:
+						case GM4_PARM_REF.S1_INTERCEPT:
 							cal_intercept_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_1_RAW_A:
+						case GM4_PARM_REF.S1_ADC_VAL_A:
 							raw_a_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_1_RAW_B:
+						case GM4_PARM_REF.S1_ADC_VAL_B:
 							raw_b_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_1_RAW_C:
+						case GM4_PARM_REF.S1_ADC_VAL_C:
 							raw_c_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_1_CAL_RESULT:
+						case GM4_PARM_REF.S1_CAL_RESULT:
 							cal_result_gdi = gdi;
 							break;
 					}
@@ -100,25 +100,25 @@ public class Sensor_Tools_Manager : IDisposable
 				case GM4_SENSOR_NUM.TWO:
 					switch (gdi.parm_ref)
 					{
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_2_ZERO_OFFSET:
+						case GM4_PARM_REF.S2_ZERO_OFFSET:
 							cal_zero_offset_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_2_GRADIENT:
+						case GM4_PARM_REF.S2_GRADIENT:
 							cal_gradient_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_2_INTERCEPT:
+						case GM4_PARM_REF.S2_INTERCEPT:
 							cal_intercept_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_2_RAW_A:
+						case GM4_PARM_REF.S2_ADC_VAL_A:
 							raw_a_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_2_RAW_B:
+						case GM4_PARM_REF.S2_ADC_VAL_B:
 							raw_b_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_2_RAW_C:
+						case GM4_PARM_REF.S2_ADC_VAL_C:
 							raw_c_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_2_CAL_RESULT:
+						case GM4_PARM_REF.S2_CAL_RESULT:
 							cal_result_gdi = gdi;
 							break;
 					}
@@ -126,25 +126,25 @@ public class Sensor_Tools_Manager : IDisposable
 				case GM4_SENSOR_NUM.THREE:
 					switch (gdi.parm_ref)
 					{
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_3_ZERO_OFFSET:
+						case GM4_PARM_REF.S3_ZERO_OFFSET:
 							cal_zero_offset_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_3_GRADIENT:
+						case GM4_PARM_REF.S3_GRADIENT:
 							cal_gradient_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_3_INTERCEPT:
+						case GM4_PARM_REF.S3_INTERCEPT:
 							cal_intercept_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_3_RAW_A:
+						case GM4_PARM_REF.S3_ADC_VAL_A:
 							raw_a_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_3_RAW_B:
+						case GM4_PARM_REF.S3_ADC_VAL_B:
 							raw_b_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_3_RAW_C:
+						case GM4_PARM_REF.S3_ADC_VAL_C:
 							raw_c_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_3_CAL_RESULT:
+						case GM4_PARM_REF.S3_CAL_RESULT:
 							cal_result_gdi = gdi;
 							break;
 					}
@@ -152,25 +152,25 @@ public class Sensor_Tools_Manager : IDisposable
 				case GM4_SENSOR_NUM.FOUR:
 					switch (gdi.parm_ref)
 					{
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_4_ZERO_OFFSET:
+						case GM4_PARM_REF.S4_ZERO_OFFSET:
 							cal_zero_offset_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_4_GRADIENT:
+						case GM4_PARM_REF.S4_GRADIENT:
 							cal_gradient_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_4_INTERCEPT:
+						case GM4_PARM_REF.S4_INTERCEPT:
 							cal_intercept_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_4_RAW_A:
+						case GM4_PARM_REF.S4_ADC_VAL_A:
 							raw_a_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_4_RAW_B:
+						case GM4_PARM_REF.S4_ADC_VAL_B:
 							raw_b_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_4_RAW_C:
+						case GM4_PARM_REF.S4_ADC_VAL_C:
 							raw_c_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_4_CAL_RESULT:
+						case GM4_PARM_REF.S4_CAL_RESULT:
 							cal_result_gdi = gdi;
 							break;
 					}
@@ -178,25 +178,25 @@ public class Sensor_Tools_Manager : IDisposable
 				case GM4_SENSOR_NUM.FIVE:
 					switch (gdi.parm_ref)
 					{
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_5_ZERO_OFFSET:
+						case GM4_PARM_REF.S5_ZERO_OFFSET:
 							cal_zero_offset_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_5_GRADIENT:
+						case GM4_PARM_REF.S5_GRADIENT:
 							cal_gradient_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SENSOR_5_INTERCEPT:
+						case GM4_PARM_REF.S5_INTERCEPT:
 							cal_intercept_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_5_RAW_A:
+						case GM4_PARM_REF.S5_ADC_VAL_A:
 							raw_a_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_5_RAW_B:
+						case GM4_PARM_REF.S5_ADC_VAL_B:
 							raw_b_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_5_RAW_C:
+						case GM4_PARM_REF.S5_ADC_VAL_C:
 							raw_c_gdi = gdi;
 							break;
-						case GM4_DATA_LIST_ITEM_1.PIM_SNSR_5_CAL_RESULT:
+						case GM4_PARM_REF.S5_CAL_RESULT:
 							cal_result_gdi = gdi;
 							break;
 					}
@@ -235,7 +235,7 @@ public class Sensor_Tools_Manager : IDisposable
 				string axis = ((SENSOR_CHART_TYPE)i).ToString();
 				ChartForm cf = new ChartForm(chart_name_prefix + " " + axis);
 				// The X axis shows sample counts 0 to 30, with the series scrolling right to left.
-				cf.X_Axis_Config("Sample Count", (float)0, (float)30, 15, 5, CF_X_AXIS_DATA_TYPE.NUMBER, IntervalType.Number, CF_CHART_DIRECTION.RIGHT_TO_LEFT);
+				cf.X_Axis_Config("Sample Count", (float)0, (float)30, 15, 5, CF_X_AXIS_DATA_TYPE.NUMBER, DateTimeIntervalType.Number, CF_CHART_DIRECTION.RIGHT_TO_LEFT);
 				cf.Y_Axis_Config(axis, AxisType.Primary, "{0}");
 				string y_label_format = "{0:F0}";
 				Color chartLineColour = Color.Red;

@@ -341,6 +341,38 @@ public partial class SerialDriverConfigForm : IDisposable
         cfg_file.SaveToFile();
     }
     /**********************************************************************************************
+    Config_UpdateLocalVariables
+    ***********************************************************************************************/
+
+    private void Config_UpdateLocalVariables()
+    {
+        // Copies the current selections into cfg, the object Config_Get hands out, so holders of
+        // that object see the change; the parent is then told the configuration has changed.
+        cfg.comport      = comport_comboBox.GetItemText(comport_comboBox.SelectedItem);
+        cfg.baudrate     = (int)baudrate_comboBox.SelectedItem;
+        cfg.bit_protocol = (string)bit_protocol_comboBox.SelectedItem;
+        cfg.slave_addr   = (int)slave_addr_comboBox.SelectedItem;
+        cfg.timeout_ms   = (int)timeout_comboBox.SelectedItem;
+        cfg.retries      = (int)retries_comboBox.SelectedItem;
+
+        // Parity and stop bits follow the protocol text, e.g. "8E2" gives Even and Two.
+        switch (cfg.bit_protocol[1])
+        {
+            case 'E': cfg.parity = Parity.Even; break;
+            case 'O': cfg.parity = Parity.Odd;  break;
+            default:  cfg.parity = Parity.None; break;
+        }
+        switch (cfg.bit_protocol[2])
+        {
+            case '2': cfg.stop_bits = StopBits.Two; break;
+            default:  cfg.stop_bits = StopBits.One; break;
+        }
+
+        status_log.Add("Config = " + cfg.comport + ", " + cfg.baudrate + ", " + cfg.bit_protocol
+                       + ", Slave " + cfg.slave_addr + ", Timeout " + cfg.timeout_ms + "ms, Retries " + cfg.retries);
+        callback_to_parent.raise_EventHandler(SD_CFG_CALLBACK_CMD.CONFIG_OR_STATUS_CHANGED);
+    }
+    /**********************************************************************************************
     Comports_UpdateList
     ***********************************************************************************************/
 
@@ -371,6 +403,44 @@ public partial class SerialDriverConfigForm : IDisposable
     {
         port_name_to_update = comport_comboBox.GetItemText(comport_comboBox.SelectedItem);
         port_driver_details_update = true;
+    }
+    /**********************************************************************************************
+    MainThread_DoWork - Looks up the flagged comport's driver details (own thread)
+    ***********************************************************************************************/
+
+    private void MainThread_DoWork()
+    {
+        // Runs until Dispose requests an abort. A port flagged by Comport_DriverDetails_Get has the
+        // details Windows holds for its device logged here, where the Details button shows them.
+        while (main_thread.Custom_WasAbortRequested() == false)
+        {
+            if (port_driver_details_update == true)
+            {
+                port_driver_details_update = false;
+                string port_name = port_name_to_update;
+                status_log.Add("Driver details - " + port_name);
+                try
+                {
+                    // Plug and play devices carry their port in brackets, e.g. "USB Serial Port (COM5)".
+                    string query = "SELECT * FROM Win32_PnPEntity WHERE Name LIKE '%(" + port_name + ")%'";
+                    using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+                    {
+                        foreach (ManagementBaseObject device in searcher.Get())
+                        {
+                            status_log.Add("Name = " + device["Name"]);
+                            status_log.Add("Manufacturer = " + device["Manufacturer"]);
+                            status_log.Add("Service = " + device["Service"]);
+                            status_log.Add("DeviceID = " + device["DeviceID"]);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    status_log.Add("Driver details not available - " + ex.Message);
+                }
+            }
+            System.Threading.Thread.Sleep(100);
+        }
     }
     /***********************************************************************************************
     Constructor(parent name, config defaults and locks)

@@ -791,6 +791,25 @@ public unsafe partial class StatusLog : IDisposable
 		return pathname;
 	}
 
+	private void ReleaseResources()
+	{
+		// The worker is stopped first, because its ticks touch the table and the form.
+		this.Thread1?.CancelAsync();
+		// Saved before the form is disposed, because the form's state is what gets written.
+		this.Config_Save();
+		this.cfg_file?.Dispose();
+		this.debug_log_file?.Dispose();
+		this.utils?.Dispose();
+		this.pause_button?.Dispose();
+		this.clear_button?.Dispose();
+		this.c2c_button?.Dispose();
+		this.status_msg?.Dispose();
+		this.table?.Dispose();
+		this.components?.Dispose();
+		this.form?.Dispose();
+		this.Thread1?.Dispose();
+	}
+
 	protected virtual void Dispose(bool disposing)
 	{
 		if (disposing)

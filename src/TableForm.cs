@@ -64,6 +64,16 @@ internal partial class TableForm : IDisposable
     {
     }
 
+    //Mono's ShowDialog disables every open form, the dialog too once Dialog's sizing pass has shown
+    //it, which leaves its buttons dead: a modal form is enabled again as it is shown
+    private void form_VisibleChanged(Object sender, EventArgs e)
+    {
+        if (form.Visible && form.Modal && (form.Enabled == false))
+        {
+            form.Enabled = true;
+        }
+    }
+
     //don't allow user selection unless selection is enabled
     //cell selection can still be set from code
     private void table_SelectionChanged(Object sender, EventArgs e)
@@ -157,6 +167,7 @@ internal partial class TableForm : IDisposable
         form.ControlBox = true;
         form.FormClosing += new FormClosingEventHandler(form_FormClosing);
         form.FormClosed += new FormClosedEventHandler(form_FormClosed);
+        form.VisibleChanged += new EventHandler(form_VisibleChanged);
         form.Paint += new PaintEventHandler(Form_Paint);  //to handle the icon
         form.Controls.Add(textBox_Header);
         form.Controls.Add(table);
@@ -346,6 +357,114 @@ internal partial class TableForm : IDisposable
             form_client_size.Width = form.ClientSize.Width;
             textBox_Header.Size = form_client_size;
         }
+        GC.KeepAlive(this);
+    }
+
+    //stacks icon, header, table and buttons from the top, and the form height follows them
+    private void Form_Height_Auto()
+    {
+        // Runs after Form_Width_Auto, so the client width is already final. For example, an icon,
+        // two header lines of 19 px, a 25 px column header with 3 rows of 22 px and one row of
+        // buttons give 36 + (38+6) + (25+66+3) + (6+23+6) = 209 px of client height at a factor
+        // of 1.0.
+        int y = 0;
+        int client_width = form.ClientSize.Width;
+
+        // Form_Paint draws the icon 30 px high at y = 3.
+        if (icon != null)
+        {
+            y = 36;
+        }
+
+        //header grows with its text lines, wrapped at the client width
+        if (textBox_Header.Lines.Length != 0)
+        {
+            Size text_size = TextRenderer.MeasureText(textBox_Header.Text, textBox_Header.Font, new Size(client_width, 0), TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
+            textBox_Header.Location = new Point(0, y);
+            textBox_Header.Size = new Size(client_width, text_size.Height + 6);
+            textBox_Header.Visible = true;
+            y += textBox_Header.Height;
+        }
+        else
+        {
+            textBox_Header.Visible = false;
+        }
+
+        //table shows up to max_visible_rows rows, the rest are reached by scrolling
+        if (hide_table == false && table.ColumnCount != 0)
+        {
+            int table_height = table.ColumnHeadersVisible ? table.ColumnHeadersHeight : 0;
+            for (int i = 0; i < table.RowCount && i < max_visible_rows; i++)
+            {
+                table_height += table.Rows[i].Height;
+            }
+
+            // Columns past max_visible_cols bring a horizontal scroll bar, 17 pixels like the
+            // vertical one in Form_Width_Auto.
+            if (max_visible_cols < table.ColumnCount)
+            {
+                table_height += (int)(autoscale_factor * 17);
+            }
+
+            table.Location = new Point(table.Location.X, y);
+            table.Height = table_height + 3;
+            table.Visible = true;
+            y += table.Height;
+        }
+        else
+        {
+            table.Visible = false;
+        }
+
+        //one row of buttons centred under the table, as many as Buttons_Set gave (up to 4)
+        Button[] buttons = { button1, button2, button3, button4 };
+        int qty = Math.Min(buttons_text.Length, buttons.Length);
+        int gap = (int)(autoscale_factor * 6);
+        int button_height = (int)(autoscale_factor * 23);
+        int button_width = (int)(autoscale_factor * 75);
+        for (int i = 0; i < qty; i++)
+        {
+            button_width = Math.Max(button_width, TextRenderer.MeasureText(buttons_text[i], form.Font).Width + (2 * gap));
+        }
+        // Narrower buttons rather than a row wider than the form.
+        if (qty != 0 && (qty * button_width) + ((qty + 1) * gap) > client_width)
+        {
+            button_width = (client_width - ((qty + 1) * gap)) / qty;
+        }
+
+        if (qty != 0)
+        {
+            y += gap;
+        }
+        int x = (client_width - (qty * button_width) - ((qty - 1) * gap)) / 2;
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            if (i < qty)
+            {
+                buttons[i].Text = buttons_text[i];
+                buttons[i].Size = new Size(button_width, button_height);
+                buttons[i].Location = new Point(x + (i * (button_width + gap)), y);
+                buttons[i].Visible = true;
+            }
+            else
+            {
+                buttons[i].Visible = false;
+            }
+        }
+        if (qty != 0)
+        {
+            y += button_height + gap;
+        }
+
+        // Form_Width_Auto pinned the minimum and maximum to its size, so they are pinned again to
+        // the new height, keeping the user from resizing the form.
+        Size form_size = form.Size;
+        form_size.Height = y + (form.Size.Height - form.ClientSize.Height);
+        form.MinimumSize = new Size(0, 0);
+        form.MaximumSize = new Size(0, 0);
+        form.Size = form_size;
+        form.MinimumSize = form_size;
+        form.MaximumSize = form_size;
         GC.KeepAlive(this);
     }
 

@@ -91,6 +91,81 @@ public partial class Utils_Graphics
 
 
   /// <summary>
+  /// An empty size keeps the stored size; otherwise the image is fitted into size, keeping its
+  /// aspect ratio. Extensions are stripped from both names, as in PictureBox_LoadFromResx.
+  /// </summary>
+  public static Image Image_LoadFromResx(
+      string resx_name, 
+      string image_name, 
+      Size size)
+      {
+      resx_name  = System.IO.Path.GetFileNameWithoutExtension(resx_name);
+      image_name = System.IO.Path.GetFileNameWithoutExtension(image_name);
+
+      Image image = Resource_GetObject(resx_name, image_name) as Image;
+
+      return Image_Resize(image, size, UG_KEEP_ASPECT_RATIO.YES); }
+
+
+
+  /// <summary>
+  /// Looks for "<resx_name>.resources" (any namespace prefix) in the loaded assemblies and returns
+  /// object_name from it, or null when the set has no such object. The image libraries
+  /// "CSM_MSVS_Library" and "VELMERIX_MSVS_Library" are not part of this build: when no loaded
+  /// assembly holds the set, a blank 16x16 placeholder bitmap is returned instead.
+  /// </summary>
+  public static object Resource_GetObject(string resx_name, string object_name)
+  {
+  string suffix = "." + resx_name + ".resources";
+
+  foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+  {
+  if (assembly.IsDynamic) { continue; }
+
+  string[] resource_names;
+  try { resource_names = assembly.GetManifestResourceNames(); }
+  catch (NotSupportedException) { continue; }
+
+  foreach (string resource_name in resource_names)
+  {
+  if (resource_name == resx_name + ".resources" || resource_name.EndsWith(suffix, StringComparison.Ordinal))
+  {
+  var resource_manager = new System.Resources.ResourceManager(
+                         resource_name.Substring(0, resource_name.Length - ".resources".Length), 
+                         assembly);
+
+  return resource_manager.GetObject(object_name); }}}
+
+  // no such resource set here: blank placeholder (96 dpi as on Windows; Mono's new Bitmap has 0,
+  // which Image_Resize's SetResolution refuses)
+  var placeholder = new Bitmap(16, 16);
+  placeholder.SetResolution(96, 96);
+  return placeholder;
+  }
+
+
+
+  /// <summary>
+  /// Copies the form's bounds, frame included, from the screen, like Capture_Screen_OfForm_To_Bitmap
+  /// but for the form only, so the form must be shown and not covered. With a path_and_filename it
+  /// is also saved there as PNG (".png" is added when missing). The caller owns the bitmap.
+  /// </summary>
+  public static Bitmap Capture_Form_To_Bitmap(Form form, string path_and_filename)
+  {
+  var bitmap = new Bitmap(form.Width, form.Height);
+  using (var graphics = Graphics.FromImage(bitmap))
+  { graphics.CopyFromScreen(form.Bounds.Location, new Point(0, 0), bitmap.Size); }
+
+  if (path_and_filename != null)
+  {
+  if (path_and_filename.EndsWith(".png", StringComparison.OrdinalIgnoreCase) == false) { path_and_filename += ".png"; }
+  bitmap.Save(path_and_filename, ImageFormat.Png); }
+
+  return bitmap; }
+
+
+
+  /// <summary>
   /// Percentages, so 50 halves a side. The aspect ratio is still kept, so the smaller ratio wins.
   /// For example, 100 and 50 on 640x480 ask for 640x240 and give 320x240.
   /// </summary>

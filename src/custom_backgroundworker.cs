@@ -42,6 +42,13 @@ public class Custom_BackgroundWorker : System.ComponentModel.BackgroundWorker
 		}
 	}
 
+	// Only raises the request: dw_func polls Custom_WasAbortRequested and ends itself.
+	public void Custom_AbortRequest()
+	{
+		custom_abort = true;
+		GC.KeepAlive(this);
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	public bool Custom_WasAbortRequested()
 	{

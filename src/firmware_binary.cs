@@ -202,4 +202,32 @@ class IGB_Dialog_User_QueryUpdate
     // reference, not copied.
     user_chose_yes = false;
   }
+
+
+  //----------------------------------------------------------------------------
+  // Compare_From_To_Version - the file's versions (From) against the device's (To)
+  // Core, then Custom, then Engineering decide: UPGRADE when the file's is higher
+  public SW_UPDATE_VERSION_OUTCOMES Compare_From_To_Version()
+  {
+    // A device App that failed its CRC has its versions zeroed, so there is nothing to compare
+    if (gm4_info_device.app_crc_ok == false)
+    {
+      return SW_UPDATE_VERSION_OUTCOMES.NO_EXISTING_APP;
+    }
+
+    string[] from_vers = { gm4_info_file.app_core_ver, gm4_info_file.app_custom_ver, gm4_info_file.app_eng_ver };
+    string[] to_vers = { gm4_info_device.app_core_ver, gm4_info_device.app_custom_ver, gm4_info_device.app_eng_ver };
+
+    for (int idx = 0; idx < from_vers.Length; idx++)
+    {
+      int from_ver, to_ver;
+      if ((int.TryParse(from_vers[idx], out from_ver) == false) || (int.TryParse(to_vers[idx], out to_ver) == false))
+      {
+        return SW_UPDATE_VERSION_OUTCOMES.VERSION_ERROR;
+      }
+      if (from_ver > to_ver) { return SW_UPDATE_VERSION_OUTCOMES.UPGRADE; }
+      if (from_ver < to_ver) { return SW_UPDATE_VERSION_OUTCOMES.DOWNGRADE; }
+    }
+    return SW_UPDATE_VERSION_OUTCOMES.NO_CHANGE;
+  }
 }

@@ -6,6 +6,9 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.NetworkInformation;
+using System.Text;
 
 
 public class HU_DIR
@@ -206,6 +209,147 @@ public partial class HttpUtils : IDisposable
 
     // problem in web do stuff
     status_log.Add("ERROR - Timeout");
+
+    GC.KeepAlive(this);
+    return false;
+  }
+
+
+
+  //----------------------------------------------------------------------------
+  // Ping (ICMP echo) the host of the uri - true when it answers within timeout_ms
+  public bool PingTest(
+    Uri uri,
+    int timeout_ms)
+  {
+    PingReply reply;
+
+    try
+    {
+      using (Ping ping = new Ping())
+      {
+        reply = ping.Send(uri.Host, timeout_ms);
+      }
+    }
+    catch (Exception ex)
+    {
+      // eg. a host name that does not resolve, or no right to send a ping
+      status_log.Add("ERROR - Ping " + uri.Host + " - " + ex.Message);
+
+      GC.KeepAlive(this);
+      return false;
+    }
+
+    if (reply.Status != IPStatus.Success)
+    {
+      status_log.Add("ERROR - Ping " + uri.Host + " - " + reply.Status.ToString());
+
+      GC.KeepAlive(this);
+      return false;
+    }
+
+    GC.KeepAlive(this);
+    return true;
+  }
+
+
+
+  //----------------------------------------------------------------------------
+  // Upload a file to the uri with an http POST
+  // The file goes as multipart/form-data in the field "file" (with its file name), and
+  // user_and_password ("user:password") as basic authentication. Success is a 2xx answer.
+  // Waits up to timeout_ms for the answer, stepping the progress every 100 ms. Running out of
+  // time fails the upload, unless ignore_failure is REQUEST_TIMEOUT (eg. a device that reboots
+  // before it answers).
+  public bool Http_File_UploadAsync(
+    Uri uri,
+    string path_and_filename,
+    string user_and_password,
+    int timeout_ms,
+    HU_IGNORE_FAILURE ignore_failure)
+  {
+    Task<HttpResponseMessage> task;
+    byte[] file_data;
+    int waited_ms;
+
+    status_log.Add("Http_File_UploadAsync() " + uri.AbsoluteUri + " <- " + path_and_filename);
+
+    // A failed PingTest returns false before any request is made
+    bool result_ok = PingTest(uri, 1000);
+    if (!result_ok)
+      return false;
+
+    try
+    {
+      file_data = System.IO.File.ReadAllBytes(path_and_filename);
+    }
+    catch (Exception ex)
+    {
+      status_log.Add("ERROR - " + ex.Message);
+
+      GC.KeepAlive(this);
+      return false;
+    }
+
+    using (CancellationTokenSource cancel = new CancellationTokenSource())
+    using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, uri))
+    {
+      MultipartFormDataContent content = new MultipartFormDataContent();
+      content.Add(new ByteArrayContent(file_data), "file", System.IO.Path.GetFileName(path_and_filename));
+      request.Content = content;
+      request.Headers.Authorization = new AuthenticationHeaderValue("Basic",
+                                        Convert.ToBase64String(Encoding.ASCII.GetBytes(user_and_password)));
+
+      // Non Blocking version
+      task = http_client.SendAsync(request, cancel.Token);
+
+      // Blocking version - in 100 ms steps so the progress moves while the file goes up
+      waited_ms = 0;
+      try
+      {
+        while ((task.Wait(100) == false) && (waited_ms < timeout_ms))
+        {
+          waited_ms += 100;
+          ProgressIncrement();
+        }
+      }
+      catch (AggregateException)
+      {
+        // Faulted or canceled task - handled below
+      }
+
+      if (task.Status == TaskStatus.RanToCompletion)
+      {
+        using (HttpResponseMessage response = task.Result)
+        {
+          status_log.Add("Answer " + (int)response.StatusCode + " " + response.ReasonPhrase);
+          GC.KeepAlive(this);
+          // eg. 401 when the device refuses the user and password
+          return response.IsSuccessStatusCode;
+        }
+      }
+
+      if (task.Status == TaskStatus.Faulted)
+      {
+        // eg. connection refused or dropped
+        status_log.Add("ERROR - " + task.Exception.GetBaseException().Message);
+
+        GC.KeepAlive(this);
+        return false;
+      }
+
+      // Still running, or canceled by the HttpClient's own Timeout: the request timed out
+      cancel.Cancel();
+      status_log.Add("ERROR - Timeout");
+    }
+
+    if (ignore_failure == HU_IGNORE_FAILURE.REQUEST_TIMEOUT)
+    {
+      status_log.Add("Timeout ignored");
+
+      GC.KeepAlive(this);
+      return true;
+    }
 
     GC.KeepAlive(this);
     return false;

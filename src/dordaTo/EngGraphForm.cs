@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
@@ -270,6 +271,114 @@ namespace dordaTo {
                 if (error == true) {
                     status_log.Add("Error, refer to Status Log+s+f");
                 }
+            }
+            GC.KeepAlive(this);
+        }//------------------------------------------------------------------------------
+
+
+        //--------------------------------------------------------------------------
+        // graph subroutines
+        //--------------------------------------------------------------------------
+        // Rebuilds the file's chart from its config, Y series meta and series data, then shows it.
+        // Y series i takes meta line i. An empty X-axis setting comes from the X data: min and max
+        // from its values, the major interval a tenth of the range and the minor one half of that.
+        // The wallpaper file sits beside the source file; its zoom is a factor and its offset in
+        // pixels of the picture.
+        private void Graph_Update(EGD_Source_File esf) {
+            ChartForm cf = esf.chart_form;
+            EGD_Source_File_Config cfg = esf.cfg;
+
+            status_log.Add("Graph_Update() " + esf.filename);
+
+            // A value that is not a number stops this graph only; the error is logged.
+            try {
+                cf.Series_Remove_All();
+                cf.Y_Axis_Config_Clear();
+
+                //--- X axis ---
+                CF_X_AXIS_DATA_TYPE x_data_type;
+                if (Enum.TryParse(cfg.x_axis_data_type, true, out x_data_type) == false) {
+                    x_data_type = CF_X_AXIS_DATA_TYPE.NUMBER;
+                }
+                DateTimeIntervalType x_interval_type;
+                if (Enum.TryParse(cfg.x_axis_interval_type, true, out x_interval_type) == false) {
+                    x_interval_type = DateTimeIntervalType.Number;
+                }
+
+                // NUMBER puts a row at its X value, the other types at its row number. A row with
+                // no X value is left out.
+                string[] x_data = esf.x_series.data;
+                double[] x_values = new double[x_data.Length];
+                double x_data_min = double.MaxValue;
+                double x_data_max = double.MinValue;
+                for (int row = 0; row < x_data.Length; row++) {
+                    if (x_data_type != CF_X_AXIS_DATA_TYPE.NUMBER) x_values[row] = row;
+                    else if (x_data[row] == "") x_values[row] = double.NaN;
+                    else x_values[row] = Convert.ToDouble(x_data[row]);
+
+                    if (double.IsNaN(x_values[row]) == false) {
+                        x_data_min = Math.Min(x_data_min, x_values[row]);
+                        x_data_max = Math.Max(x_data_max, x_values[row]);
+                    }
+                }
+                float x_min = (cfg.x_axis_min != "") ? Convert.ToSingle(cfg.x_axis_min) : (float)x_data_min;
+                float x_max = (cfg.x_axis_max != "") ? Convert.ToSingle(cfg.x_axis_max) : (float)x_data_max;
+                float x_major = (cfg.x_axis_major_interval != "") ? Convert.ToSingle(cfg.x_axis_major_interval) : (x_max - x_min) / 10;
+                float x_minor = (cfg.x_axis_minor_interval != "") ? Convert.ToSingle(cfg.x_axis_minor_interval) : x_major / 2;
+                cf.X_Axis_Config(cfg.x_axis_series_name, x_min, x_max, x_major, x_minor, x_data_type, x_interval_type, CF_CHART_DIRECTION.LEFT_TO_RIGHT);
+
+                //--- Y series, each on the axis and in the colour of its meta line ---
+                bool primary_used = false;
+                bool secondary_used = false;
+                for (int i = 0; i < esf.y_series.Count; i++) {
+                    CSV_Column col = esf.y_series[i];
+                    Color colour = Color.Black;
+                    AxisType y_axis_type = AxisType.Primary;
+                    if (i < esf.y_series_hdr_meta.Count) {
+                        colour = esf.y_series_hdr_meta[i].line_colour;
+                        y_axis_type = esf.y_series_hdr_meta[i].y_axis_type;
+                    }
+
+                    cf.Series_Add(col.header, CF_SERIES_MODE.STATIC, SeriesChartType.Line, colour, ChartDashStyle.Solid, MarkerStyle.None, y_axis_type, CF_Y_ALLOW_AUTOSCALE.NO, "{0}");
+                    for (int row = 0; row < col.data.Length && row < x_values.Length; row++) {
+                        if (col.data[row] != "" && double.IsNaN(x_values[row]) == false) {
+                            cf.Series_Static_Add_XYValue(col.header, x_values[row], Convert.ToDouble(col.data[row]));
+                        }
+                    }
+
+                    if (y_axis_type == AxisType.Primary) primary_used = true;
+                    else secondary_used = true;
+                }
+                if (primary_used == true) cf.Y_Axis_Config(cfg.y_axis_pri_name, AxisType.Primary, "{0}");
+                if (secondary_used == true) cf.Y_Axis_Config(cfg.y_axis_sec_name, AxisType.Secondary, "{0}");
+
+                //--- wallpaper ---
+                if (cfg.wallpaper_filename != "") {
+                    float x_zoom = (cfg.wallpaper_x_zoom != "") ? Convert.ToSingle(cfg.wallpaper_x_zoom) : 1;
+                    float y_zoom = (cfg.wallpaper_y_zoom != "") ? Convert.ToSingle(cfg.wallpaper_y_zoom) : 1;
+                    float x_offset = (cfg.wallpaper_x_offset != "") ? Convert.ToSingle(cfg.wallpaper_x_offset) : 0;
+                    float y_offset = (cfg.wallpaper_y_offset != "") ? Convert.ToSingle(cfg.wallpaper_y_offset) : 0;
+
+                    using (Image picture = Image.FromFile(esf.path + cfg.wallpaper_filename)) {
+                        Bitmap wallpaper = new Bitmap(picture.Width, picture.Height);
+                        using (Graphics g = Graphics.FromImage(wallpaper)) {
+                            g.DrawImage(picture, x_offset, y_offset, picture.Width * x_zoom, picture.Height * y_zoom);
+                        }
+                        cf.WallpaperImage_Set(wallpaper);
+                    }
+                }
+                else {
+                    cf.WallpaperImage_Set(null);
+                }
+
+                if (cfg.chart_name != "") {
+                    cf.form.Text = cfg.chart_name;
+                }
+                cf.Gui_Show();
+            }
+            catch (Exception e) {
+                status_log.Add("  ERROR - " + e.Message);
+                status_log.Add("Error, refer to Status Log+s+f");
             }
             GC.KeepAlive(this);
         }//------------------------------------------------------------------------------

@@ -421,6 +421,135 @@ namespace dordaTo
             GC.KeepAlive(this);
         }
 
+        // Calibrated value of a raw reading, from the factors in the numeric (simulation) controls
+        private int Sensor_Cal_Simulate(int raw)
+        {
+            // The same sum the module makes: (raw - zero offset) x gradient + intercept.
+            double zero_offset = (double)sensor_zero_offset_numericUpDown.Value;
+            double gradient = (double)sensor_gradient_numericUpDown.Value;
+            double intercept = (double)sensor_intercept_numericUpDown.Value;
+
+            return (int)Math.Round((raw - zero_offset) * gradient + intercept);
+        }
+
+        // Runs after each good focused read while a sensor is selected
+        private void Sensor_Tools_Update()
+        {
+            int raw_a = sensor_tools_mgr.raw_a_gdi.value_in_ui;
+            int cal;
+
+            // Module mode shows the module's own result, simulation mode the result the factors in
+            // the numeric controls would give.
+            if (sensor_cal_sim_radioButton.Checked == true)
+            {
+                cal = Sensor_Cal_Simulate(raw_a);
+            }
+            else
+            {
+                cal = sensor_tools_mgr.cal_result_gdi.value_in_ui;
+            }
+            sensor_tools_mgr.cal_result = cal;
+            sensor_tools_mgr.Stats_Update();
+
+            sensor_tools_mgr.Chart_Update(SENSOR_CHART_TYPE.RAW_A, raw_a);
+            sensor_tools_mgr.Chart_Update(SENSOR_CHART_TYPE.RAW_B, sensor_tools_mgr.raw_b_gdi.value_in_ui);
+            sensor_tools_mgr.Chart_Update(SENSOR_CHART_TYPE.RAW_C, sensor_tools_mgr.raw_c_gdi.value_in_ui);
+            sensor_tools_mgr.Chart_Update(SENSOR_CHART_TYPE.CALIBRATED, cal);
+            sensor_tools_mgr.Chart_Update(SENSOR_CHART_TYPE.CHANGE_PER_MIN, sensor_tools_mgr.cal_result_stats.rate_of_change.Get_AsRoundedInt_PerMinute());
+
+            sensor_raw_a_value_textBox.Text = raw_a.ToString();
+            sensor_cal_value_textBox.Text = cal.ToString();
+
+            // The factors held by the module
+            sensor_zero_offset_textBox.Text = sensor_tools_mgr.cal_zero_offset_gdi.value_in_ui.ToString();
+            sensor_gradient_textBox.Text = imac_utils.String_FromInt(sensor_tools_mgr.cal_gradient_gdi.value_in_ui, ImacData_Type.CalFactor_x800000);
+            sensor_intercept_textBox.Text = sensor_tools_mgr.cal_intercept_gdi.value_in_ui.ToString();
+
+            // Stats of the last readings, raw A beside the calibrated value
+            Sensor_Stats raw_stats = sensor_tools_mgr.raw_a_stats;
+            Sensor_Stats cal_stats = sensor_tools_mgr.cal_result_stats;
+            sensor_stats_textBox.Text =
+                  "".PadRight(8)   + "Raw A".PadLeft(11) + "Cal".PadLeft(11) + "\r\n"
+                + "Ave".PadRight(8) + raw_stats.ave_window.Get_AsRoundedInt().ToString().PadLeft(11) + cal_stats.ave_window.Get_AsRoundedInt().ToString().PadLeft(11) + "\r\n"
+                + "Min".PadRight(8) + raw_stats.minmax_window.Min_Get_AsRoundedInt().ToString().PadLeft(11) + cal_stats.minmax_window.Min_Get_AsRoundedInt().ToString().PadLeft(11) + "\r\n"
+                + "Max".PadRight(8) + raw_stats.minmax_window.Max_Get_AsRoundedInt().ToString().PadLeft(11) + cal_stats.minmax_window.Max_Get_AsRoundedInt().ToString().PadLeft(11) + "\r\n"
+                + "Dev".PadRight(8) + raw_stats.minmax_window.Dev_Get_AsRoundedInt().ToString().PadLeft(11) + cal_stats.minmax_window.Dev_Get_AsRoundedInt().ToString().PadLeft(11) + "\r\n"
+                + "Chg/min".PadRight(8) + raw_stats.rate_of_change.Get_AsRoundedInt_PerMinute().ToString().PadLeft(11) + cal_stats.rate_of_change.Get_AsRoundedInt_PerMinute().ToString().PadLeft(11);
+
+            GC.KeepAlive(this);
+        }
+
+        // The reference value, manual or from the gauge
+        private bool Sensor_Reference_Get(ref float reference)
+        {
+            if (Utils.StringTo_Float(sensor_ref_textBox.Text, ref reference) == false)
+            {
+                status_log.Add("Invalid reference value+s+f");
+                return false;
+            }
+            return true;
+        }
+
+        // Zero offset: the raw reading (averaged) at which the calibrated value equals the reference
+        private void Sensor_Zero_Calc()
+        {
+            float reference = 0;
+            if (Sensor_Reference_Get(ref reference) == false)
+            {
+                return;
+            }
+
+            double raw_ave = sensor_tools_mgr.raw_a_stats.ave_window.Get_AsFloat();
+            double gradient = (double)sensor_gradient_numericUpDown.Value;
+            double intercept = (double)sensor_intercept_numericUpDown.Value;
+            // From reference = (raw_ave - zero) x gradient + intercept
+            decimal zero_offset = (decimal)Math.Round(raw_ave - (reference - intercept) / gradient);
+
+            if (zero_offset < sensor_zero_offset_numericUpDown.Minimum || zero_offset > sensor_zero_offset_numericUpDown.Maximum)
+            {
+                status_log.Add("Zero offset " + zero_offset + " is out of range+s+f");
+                return;
+            }
+            sensor_zero_offset_numericUpDown.Value = zero_offset;
+            status_log.Add("Zero offset calculated = " + zero_offset + "+s+p");
+
+            GC.KeepAlive(this);
+        }
+
+        // Gradient: the scale that takes the raw span above the zero offset to the reference
+        private void Sensor_Gradient_Calc()
+        {
+            float reference = 0;
+            if (Sensor_Reference_Get(ref reference) == false)
+            {
+                return;
+            }
+
+            double raw_ave = sensor_tools_mgr.raw_a_stats.ave_window.Get_AsFloat();
+            double zero_offset = (double)sensor_zero_offset_numericUpDown.Value;
+            double intercept = (double)sensor_intercept_numericUpDown.Value;
+            double raw_span = raw_ave - zero_offset;
+
+            if (raw_span == 0)
+            {
+                status_log.Add("Gradient needs a raw reading away from the zero offset+s+f");
+                return;
+            }
+            // From reference = (raw_ave - zero) x gradient + intercept
+            decimal gradient = Math.Round((decimal)((reference - intercept) / raw_span), sensor_gradient_numericUpDown.DecimalPlaces);
+
+            if (gradient < sensor_gradient_numericUpDown.Minimum || gradient > sensor_gradient_numericUpDown.Maximum)
+            {
+                status_log.Add("Gradient " + gradient + " is out of range+s+f");
+                return;
+            }
+            // ValueChanged writes the encoded (x 0x800000) form that the push sends.
+            sensor_gradient_numericUpDown.Value = gradient;
+            status_log.Add("Gradient calculated = " + gradient + "+s+p");
+
+            GC.KeepAlive(this);
+        }
+
         public void Sensor_CalRadioGroup_CheckedChanged(object sender, EventArgs e)
         {
             RadioButton radio_button = sender as RadioButton;
@@ -650,7 +779,7 @@ namespace dordaTo
 
             // Sensor tools update only while a sensor is selected and a focused read has
             // succeeded.
-            if (sensor_tools_mgr.sensor_selected != SD_SelectedSensorTst.None && job_mgr.last_focus_read_was_ok == true)
+            if (sensor_tools_mgr.sensor_selected != GM4_SENSOR_NUM.NONE && job_mgr.last_focus_read_was_ok == true)
             {
                 Sensor_Tools_Update();
             }
@@ -699,6 +828,29 @@ namespace dordaTo
             warnings_tf.table.Dock = DockStyle.Fill;
 
             tab_warnings.Controls.Add(warnings_tf.table);
+
+            GC.KeepAlive(this);
+        }
+
+        private void Warnings_Table_Update()
+        {
+            GM4_Data_Item hard_faults = Main_Dgv_Item_FindParm(GM4_PARM_REF.HARD_FAULT_FLAGS);
+            GM4_Data_Item soft_faults = Main_Dgv_Item_FindParm(GM4_PARM_REF.SOFT_FAULT_FLAGS);
+
+            // Both rows keep their text until the flags have been read from a selected module.
+            if (hard_faults == null || soft_faults == null || hard_faults.value_needs_reading || soft_faults.value_needs_reading)
+            {
+                return;
+            }
+
+            List<string> hard_list = new ImacGm4HardFaultBits().Fault_Strings_Get(hard_faults.value_in_module);
+            List<string> soft_list = new ImacGm4SoftFaultBits().Fault_Strings_Get(soft_faults.value_in_module);
+
+            warnings_tf.Cell_Set_MultipleRows(new object[] { (hard_list.Count == 0) ? "None" : string.Join(", ", hard_list),
+                                                             (soft_list.Count == 0) ? "None" : string.Join(", ", soft_list) }, 0, 1);
+
+            // The warnings tab shows the red "Warn_Icon" while any fault bit is set.
+            tab_warnings.ImageIndex = (hard_list.Count + soft_list.Count > 0) ? 0 : -1;
 
             GC.KeepAlive(this);
         }

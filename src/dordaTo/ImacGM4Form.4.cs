@@ -66,9 +66,9 @@ public partial class ImacGM4Form : Form
             switch (GM4_Data_Item.value_type)
             {
                 case MOD_VALUE_TYPE.LABEL:
-                    if (GM4_Data_Item.bold == false)
+                    if (GM4_Data_Item.bold == FontBold.YES)
                         e.CellStyle.Font = fontBold;
-                    e.CellStyle.Alignment = GM4_Data_Item.align;
+                    e.CellStyle.Alignment = (DataGridViewContentAlignment)GM4_Data_Item.align;
                     break;
 
                 case MOD_VALUE_TYPE.REG:
@@ -87,7 +87,7 @@ public partial class ImacGM4Form : Form
                         e.CellStyle.BackColor = Color.Beige;
                     e.CellStyle.SelectionBackColor = Color.LightSkyBlue;
 
-                    e.CellStyle.Alignment = GM4_Data_Item.align;
+                    e.CellStyle.Alignment = (DataGridViewContentAlignment)GM4_Data_Item.align;
                     break;
             }
 
@@ -117,6 +117,42 @@ public partial class ImacGM4Form : Form
 
         GC.KeepAlive(this);
     }  // main_dgv_CellBeginEdit
+    
+    
+    private void main_dgv_CellValuePushed(object sender, DataGridViewCellValueEventArgs e)
+    {
+        // An edit reaches here only for items CellBeginEdit let through, which are the editable
+        // parameters. The text is read back as the item's type and must lie within its minmax;
+        // a refused edit leaves value_in_ui as it was and says why in the status line.
+        Tuple<int, int> key = Tuple.Create(e.RowIndex, e.ColumnIndex);
+        if (main_dgv_items.ContainsKey(key))
+        {
+            GM4_Data_Item GM4_Data_Item = main_dgv_items[key];
+            // Binary values are shown in groups; the spaces between the groups are not digits.
+            string str = (e.Value == null) ? "" : e.Value.ToString()!.Replace(" ", "");
+            int min = GM4_Data_Item.minmax!.min;
+            int max = GM4_Data_Item.minmax!.max;
+            int result = 0;
+            bool success;
+            unsafe
+            {
+                success = imac_utils.Int32_FromString(str, GM4_Data_Item.imacdata_type, GM4_Data_Item.scale_factor, null, &result, min, max);
+            }
+
+            if (success == true)
+            {
+                GM4_Data_Item.value_in_ui = result;
+            }
+            else
+            {
+                status_log.Add("Invalid value " + str + " - Range is "
+                               + imac_utils.String_FromInt(min, GM4_Data_Item.imacdata_type, GM4_Data_Item.scale_factor, null) + " to "
+                               + imac_utils.String_FromInt(max, GM4_Data_Item.imacdata_type, GM4_Data_Item.scale_factor, null) + "+s+f");
+            }
+        }
+
+        GC.KeepAlive(this);
+    }  // main_dgv_CellValuePushed
     
     
     private void timer_250ms_Tick(object sender, EventArgs e)
@@ -704,7 +740,7 @@ public partial class ImacGM4Form : Form
             // path skips managed cleanup.
             try
             {
-                DisposeManagedResources();
+                Form_Destructor();
             }
             finally
             {

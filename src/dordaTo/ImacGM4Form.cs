@@ -421,6 +421,34 @@ namespace dordaTo
             return cnt;
         }
 
+        // Mark the cal factors of the sensors in focus for reading, once
+        private bool Task_DgvItems_ModuleParms_MarkFocusedSensorsCalFactors_ForOneShotReading()
+        {
+            bool cnt = false;
+            // The sensor tools need the zero offset, gradient and intercept of a focused sensor,
+            // but these are not in focus themselves: they are read with the first pass of the
+            // focused read only, and later passes read just the focused items.
+            foreach (GM4_Data_Item item in main_dgv_items.Values)
+            {
+                GM4_SENSOR_NUM sensor_num;
+                switch (item.parm_ref)
+                {
+                    case GM4_PARM_REF.S1_ZERO_OFFSET: case GM4_PARM_REF.S1_GRADIENT: case GM4_PARM_REF.S1_INTERCEPT: sensor_num = GM4_SENSOR_NUM.ONE; break;
+                    case GM4_PARM_REF.S2_ZERO_OFFSET: case GM4_PARM_REF.S2_GRADIENT: case GM4_PARM_REF.S2_INTERCEPT: sensor_num = GM4_SENSOR_NUM.TWO; break;
+                    case GM4_PARM_REF.S3_ZERO_OFFSET: case GM4_PARM_REF.S3_GRADIENT: case GM4_PARM_REF.S3_INTERCEPT: sensor_num = GM4_SENSOR_NUM.THREE; break;
+                    case GM4_PARM_REF.S4_ZERO_OFFSET: case GM4_PARM_REF.S4_GRADIENT: case GM4_PARM_REF.S4_INTERCEPT: sensor_num = GM4_SENSOR_NUM.FOUR; break;
+                    case GM4_PARM_REF.S5_ZERO_OFFSET: case GM4_PARM_REF.S5_GRADIENT: case GM4_PARM_REF.S5_INTERCEPT: sensor_num = GM4_SENSOR_NUM.FIVE; break;
+                    default: sensor_num = GM4_SENSOR_NUM.NONE; break;
+                }
+                if (sensor_num != GM4_SENSOR_NUM.NONE && job_mgr.focus_items.Sensor_Is_In_Focus(sensor_num))
+                {
+                    item.value_needs_reading = true;
+                    cnt = true;
+                }
+            }
+            return cnt;
+        }
+
         // Read a GM4 Parm Blk
         private bool Task_DgvItems_ModuleParms_Read()
         {

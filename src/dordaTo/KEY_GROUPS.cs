@@ -12,5 +12,10 @@ namespace dordaTo
         NEG = 4,    // 4
         NAV = 8,    // 8
         EDIT = 16,  // 16
+
+        // combined groups: the entry keys plus navigation and editing keys
+        INTEGERS      = DIGITS | NAV | EDIT,          // 0-9 only
+        NUMBER_ONLY   = DIGITS | NAV | EDIT,          // 0-9 only, no period
+        NUMERIC_FIXED = DIGITS | PERIOD | NAV | EDIT, // fixed point, e.g. 4.000
     };
 }

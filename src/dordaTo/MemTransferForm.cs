@@ -1306,6 +1306,42 @@ namespace dordaTo
 		}
 
 		//--------------
+		void GuiUpdatesWhenBusy()
+		{
+			//-------
+			int progress;
+			// Each child reports its progress as 0 to 1000, the range of the bar. ISUPS and DCS
+			// report none, so their bar stays as it is.
+			switch (this.tool_type)
+			{
+				case TOOL_IMAC_2_WEBSITE_CODE_WRITE:
+				case TOOL_IMAC_2_LOGGER_CODE_WRITE:
+					//----
+					progress = this.imac_http_port.Progress();
+					break;
+				case TOOL_IMAC_SLP_CODE_READ:
+				case TOOL_IMAC_SLP_CODE_WRITE:
+				case TOOL_IMAC_OS_CODE_WRITE:
+					//----
+					progress = this.imac_monitor_port.Progress();
+					break;
+				case TOOL_IMAC_GM4_BOOTLOADER:
+					//----
+					progress = this.imac_gm4_bootl.Progress();
+					break;
+				case TOOL_REMOTE_TRIPPING_STATION:
+					//----
+					progress = this.imac_rts_config.Progress();
+					break;
+				default:
+					//----
+					return;
+			}
+			//-------
+			this.progressBar.Value = progress;
+		}
+
+		//--------------
 		void Process_StartOrAbort()
 		{
 			//-------

@@ -9,6 +9,7 @@ namespace dordaTo
         /// CONFIG_OR_STATUS_CHANGED is 0 and therefore the default command.
         /// </summary>
         CONFIG_OR_STATUS_CHANGED,
-        L1_DATA_READY
+        L1_DATA_READY,
+        UPDATE_INFO_LABEL = CONFIG_OR_STATUS_CHANGED
     }
 }

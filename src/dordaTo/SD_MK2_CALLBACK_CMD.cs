@@ -5,6 +5,7 @@ namespace dordaTo
         /// <summary>
         /// This is the only member, value 0, so it is also the default.
         /// </summary>
-        CONFIG_OR_STATUS_CHANGED
+        CONFIG_OR_STATUS_CHANGED,
+        STATUS_CHANGED = CONFIG_OR_STATUS_CHANGED
     }
 }

@@ -27,6 +27,10 @@ namespace dordaTo
         PASS,
         FAIL,
         RETRY,
-        ABORT
+        ABORT,
+        // names StatusLog reads for the same states
+        PASSED  = PASS,
+        FAILED  = FAIL,
+        RUNNING = BUSY
     }
 }

@@ -9,6 +9,7 @@ namespace dordaTo
         /// <summary>
         /// -2 keeps an error apart from the three comparison results 1, 0 and -1.
         /// </summary>
-        VERSION_ERROR = -2
+        VERSION_ERROR = -2,
+        NO_EXISTING_APP = -3 // no valid application on the device to compare with
     }
 }

@@ -444,6 +444,22 @@ namespace dordaTo
     }//end of func
 
     //---------------------------------------------------------//
+    public bool Tx_Load(int data, int bytes)
+    {
+      // Loads the lowest 'bytes' bytes of data, most significant first: (0x1234, 2) loads 0x12
+      // then 0x34. ModbusMasterPort passes its byte-swapped CRC this way, so the CRC goes out low
+      // byte first.
+      byte[] data2 = new byte[bytes];
+
+      for (int i = 0; i < bytes; ++i)
+      {
+        data2[i] = (byte)(data >> (8 * (bytes - 1 - i)));
+      }
+
+      return this.Tx_Load(data2);
+    }//end of func
+
+    //---------------------------------------------------------//
     public void Tx_Trigger()
     {
       ushort temp = this.tx_head;

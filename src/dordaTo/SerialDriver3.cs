@@ -229,6 +229,29 @@ namespace dordaTo
     }//end of func
 
     //---------------------------------------------------------//
+    private string[] ImacL1Maintenance_GetNext4Symbol()
+    {
+      // Takes the next four received bytes as one-character symbols, e.g. "_", "a", "b", "c". A
+      // byte that has not arrived yet gives an empty symbol, which adds nothing to the record, so
+      // the caller's loop ends once the input is drained.
+      string[] symbols = new string[4];
+
+      for (int i = 0; i < 4; i++)
+      {
+        if (this.serial_port.BytesToRead != 0)
+        {
+          symbols[i] = Convert.ToString((char)this.serial_port.ReadByte());
+        }
+        else
+        {
+          symbols[i] = "";
+        }
+      }//end of for
+
+      return symbols;
+    }//end of func
+
+    //---------------------------------------------------------//
     private void Gui_Create()
     {
       this.form = new System.Windows.Forms.Form();
@@ -639,6 +662,24 @@ namespace dordaTo
           this.serial_port.ReadExisting();
         } // end of while
       } // end of closed
+    }//end of func
+
+    //---------------------------------------------------------//
+    private void WriteDataToPort(byte[] data, int offset, int count)
+    {
+      // Runs on the worker. A write that fails, e.g. on a port that was closed or after the
+      // 500 ms write timeout, is logged and ends the transfer as FAILURE, so the worker loop stops
+      // on its next pass.
+      try
+      {
+        this.serial_port.Write(data, offset, count);
+      }
+      catch (Exception ex)
+      {
+        this.status_log.Add("WriteDataToPort() - Exception");
+        this.status_log.Add(ex.Message);
+        this.status = SD_STATUS.FAILURE;
+      }
     }//end of func
 
     //---------------------------------------------------------//

@@ -6,6 +6,7 @@ namespace dordaTo
         /// This matches MAIN_DGV_ROW numerically, with DORDATO as 0 and PROD_DOCS as 1.
         /// </summary>
         DORDATO,
-        PROD_DOCS
+        PROD_DOCS,
+        APP = DORDATO
     }
 }
