@@ -265,6 +265,39 @@ public partial class DG_Status_Registers_Rule
             else parent_dgv.Rows[row].Cells[LABEL_COL].Style.Alignment = LABEL_ALIGN;
         }
     } // UI_HeadingLabel_Update
+    public void UI_Value_Update()
+    {
+        if (is_heading == true)
+            return;                                  // headings have no value
+        object value = value_getter(parent_regs, value_name);
+        string value_str = (value == null) ? "" : string.Format(value_fmt, value);
+        // A flag sets the colour of its row's value cell; OK_INVIS shows nothing at all
+        if (value is DG_STATUS_FLAG)
+        {
+            switch ((DG_STATUS_FLAG)value)
+            {
+                case DG_STATUS_FLAG.ALARM_HI:
+                case DG_STATUS_FLAG.UNDER_RANGE:
+                case DG_STATUS_FLAG.RTC_ERROR_GR_60S:
+                    value_colour = DG_CONST.ALERT_MAJOR_TXT_COLOUR; break;
+                case DG_STATUS_FLAG.ALARM_LO:
+                    value_colour = DG_CONST.ALERT_MINOR_TXT_COLOUR; break;
+                case DG_STATUS_FLAG.DISABLED:
+                    value_colour = DG_CONST.DISABLED_TXT_COLOUR; break;
+                case DG_STATUS_FLAG.OK_INVIS:
+                    value_str = "";
+                    value_colour = DG_CONST.DEFAULT_TXT_COLOUR; break;
+                default:
+                    value_colour = DG_CONST.DEFAULT_TXT_COLOUR; break;
+            }
+        }
+        DataGridViewCell cell = parent_dgv.Rows[row].Cells[VALUE_COL];
+        if (is_value_appended == true)
+            cell.Value = Convert.ToString(cell.Value) + value_str;   // the previous rule has just written this row
+        else cell.Value = value_str;
+        if ((is_value_appended == false) || (value is DG_STATUS_FLAG))
+            cell.Style.ForeColor = value_colour;
+    } // UI_Value_Update
 } // class
 
 public class DG_Status_Manager

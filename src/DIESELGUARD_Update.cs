@@ -118,6 +118,8 @@ public class DG_Event_Manager
 
     public DG_JOB_REF heading_ref = DG_JOB_REF.HEADINGS;
 
+    public const DG_JOB_REF IDLE = DG_JOB_REF.NONE;  // no job current: Event_PostExecution puts @ref back to NONE when a job ends
+
     public int debug_event_attempts = 0;          // count for debug feedback
     public int debug_event_failures = 0;             // count for debug feedback
 
@@ -155,6 +157,11 @@ public class DG_Event_Manager
         foreach (var dg_event in events.Values)
             dg_event.UI_HeadingLabel_Update();
     } // UI_HeadingsLabels_Update
+    public DG_JOB_REF Get_State()
+    {
+        // The job being run, or IDLE once it has finished
+        return @ref;
+    } // Get_State
     public bool Event_Select(Button _button)
     {
         @ref = DG_JOB_REF.NONE;                  // none as default, pick below

@@ -327,6 +327,23 @@ public partial class DieselGuardPort : IDisposable
 			return false;
 		}
 
+		/// <summary>
+		/// Waits for the reply to the frame just sent, a fixed 100 bytes as set by Rx_Terminator,
+		/// and hands it to Rx_Data_Process. A short reply after the timeout goes there too, and
+		/// fails its length check.
+		/// </summary>
+		bool Rx_Manage(DGP_Task task)
+		{
+			if (ser_drv_mk2.Rx_Data() == false)
+				status_log.Add("ERROR - Rx timeout");
+
+			task.rx_data = ser_drv_mk2.Rx_GetData_AsChars();
+
+			bool success = Rx_Data_Process(task);
+			GC.KeepAlive(this);
+			return success;
+		}
+
         bool Rx_Data_Process(DGP_Task task)
         {
             status_log.Add("RX_DATA_PROCESS()");
@@ -441,6 +458,134 @@ public partial class DieselGuardPort : IDisposable
             GC.KeepAlive(this);
             return false;
         }
+
+		/// <summary>
+		/// Decodes the 64 status register bytes (a GCS reply, or the debug block) into regs. 16-bit
+		/// values are high byte first, the clock bytes are BCD:
+		///  0-1   gas (4000..20000 counts = 4..20 mA)     2-3   battery current (ADC counts)
+		///  4     battery volts x10                       5     alternator input (0 = off)
+		///  6-8   RTD1, RTD2, RTD3 (deg C)                   9-10  gas alarm high setpoint (counts)
+		///  11-12 gas alarm low setpoint (counts)         13-14 engine hours (15 minute counts)
+		///  15    not used                                16-17 RPM (Hz)
+		///  18    not used                                19    battery level (%)
+		///  20-21 AUX (V x10000)                          22    display type (0x55 IDA, 0xAA ISA)
+		///  23-29 clock: sec, min, hour, day of week (1 = Monday), day, month, year
+		///  30-31 ID
+		///  32-43 RTD1, RTD2, RTD3 alarm low and high setpoints (deg C; 0xFFFF both = input off)
+		///  44-49 RTD1, RTD2, RTD3 shutdown enable (0xAA55 true, 0x55AA false)
+		///  50-55 RPM alarm low, alarm high, shutdown enable
+		///  56-57 shutdown time after alternator loss (s)
+		///  58-63 AUX alarm low, alarm high (V x10000), shutdown enable
+		/// The statuses are worked out here, from each value against its setpoints and the clock
+		/// against the PC's. Returns false for a short block or a clock that is not a date.
+		/// </summary>
+		bool Rx_Data_Process_GCS(byte[] data)
+		{
+			if (data.Length < 64)
+			{
+				status_log.Add("ERROR - Status registers = " + data.Length + " bytes, should be 64");
+				return false;
+			}
+
+			// Gas
+			regs.gas_value_cnt	= Utils.Convert_ucArray_To_Int16BE(data, 0);
+			regs.gas_value_vv	= DG_Convert.Gas_Raw_to_VV(regs.gas_value_cnt);
+			regs.gas_value_lel	= DG_Convert.Gas_Raw_to_Lel(regs.gas_value_cnt);
+			regs.gas_sp_hi		= Utils.Convert_ucArray_To_Int16BE(data, 9);
+			regs.gas_sp_lo		= Utils.Convert_ucArray_To_Int16BE(data, 11);
+			regs.gas_sp_hi_vv	= DG_Convert.Gas_Raw_to_VV(regs.gas_sp_hi);
+			regs.gas_sp_lo_vv	= DG_Convert.Gas_Raw_to_VV(regs.gas_sp_lo);
+			if (regs.gas_value_cnt < DGP_CONST.GAS_UNDER_RANGE_LIMIT)
+				regs.gas_status = DG_STATUS_FLAG.UNDER_RANGE;				// well below 4mA, the sensor loop is broken
+			else
+				regs.gas_status = Alarm_Status_Get(regs.gas_value_cnt, regs.gas_sp_lo, regs.gas_sp_hi, DG_STATUS_FLAG.OK);
+
+			// Battery: charging above 0.5A is the absorption stage, below it trickle
+			regs.bat_i			= DG_Convert.Bat_Raw_to_mA(Utils.Convert_ucArray_To_Int16BE(data, 2));
+			regs.bat_v			= DG_Convert.Bat_Raw_to_V(data[4]);
+			regs.bat_level		= data[19];
+			regs.bat_in_status	= (data[5] != 0) ? DG_STATUS_FLAG.ON : DG_STATUS_FLAG.OFF;
+			if (regs.bat_i > 500)
+				regs.bat_charging = DG_STATUS_FLAG.CHG_ABSORPTION;
+			else if (regs.bat_i > 0)
+				regs.bat_charging = DG_STATUS_FLAG.CHG_TRICKLE;
+			else
+				regs.bat_charging = DG_STATUS_FLAG.OFF;
+
+			// Inputs, each with its alarm setpoints and shutdown enable
+			regs.rtd1_degc			= data[6];
+			regs.rtd1_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 32);
+			regs.rtd1_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 34);
+			regs.rtd1_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 44) == (int)DG_SHDN_ENABLE.TRUE);
+			regs.rtd1_status		= Alarm_Status_Get(regs.rtd1_degc, regs.rtd1_sp_lo, regs.rtd1_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+
+			regs.rtd2_degc			= data[7];
+			regs.rtd2_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 36);
+			regs.rtd2_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 38);
+			regs.rtd2_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 46) == (int)DG_SHDN_ENABLE.TRUE);
+			regs.rtd2_status		= Alarm_Status_Get(regs.rtd2_degc, regs.rtd2_sp_lo, regs.rtd2_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+
+			regs.rtd3_degc			= data[8];
+			regs.rtd3_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 40);
+			regs.rtd3_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 42);
+			regs.rtd3_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 48) == (int)DG_SHDN_ENABLE.TRUE);
+			regs.rtd3_status		= Alarm_Status_Get(regs.rtd3_degc, regs.rtd3_sp_lo, regs.rtd3_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+
+			regs.rpm_hz				= Utils.Convert_ucArray_To_Int16BE(data, 16);
+			regs.rpm_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 50);
+			regs.rpm_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 52);
+			regs.rpm_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 54) == (int)DG_SHDN_ENABLE.TRUE);
+			regs.rpm_status			= Alarm_Status_Get(regs.rpm_hz, regs.rpm_sp_lo, regs.rpm_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+
+			int aux_raw				= Utils.Convert_ucArray_To_Int16BE(data, 20);
+			regs.aux_v				= DG_Convert.Aux_Raw_to_V(aux_raw);
+			regs.aux_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 58);
+			regs.aux_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 60);
+			regs.aux_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 62) == (int)DG_SHDN_ENABLE.TRUE);
+			regs.aux_status			= Alarm_Status_Get(aux_raw, regs.aux_sp_lo, regs.aux_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+
+			// Unit settings
+			regs.engine_hours		= DG_Convert.EngHrs_Raw_to_Hours(Utils.Convert_ucArray_To_Int16BE(data, 13));
+			regs.disp_type			= (data[22] == DG_Disp_Cfg.ISA_STAT) ? DG_DISP_TYPE.ISA : DG_DISP_TYPE.IDA;
+			regs.id					= Utils.Convert_ucArray_To_Int16BE(data, 30);
+			regs.shdn_alt_lost_time	= DG_Convert.Shdn_Raw_to_Min(Utils.Convert_ucArray_To_Int16BE(data, 56));
+
+			// Clock, BCD, eg 0x25 is 25
+			Func<int, int> bcd = (idx) => ((data[idx] >> 4) * 10) + (data[idx] & 0x0F);
+			try
+			{
+				regs.rtc_date_time = new DateTime(2000 + bcd(29), bcd(28), bcd(27), bcd(25), bcd(24), bcd(23));
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				status_log.Add("ERROR - Clock registers are not a date");
+				return false;
+			}
+			// More than a minute away from the PC's clock needs a clock sync
+			if (Math.Abs((DateTime.Now - regs.rtc_date_time).TotalSeconds) > 60)
+				regs.rtc_status = DG_STATUS_FLAG.RTC_ERROR_GR_60S;
+			else
+				regs.rtc_status = DG_STATUS_FLAG.OK;
+
+			GC.KeepAlive(this);
+			return true;
+		}
+
+		/// <summary>
+		/// Both alarm levels are reached from below: the value at or above the high setpoint is
+		/// ALARM_HI, at or above the low one ALARM_LO. Setpoints both at the disable code mean the
+		/// input is off.
+		/// </summary>
+		DG_STATUS_FLAG Alarm_Status_Get(int value, int sp_lo, int sp_hi, DG_STATUS_FLAG ok_flag)
+		{
+			if ((sp_lo == DG_Input_Cfg_Item.SP_DISABLE_CODE) && (sp_hi == DG_Input_Cfg_Item.SP_DISABLE_CODE))
+				return DG_STATUS_FLAG.DISABLED;
+			if (value >= sp_hi)
+				return DG_STATUS_FLAG.ALARM_HI;
+			if (value >= sp_lo)
+				return DG_STATUS_FLAG.ALARM_LO;
+			return ok_flag;
+		}
 
 		void Registers_ControlFlags_Update(DGP_Task task)
 		{

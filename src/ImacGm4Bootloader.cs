@@ -629,6 +629,8 @@ public partial class ImacGm4Bootloader : IDisposable
             {
                 status_log.Add("No Extra info from GM4 Bootloader");
             }
+            // An App that fails its CRC has no valid versions, the Engineering one (from EI) included
+            gm4_info_device.AppCrcStatus_Update();
 
             // Ask the user to Update or not
             IGB_Dialog_User_QueryUpdate dialog_item = new IGB_Dialog_User_QueryUpdate(gm4_info_device, gm4_info_file);

@@ -1109,7 +1109,12 @@ internal partial class TableForm : IDisposable
         }
 
         //show the modal dialog here
+        // Mono's ShowDialog disables every open form and enables them again only on a close, which
+        // this dialog never has (it hides): the forms enabled now are enabled again after it
+        ArrayList forms_enabled = new ArrayList();
+        foreach (Form open_form in Application.OpenForms) { if (open_form.Enabled) forms_enabled.Add(open_form); }
         form.ShowDialog();
+        foreach (Form open_form in forms_enabled) { open_form.Enabled = true; }
         GC.KeepAlive(this);
         // Holds whichever button ended the dialog.
         return button_pressed;

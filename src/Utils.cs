@@ -1238,6 +1238,79 @@ public partial class Utils : IDisposable
 
 
     // ---------------------------------------------------------------------------------------------
+    // Modbus maps
+    // ---------------------------------------------------------------------------------------------
+
+    // "modbus map for imac v1": the register groups of $000-$5FF, as the trip log analyser's
+    // "Registers to Show" list gives them. Register n of a group is named "<group> n", counted from
+    // base: the module blocks count from $x00, so n is the module address. A later line wins, so
+    // MEOL R ($160) names its slot inside STATUS. $47F is in no group and has no name.
+    static readonly (string name, int first, int last, int base_addr)[] modbus_map_imac_v1 =
+    {
+    ("DATA",        0x000, 0x0FF, 0x000),
+    ("SYS STATUS",  0x100, 0x100, 0x100),
+    ("STATUS",      0x101, 0x1FF, 0x100),
+    ("MEOL R",      0x160, 0x160, 0x160),
+    ("EOL R",       0x200, 0x200, 0x200),
+    ("RESISTANCE",  0x201, 0x2FF, 0x200),
+    ("SHUNT R",     0x300, 0x300, 0x300),
+    ("ERROR",       0x301, 0x3FF, 0x300),
+    ("SYSTEM",      0x400, 0x416, 0x400),
+    ("SLP WORDS",   0x417, 0x47E, 0x417),
+    ("GENBUF",      0x480, 0x4FF, 0x480),
+    ("NVM SYS",     0x500, 0x51F, 0x500),
+    ("NVM SLP",     0x520, 0x57F, 0x520),
+    ("GENBUF2",     0x580, 0x5FF, 0x580),
+    };
+
+    /// <summary>
+    /// The Modbus map of that name (case ignored), 1536 registers ($000-$5FF), one item per
+    /// register for every system type. No map data ships with the program, so the names are built
+    /// from the register groups; no bit names are known. Another name gives registers without names.
+    /// </summary>
+    public ModbusMapInfo ModbusMapInfo_Get_All(string map_name)
+    {
+    string[] names          = new string[1536];
+    string[] infos          = new string[1536];
+    int addr;
+    for (addr = 0; addr < names.Length; addr++) { names[addr] = ""; infos[addr] = ""; }
+
+    if (string.Compare(map_name, "modbus map for imac v1", StringComparison.OrdinalIgnoreCase) == 0)
+    {
+    foreach (var group in modbus_map_imac_v1)
+    {
+    string range            = (group.first == group.last) ? String.Format("[${0:X3}]", group.first)
+                                                          : String.Format("[${0:X3}-${1:X3}]", group.first, group.last);
+    for (addr = group.first; addr <= group.last; addr++)
+    {
+    names[addr]             = (group.first == group.last) ? group.name : group.name + " " + (addr - group.base_addr);
+    infos[addr]             = "Group " + group.name + " " + range; }}}
+
+    ModbusMapInfo_Item[][] item_sets = new ModbusMapInfo_Item[names.Length][];
+    for (addr = 0; addr < names.Length; addr++)
+    { item_sets[addr]       = new ModbusMapInfo_Item[] { new ModbusMapInfo_Item(addr, "", names[addr], null, infos[addr]) }; }
+
+    return new ModbusMapInfo(map_name, item_sets);
+    }
+
+
+
+    /// <summary>
+    /// The item of register addr for the system type sys_type (a SystemType_GetString string), or
+    /// the register's item for every system when that type has none of its own.
+    /// </summary>
+    public ModbusMapInfo_Item ModbusMapInfo_Get_ItemSet(ModbusMapInfo map, int addr, string sys_type)
+    {
+    foreach (ModbusMapInfo_Item item in map.item_sets[addr])
+    {
+    if (item.sys_type == sys_type) { return item; }}
+
+    return map.item_sets[addr][0];
+    }
+
+
+
+    // ---------------------------------------------------------------------------------------------
     // Debug Unit Tests
     // ---------------------------------------------------------------------------------------------
 

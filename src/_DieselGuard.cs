@@ -539,6 +539,27 @@ public partial class DG_Ida_AOut_Cal
         GC.KeepAlive(this);
     }
 
+    //takes UI format (mA, eg 4.000) and converts it to a raw value in thousandths of a mA (4000)
+    //returns false on failure of something, the range is checked by the caller
+    private bool Convert_UIValue_ToRawValue(string aout_str, ref int aout_raw)
+    {
+        int divisor = 1000;
+        decimal aout_dec = 0;
+        aout_raw = 0;
+        if (decimal.TryParse(aout_str, out aout_dec) == false)
+            return false;
+
+        aout_dec = aout_dec * divisor;
+        // Too large for an int is as invalid as text that isn't a number
+        if (aout_dec > int.MaxValue || aout_dec < int.MinValue)
+            return false;
+
+        // decimal.ToInt32 truncates toward zero: "4.0005" gives 4000
+        aout_raw = decimal.ToInt32(aout_dec);
+        GC.KeepAlive(this);
+        return true;
+    }
+
     //takes raw format and converts it to printable string
     //returns a valid formatted value 
     private string Convert_RawValue_ToUIValue(int aout_raw)

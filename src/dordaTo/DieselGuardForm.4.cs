@@ -71,6 +71,7 @@ namespace dordaTo
                     // Reached when the pre-execution checks fail, so the selected event is ended
                     // without running.
                     event_mgr.Event_End_Msg();   // Tell the user all is over ...
+                    event_mgr.@ref = DG_JOB_REF.NONE;   // nothing is running, so closing is allowed
                 }
             }
             else

@@ -332,6 +332,63 @@ namespace dordaTo
                     return true;
             }
         }
+        private void Event_Execute()
+        {
+            // Nothing else may be started until Event_PostExecution has run
+            Gui_BeforeEvent_Update();
+            event_mgr.Event_Start_Msg();
+            status_log.Add("Event_Execute() - " + event_mgr.@ref.ToString());
+
+            // UNLOCK_LOCK becomes UNLOCK or LOCK here, from the unit's current state
+            DGP_Job job = dg_port.Job_Select(event_mgr.@ref);
+
+            // The values to send are read from the controls here, on the UI thread, before the job
+            // runs on the main thread
+            DG_Input_Cfg_Item cfg_item = null;
+            switch (event_mgr.@ref)
+            {
+                case DG_JOB_REF.UNLOCK_LOCK:
+                    job.Parms_Setup(Convert.ToInt32(lock_unlock_textBox.Text));        // the PIN
+                    break;
+                case DG_JOB_REF.GAS_CFG_SET:
+                    job.Parms_Setup(gas_cfg.sp_lo, gas_cfg.sp_hi);
+                    break;
+                case DG_JOB_REF.RTD1_CFG_SET:   cfg_item = input_cfg_items[DG_INPUT_CFG_REF.RTD1];  break;
+                case DG_JOB_REF.RTD2_CFG_SET:   cfg_item = input_cfg_items[DG_INPUT_CFG_REF.RTD2];  break;
+                case DG_JOB_REF.RTD3_CFG_SET:   cfg_item = input_cfg_items[DG_INPUT_CFG_REF.RTD3];  break;
+                case DG_JOB_REF.RPM_CFG_SET:    cfg_item = input_cfg_items[DG_INPUT_CFG_REF.RPM];   break;
+                case DG_JOB_REF.AUX_CFG_SET:    cfg_item = input_cfg_items[DG_INPUT_CFG_REF.AUX];   break;
+                case DG_JOB_REF.SHDN_TIME_CFG_SET:
+                    job.Parms_Setup(DG_Convert.Shdn_Min_to_Raw(Convert.ToInt32(shdn_time_cmb.Text)));
+                    break;
+                case DG_JOB_REF.RTC_CFG_SET:
+                    job.Parms_Setup(DateTime.Now);
+                    break;
+                case DG_JOB_REF.ID_CFG_SET:
+                    job.Parms_Setup(Convert.ToInt32(id_cfg_mkb.Text));
+                    break;
+                case DG_JOB_REF.DISP_CFG_SET:
+                    job.Parms_Setup(disp_cfg.disp_type_cfg);
+                    break;
+                case DG_JOB_REF.IDA_ZERO_CAL:
+                    job.Parms_Setup(ida_aout_cal.aout_zero);
+                    break;
+                case DG_JOB_REF.IDA_SPAN_CAL:
+                    job.Parms_Setup(ida_aout_cal.aout_span);
+                    break;
+                default:
+                    // Find, status, power off and the other calibrations send no value
+                    job.Parms_Setup(DGP_PARM_TYPE.DUMMY);
+                    break;
+            }
+            if (cfg_item != null)
+                job.Parms_Setup(cfg_item.shdn_enable, cfg_item.sp_lo, cfg_item.sp_hi);
+
+            main_thread.RunWorkerAsync();
+
+            GC.KeepAlive(this);
+        }
+
         private void Event_PostExecution() 
         {
             bool success = true;
@@ -616,6 +673,13 @@ namespace dordaTo
             WindowState = FormWindowState.Minimized;
             WindowState = new_state;
             this.BringToFront();
+        }
+
+        // runs on the Main Thread: the selected job, its tasks sent and answered in turn
+        private void MainThread_DoWork()
+        {
+            status_log.Add("MainThread_DoWork()");
+            event_mgr.success = dg_port.Job_Execute();
         }
 
         // called from Main Thread when ReportProgress is invoked

@@ -242,6 +242,35 @@ namespace dordaTo
 			comport_cfg_button.Enabled = true;
 		}
 
+		/// <summary>
+		/// One relay pass, run by Thread1: reads the mimic key register (1030) from the Webserver
+		/// over TCP, and a key found there (not 0) is written to the iMAC over RTU, then cleared at
+		/// the Webserver so it is passed only once. A failed RTU write leaves the key at the
+		/// Webserver, so the next pass tries it again.
+		/// </summary>
+		private void Shuttle_Data()
+		{
+			int[] key = new int[1];
+
+			if (easy_modbus_client_tcp.ReadHoldingRegisters(1030, 1, ref key) == false)
+			{
+				tcp_error_count++;
+				return;
+			}
+
+			// No key pressed
+			if (key[0] == 0) return;
+
+			if (easy_modbus_client_rtu.WriteSingleRegister(1030, key[0]) == false)
+			{
+				rtu_error_count++;
+				return;
+			}
+			key_press_cnt++;
+
+			if (easy_modbus_client_tcp.WriteSingleRegister(1030, 0) == false) tcp_error_count++;
+		}
+
 		//
 		// Display Updates
 		//

@@ -382,6 +382,109 @@ namespace dordaTo
             return false;
         }
         
+        //--------------------------------
+        /// <summary>
+        /// Import a binary trip log: a run of snap-shots (blocks) of 1544 big-endian (Modbus
+        /// order) 16-bit words each. Words 0-6 are the block's date-time (year, month, day, hour,
+        /// minute, second, millisecond), word 7 the data error flag (not 0 = the controller marked
+        /// the snap-shot bad) and words 8-1543 the registers $000-$5FF. The time offset of a block
+        /// is its time from the first block, in ms. Needs at least two whole blocks.
+        /// </summary>
+        //--------------------------------
+        bool FileDrop_Process_Binary(string bin_file)
+        {
+            const int         header_words = 8;
+            const int         block_bytes  = (header_words + 1536) * 2;
+            byte[]            data;
+            
+            status_log.Add("FileDrop_Process_Binary()");
+            
+            try
+            {
+                data = System.IO.File.ReadAllBytes(bin_file);
+            }
+            catch (Exception ex)
+            {
+                status_log.Add(ex.Message);
+                return false;
+            }
+            
+            if ((data.Length % block_bytes != 0) || (data.Length < (2 * block_bytes)))
+            {
+                status_log.Add("File size " + data.Length + " is not 2 or more blocks of " + block_bytes + " bytes");
+                return false;
+            }
+            
+            Imac2_Trip_Log    trip_log = new Imac2_Trip_Log();
+            DateTime          first    = new DateTime();
+            
+            for (int block=0; block<(data.Length / block_bytes); block++)
+            {
+                ushort[]            words = utils.Convert_ucArray_To_usArray(data, block * block_bytes, block_bytes);
+                Imac2_Trip_Log_Item item  = new Imac2_Trip_Log_Item();
+                DateTime            datetime;
+                
+                try
+                {
+                    datetime = new DateTime(words[0], words[1], words[2], words[3], words[4], words[5], words[6]);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    status_log.Add("Block " + block + ": invalid date-time");
+                    return false;
+                }
+                
+                item.datetime       = datetime;
+                item.data_error     = (words[7] != 0);
+                item.modbus_map_raw = new ushort[1536];
+                Array.Copy(words, header_words, item.modbus_map_raw, 0, 1536);
+                
+                if (block == 0)
+                {
+                    first                      = datetime;
+                    trip_log.time_first_block  = datetime;
+                }
+                else
+                {
+                    // Shortest and longest time between two snap-shots, in ms.
+                    int diff = (int) (datetime - (DateTime) trip_log.time_previous).TotalMilliseconds;
+                    if ((trip_log.time_min_block_diff == -1) || (diff < trip_log.time_min_block_diff))
+                        trip_log.time_min_block_diff = diff;
+                    if (diff > trip_log.time_max_block_diff)
+                        trip_log.time_max_block_diff = diff;
+                }
+                item.time_offset          = (int) (datetime - first).TotalMilliseconds;
+                trip_log.time_previous    = datetime;
+                
+                if (item.data_error == true)
+                {
+                    status_log.Add("Block " + block + ": data error flag set");
+                }
+                
+                trip_log.items.Add(item);
+                trip_log.item_cnt++;
+            }
+            
+            trip_log.time_last_block  = trip_log.time_previous;
+            trip_log.timespan_total   = (DateTime) trip_log.time_last_block - first;
+            imac2_trip_log            = trip_log;
+            
+            status_log.Add("Blocks = " + trip_log.item_cnt 
+                           + ", Timespan = " + ((TimeSpan) trip_log.timespan_total).TotalMilliseconds + "ms"
+                           + ", Block interval = " + trip_log.time_min_block_diff + "-" + trip_log.time_max_block_diff + "ms");
+            
+            date_textBox.Text         = first.ToString("yyyy-MM-dd");
+            time_textBox.Text         = first.ToString("HH:mm:ss.fff");
+            
+            Register_Changes_BuildList();
+            Register_Changes_DGV_Update();
+            
+            file_save_button.Enabled  = true;
+            file_view_button.Enabled  = true;
+            
+            return true;
+        }
+        
 
         //--------------------------------
         void Slp_PDCT_ApplyDataToLogView()
@@ -634,6 +737,59 @@ namespace dordaTo
 
         //--------------------------------
         /// <summary>
+        /// Show only the rows whose address is in a checked "Registers to Show" item. Each item's
+        /// range is its "[$first-$last]" or "[$addr]" text; CUSTOM takes the min and max address
+        /// boxes.
+        /// </summary>
+        //--------------------------------
+        void Register_Changes_DGV_ApplyShowRules()
+        {
+            bool[]      show     = new bool[1536];
+            int         first    = 0;
+            int         last     = 0;
+            
+            foreach (int idx in registers_to_show_checkedListBox.CheckedIndices)
+            {
+                if (idx == 15)
+                {
+                    // An empty or part filled box gives no range.
+                    if ((Utils.StringTo_Int32(min_addr_textBox.Text, 16, ref first) == false) ||
+                        (Utils.StringTo_Int32(max_addr_textBox.Text, 16, ref last) == false))
+                    {
+                        continue;
+                    }
+                }
+                else
+                {
+                    Match range = Regex.Match(registers_to_show_checkedListBox.Items[idx].ToString(), "\\[\\$([0-9A-F]+)(-\\$([0-9A-F]+))?\\]");
+                    first       = Convert.ToInt32(range.Groups[1].Value, 16);
+                    last        = range.Groups[3].Success ? Convert.ToInt32(range.Groups[3].Value, 16) : first;
+                }
+                
+                for (int addr=first; (addr<=last) && (addr<show.Length); addr++)
+                {
+                    show[addr] = true;
+                }
+            }
+            
+            // The current cell's row cannot be hidden, so the selection is dropped first.
+            register_changes_dgv.CurrentCell = null;
+            
+            filtered_count = 0;
+            foreach (DataGridViewRow row in register_changes_dgv.Rows)
+            {
+                row.Visible = show[Convert.ToInt32(row.Cells[2].Value)];
+                if (row.Visible == true)
+                {
+                    filtered_count++;
+                }
+            }
+            
+            ImportSummary_Update();
+        }
+
+        //--------------------------------
+        /// <summary>
         /// View details of register change
         /// </summary>
         //--------------------------------      
@@ -781,6 +937,71 @@ namespace dordaTo
                     }
                 }
                 
+            }
+        }
+
+        //--------------------------------
+        /// <summary>
+        /// Show the high and low bytes of the selected row's previous and new values, in hex or
+        /// decimal as the Hex Mode box says
+        /// </summary>
+        //--------------------------------
+        void MsbLsb_Update()
+        {
+            const bool            hex     = true;
+            
+            if ((register_changes_dgv.CurrentCell != null) && (register_changes_dgv.CurrentCell.RowIndex >= 0))
+            {
+                int         row         = register_changes_dgv.CurrentCell.RowIndex;
+                // Columns 6 and 7 hold the plain integer values, as in RegisterBits_Dgv_Update.
+                int         val_prev    = Convert.ToInt32(register_changes_dgv.Rows[row].Cells[6].Value);
+                int         val_new     = Convert.ToInt32(register_changes_dgv.Rows[row].Cells[7].Value);
+                string      format      = (hex_mode_checkBox.Checked == hex) ? "${0,2:X2}" : "{0}";
+                
+                prev_msb_textBox.Text   = String.Format(format, (val_prev >> 8) & 0xFF);
+                prev_lsb_textBox.Text   = String.Format(format, val_prev & 0xFF);
+                new_msb_textBox.Text    = String.Format(format, (val_new >> 8) & 0xFF);
+                new_lsb_textBox.Text    = String.Format(format, val_new & 0xFF);
+            }
+            else
+            {
+                prev_msb_textBox.Text   = "";
+                prev_lsb_textBox.Text   = "";
+                new_msb_textBox.Text    = "";
+                new_lsb_textBox.Text    = "";
+            }
+        }
+        
+        //--------------------------------
+        /// <summary>
+        /// Show what is known of the selected row's register: its address, map name, SLP label
+        /// and the map's info line for the chosen system type
+        /// </summary>
+        //--------------------------------
+        void Register_Info_Update()
+        {
+            if ((register_changes_dgv.CurrentCell != null) && (register_changes_dgv.CurrentCell.RowIndex >= 0))
+            {
+                int         row         = register_changes_dgv.CurrentCell.RowIndex;
+                int         addr        = Convert.ToInt32(register_changes_dgv.Rows[row].Cells[2].Value);
+                string      sys_type    = imac_utils.SystemType_GetString((ImacSystemType) sys_type_comboBox.SelectedIndex);
+                ModbusMapInfo_Item reg_info = utils.ModbusMapInfo_Get_ItemSet(modbus_map_info, addr, sys_type);
+                string      label       = imac_utils.SLP_PDCT_Dictionary_Get_RegisterName(addr);
+                
+                string      text        = "$" + String.Format("{0,3:X3}", addr) + " (" + addr + ")  " + reg_info.reg_name;
+                if (label != "")
+                {
+                    text                = text + "  [" + label + "]";
+                }
+                if (reg_info.reg_info != "")
+                {
+                    text                = text + "\r\n" + reg_info.reg_info;
+                }
+                reg_info_textBox.Text   = text;
+            }
+            else
+            {
+                reg_info_textBox.Text   = "";
             }
         }
 
