@@ -428,6 +428,72 @@ public class ImacRtsConfig : IDisposable
 
 
 
+    /// <summary>
+    /// Loads an RTS config file (*.rts): plain text, one "name=value" line per Rts_Config field,
+    /// in any order, blank lines ignored, e.g.
+    ///   authorVersion=1
+    ///   payloadType=1
+    ///   imacSysName=North Shaft
+    ///   imacMasterNumber=3
+    ///   rtsNumber=3
+    ///   nvm_data=00FF,0000,0000,0012
+    /// nvm_data is the NVM image written at 0x520, as hex words split by ",". Its first three
+    /// words are the boundary enable bits (bit 0 of the first word is slot 1, bit 7 of the third
+    /// is slot 40), from which boundarysEnable is filled. A missing or bad field returns false and
+    /// leaves no config loaded.
+    /// </summary>
+    public bool File_Load(string path_and_filename)
+    {
+        status_log.Add("");
+        status_log.Add("File_Load() " + path_and_filename);
+        rts_config = null;
+
+        Section_Generic_Name_Value fields = new Section_Generic_Name_Value(Utils_File.File_Text_ReadAll(path_and_filename));
+        if (fields.name == null)
+        {
+            status_log.Add("File missing or unreadable");
+            return false;
+        }
+
+        Rts_Config config = new Rts_Config();
+        try
+        {
+            // A missing name gives index -1, which the ArrayList refuses with an exception.
+            config.authorVersion = Convert.ToInt32(fields.value[fields.name.IndexOf("authorVersion")]);
+            config.payloadType = Convert.ToInt32(fields.value[fields.name.IndexOf("payloadType")]);
+            config.imacSysName = (string)fields.value[fields.name.IndexOf("imacSysName")];
+            config.imacMasterNumber = Convert.ToInt32(fields.value[fields.name.IndexOf("imacMasterNumber")]);
+            config.rtsNumber = Convert.ToInt32(fields.value[fields.name.IndexOf("rtsNumber")]);
+
+            string[] words = ((string)fields.value[fields.name.IndexOf("nvm_data")]).Split(',');
+            config.nvm_data = new ushort[words.Length];
+            for (int i = 0; i < words.Length; i++)
+                config.nvm_data[i] = Convert.ToUInt16(words[i].Trim(), 16);
+        }
+        catch (Exception ex)
+        {
+            status_log.Add("File error - " + ex.Message);
+            return false;
+        }
+
+        if (config.nvm_data.Length < 3)
+        {
+            status_log.Add("File error - nvm_data holds fewer than the 3 boundary enable words");
+            return false;
+        }
+
+        // Slots 1-16 in the first word, 17-32 in the second, 33-40 in the third.
+        config.boundarysEnable = new int[40];
+        for (int i = 0; i < 40; i++)
+            config.boundarysEnable[i] = (config.nvm_data[i / 16] >> (i % 16)) & 1;
+
+        rts_config = config;
+        status_log.Add("RTS Number = " + config.rtsNumber + ", iMAC System/Master Number = " + config.imacMasterNumber + ", NVM words = " + config.nvm_data.Length);
+        return true;
+    }
+
+
+
     public string File_GetImacSysName()
     {
         if (rts_config != null)

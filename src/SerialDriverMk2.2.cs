@@ -27,11 +27,11 @@ public partial class SerialDriverMk2 : IDisposable
             // Settings are applied only while the port is closed, so a change made in the config
             // form takes effect on the next open.
             SerialDrv_Config cfg = sd_cfg_form.Config_Get();
-            serial_port.PortName = cfg.comport;
-            serial_port.BaudRate = cfg.baudrate;
-            Port_Bitprotocol_Set(cfg.bit_protocol);
             try {
                 port_open_error = false;
+                serial_port.PortName = cfg.comport;
+                serial_port.BaudRate = cfg.baudrate;
+                Port_Bitprotocol_Set(cfg.bit_protocol);
                 serial_port.Open();
                 serial_port.DiscardInBuffer();
                 status_log.Add(cfg.comport + " is OPEN");

@@ -351,7 +351,8 @@ internal partial class TableForm : IDisposable
         form.ClientSize = form_client_size;
 
         //set the header width to match the form
-        if (textBox_Header.Lines.Length != 0)
+        // Text, not Lines: Mono's Lines throws for a word-wrapped box still 0 wide.
+        if (textBox_Header.Text.Length != 0)
         {
             form_client_size = textBox_Header.Size;
             form_client_size.Width = form.ClientSize.Width;
@@ -377,7 +378,7 @@ internal partial class TableForm : IDisposable
         }
 
         //header grows with its text lines, wrapped at the client width
-        if (textBox_Header.Lines.Length != 0)
+        if (textBox_Header.Text.Length != 0)
         {
             Size text_size = TextRenderer.MeasureText(textBox_Header.Text, textBox_Header.Font, new Size(client_width, 0), TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
             textBox_Header.Location = new Point(0, y);

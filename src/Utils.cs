@@ -783,7 +783,8 @@ public partial class Utils : IDisposable
         int folder_end      = Math.Max(path_and_filename.LastIndexOf('\\'), path_and_filename.LastIndexOf('/'));
         if (folder_end > 0)
         {
-        string folder       = path_and_filename.Substring(0, folder_end);
+        // "\" made this system's separator, as in Utils_File.Directory_Create.
+        string folder       = path_and_filename.Substring(0, folder_end).Replace('\\', Path.DirectorySeparatorChar);
         if (Directory.Exists(folder) == false) { Directory.CreateDirectory(folder); }}
 
         return new StreamWriter(path_and_filename, append); }

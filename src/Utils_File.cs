@@ -83,6 +83,9 @@ public partial class Utils_File : IDisposable
 
     public static void Directory_Create(string path)
     {
+    // Mono (MONO_IOMAP=all) maps "\" in file opens but not in a relative folder's creation, where
+    // "C:\A\B\" would become one folder of that name: "\" is made this system's separator here.
+    path                        = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
     if (System.IO.Directory.Exists(path) == false) { System.IO.Directory.CreateDirectory(path); }
     }
 

@@ -159,7 +159,8 @@ public partial class Utils_Graphics
   if (path_and_filename != null)
   {
   if (path_and_filename.EndsWith(".png", StringComparison.OrdinalIgnoreCase) == false) { path_and_filename += ".png"; }
-  bitmap.Save(path_and_filename, ImageFormat.Png); }
+  // Mono does not map "\" in an image save: it is made this system's separator here.
+  bitmap.Save(path_and_filename.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Png); }
 
   return bitmap; }
 

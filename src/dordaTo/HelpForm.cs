@@ -33,6 +33,19 @@ namespace dordaTo
             }
         }
 
+        /// <summary>
+        /// The help files ship beside the executable. Each help file keeps its own window size and
+        /// place in a config file named after it.
+        /// </summary>
+        private void Constructor(string help_filename)
+        {
+            cfg_file = new ConfigFile("HelpForm - " + System.IO.Path.GetFileNameWithoutExtension(help_filename));
+            Config_Load();
+
+            string help_path = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + @"\" + help_filename;
+            webBrowser.Navigate(help_path);
+        }
+
         private void Destructor()
         {
             // Settings are written before cfg_file is disposed.

@@ -427,6 +427,87 @@ namespace dordaTo
             }
         }
         
+        private void LaunchTool(bool interactive)
+        {
+            bool tmp = true;
+            TreeNode node = treeView.SelectedNode;
+            int tag = 0;
+            if (node != null && node.Tag != null)
+            {
+                tag = Convert.ToInt32(node.Tag);
+                // TreeViewLoad selects this node again at the next start.
+                cfg_file.WriteKeyStr("TreeNodeSelected", node.FullPath);
+            }
+
+            //the utilities run straight away and open no tool form, so the tree stays enabled
+            if (tag == 6100)
+            {
+                // The USB-RS232 driver installer ships beside the program under the node's name.
+                // It installs a Windows driver, so it is started elevated.
+                String installer = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + @"\" + node.Text + ".exe";
+                if (!Utils.Process_Run(installer, ProcessWaitForExit.NO, ProcessCreateWindow.YES, ProcessUseShell.YES, ProcessElevateToAdmin.YES) && (interactive == tmp))
+                {
+                    MessageBox.Show("Unable to start the driver installer\r\n" + installer, node.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                return;
+            }
+            if (tag == 6200)
+            {
+                Export_User_Data();
+                return;
+            }
+
+            // The tool reads its type, name and rights from global_struct in its constructor. The
+            // name is the node's path with " - " between the levels, so it also serves as the
+            // tool's config and log file name.
+            global_struct.tool_type = tag;
+            global_struct.tool_name_full = (node != null) ? node.FullPath.Replace(treeView.PathSeparator, " - ") : "";
+            global_struct.admin_mode = admin_mode;
+
+            // launch_exists is set before the form is created, because
+            // Create_SlpBuildToolsInstallForm clears it again when its form is already disposed.
+            launch_exists = true;
+            switch (tag)
+            {
+                case 1101:
+                case 1102:
+                case 1202:
+                case 1402:
+                case 2302:
+                case 2402:
+                case 5101:
+                case 10102: Create_MemTransferForm(global_struct); break;
+                case 1109:  Create_SlpBuildToolsInstallForm(global_struct); break;
+                case 1805:  Create_ImacDiagsL1CommsForm(global_struct); break;
+                case 1806:  Create_ImacModbusMasterForm(global_struct); break;
+                case 2100:  Create_Imac2TripLogForm(global_struct); break;
+                case 2200:  Create_Imac2MimicKeyForm(global_struct); break;
+                case 7100:  Create_ModbusSpotlightForm(global_struct); break;
+                case 8100:  Create_OlcsGraphForm(global_struct); break;
+                case 8200:  Create_SimpleCommsForm(global_struct); break;
+                case 8300:  Create_ImacGm4Form(global_struct); break;
+                case 8400:  Create_SuperAdminUtilsForm(global_struct); break;
+                case 9100:  Create_DieselGuardForm(global_struct); break;
+                default:
+                    //a branch of the tree, or nothing selected
+                    launch_exists = false;
+                    if (interactive == tmp)
+                    {
+                        MessageBox.Show("Please select a tool from the list", "Launch", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    break;
+            }
+
+            // One tool at a time: LaunchForm_Closed undoes this when the tool closes.
+            if (launch_exists == tmp)
+            {
+                treeView.Enabled = false;
+                launch_button.Enabled = false;
+                launch_button.Text = "Tool active";
+                display_scaling_comboBox.Enabled = false;
+            }
+        }
+
         private void TreeViewAfterExpand(string root_path_of_expansion)
         {
             // This keeps only the top-level branch that holds the expanded node open. For example,
@@ -820,6 +901,70 @@ namespace dordaTo
         {
             StartupSpecial_ConfigAndStatusLogFilenamesFix();
             StartupSpecial_MoveAwayFromMyDocuments();
+        }
+
+        /// <summary>
+        /// Older versions kept config files as "name.ini" and log files as "name.txt". ConfigFile
+        /// now opens "name.cfg" and the export collects "*.log", so those files get the new
+        /// extension, both in My Documents (where the older versions kept them) and in the folders
+        /// used now. A file whose new name is already taken is left as it is.
+        /// </summary>
+        private void StartupSpecial_ConfigAndStatusLogFilenamesFix()
+        {
+            String[] app_roots = {
+                $@"{Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)}\Priledor\dordaTo\",
+                $@"{Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)}\Priledor\dordaTo\" };
+            //folder, old file names, new extension
+            String[,] renames = { { @"Config\", "*.ini", "cfg" }, { @"DebugLogs\", "*.txt", "log" } };
+
+            foreach (String app_root in app_roots)
+            {
+                for (int i = 0; i < renames.GetLength(0); i++)
+                {
+                    String path = app_root + renames[i, 0];
+                    foreach (String old_filename in Utils_File.Filename_GetList(path, renames[i, 1], FileKeepPath.NO, FileKeepExt.YES))
+                    {
+                        String new_filename = System.IO.Path.ChangeExtension(old_filename, renames[i, 2]);
+                        if (!Utils_File.Filename_Exists(path + new_filename))
+                        {
+                            Utils_File.File_Rename(path, old_filename, new_filename);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Older versions kept the Config and DebugLogs folders in My Documents\Priledor\dordaTo\.
+        /// Their files move to the same folders under %LOCALAPPDATA%\Priledor\dordaTo\, where
+        /// ConfigFile and DebugLogFile look now. A file already there is kept and the old one left
+        /// where it is. Emptied old folders are removed.
+        /// </summary>
+        private void StartupSpecial_MoveAwayFromMyDocuments()
+        {
+            String old_root = $@"{Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)}\Priledor\dordaTo\";
+            String new_root = $@"{Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)}\Priledor\dordaTo\";
+            String[] folders = { @"Config\", @"DebugLogs\" };
+
+            foreach (String folder in folders)
+            {
+                foreach (String filename in Utils_File.Filename_GetList(old_root + folder, "*", FileKeepPath.NO, FileKeepExt.YES))
+                {
+                    if (!Utils_File.Filename_Exists(new_root + folder + filename))
+                    {
+                        Utils_File.Directory_Create(new_root + folder);
+                        System.IO.File.Move(old_root + folder + filename, new_root + folder + filename);
+                    }
+                }
+                if (Directory.Exists(old_root + folder) && Directory.GetFileSystemEntries(old_root + folder).Length == 0)
+                {
+                    Directory.Delete(old_root + folder);
+                }
+            }
+            if (Directory.Exists(old_root) && Directory.GetFileSystemEntries(old_root).Length == 0)
+            {
+                Directory.Delete(old_root);
+            }
         }
 
         private void VersionInfo_Init()
@@ -1363,9 +1508,11 @@ namespace dordaTo
         /// </summary>
         public void LaunchForm_Closed(object sender, FormClosedEventArgs e)
         {            
-            // This is shared by every launched tool. It re-enables the tree and the scaling box
-            // and clears launch_exists so another launch and admin changes are allowed again.
+            // This is shared by every launched tool. It re-enables the tree, the launch button and
+            // the scaling box and clears launch_exists so another launch and admin changes are
+            // allowed again.
             treeView.Enabled = true;
+            launch_button.Enabled = true;
             launch_button.Text = "Launch selected tool";
             launch_exists = false;
             //put in front after console tool closes

@@ -146,7 +146,7 @@ namespace dordaTo {
                         TableForm tableForm = new TableForm("Choose a Textpad Version To Target");
                         ArrayList textpadVersions = this.textpad_versions;
                         Array str1 = textpadVersions.ToArray(typeof(string));
-                        tableForm.Buttons_Set(str1);
+                        tableForm.Buttons_Set((string[])str1);
                         // The dialog result is reduced by one to index textpad_versions, so a
                         // result of 1 picks element 0.
                         index2 = (int)tableForm.Dialog(this) - 1;
@@ -293,6 +293,75 @@ namespace dordaTo {
                 this.go_button.Visible = false;
                 this.status_label.ForeColor = Color.Green;
                 this.status_label.Text = "PASS";
+            }
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The Textpad versions, 7 and later, that have a user config folder under
+        /// ApplicationData\Helios\TextPad\, e.g. "8" for ...\TextPad\8\. Textpad makes that folder
+        /// the first time it runs.
+        /// </summary>
+        private ArrayList TextPad_GetUserConfigVersions() {
+            ArrayList versions = new ArrayList(0);
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Helios\\TextPad\\";
+            if(Directory.Exists(path)) {
+                foreach(string dir in Directory.GetDirectories(path)) {
+                    string version = Path.GetFileName(dir);
+                    float number = 0.0f;
+                    if(Utils.StringTo_Float(version, ref number) && number >= 7.0f) {
+                        versions.Add(version);
+                    }
+                }
+            }
+            versions.Sort();
+            this.status_log.Add("Textpad user config versions found : " + versions.Count);
+            GC.KeepAlive(this);
+            return versions;
+        }
+
+        /// <summary>
+        /// Copies what ships in the "SLP Tool Chain" folder beside this executable into place for
+        /// every unticked row, then checks everything again. The tool chain and module.txt go to
+        /// C:\imanager, the Textpad files (its "Textpad" sub folder) to the chosen Textpad version's
+        /// user config folder; the Textpad config replaced is kept as ConfigState.xml.bak. Textpad
+        /// itself (row 0) cannot be copied, and without it rows 3 to 5 are left as they are.
+        /// </summary>
+        private void FixItems() {
+            string src_path = Path.GetDirectoryName(Application.ExecutablePath) + "\\" + "SLP Tool Chain\\";
+            string textpad_src_path = src_path + "Textpad\\";
+            string imanager_path = "C:\\imanager\\";
+            bool success = true;
+            this.go_button.Enabled = false;
+            if(!(bool)this.table.Rows[1].Cells[1].Value) {
+                this.status_log.Add("Copying the SLP tool chain to " + imanager_path);
+                foreach(string filename in Utils_File.Filename_GetList(src_path, "*", FileKeepPath.NO, FileKeepExt.YES)) {
+                    success = Utils_File.File_Copy(src_path, filename, imanager_path) && success;
+                }
+            }
+            if(!(bool)this.table.Rows[2].Cells[1].Value) {
+                this.status_log.Add("Copying module.txt to " + imanager_path);
+                success = Utils_File.File_Copy(src_path, "module.txt", imanager_path) && success;
+            }
+            if((string)null == this.textpad_config_path) {
+                this.status_log.Add("Textpad v7+ is missing, the Textpad items can not be fixed");
+                success = false;
+            } else {
+                if(!(bool)this.table.Rows[3].Cells[1].Value) {
+                    this.status_log.Add("Copying the syntax highlighting file to " + this.textpad_config_path);
+                    success = Utils_File.File_Copy(textpad_src_path, "textpad_imac_slp_syntax.syn", this.textpad_config_path) && success;
+                }
+                if(!(bool)this.table.Rows[4].Cells[1].Value || !(bool)this.table.Rows[5].Cells[1].Value) {
+                    this.status_log.Add("Copying the Textpad config to " + this.textpad_config_path);
+                    if(Utils_File.Filename_Exists(this.textpad_config_path + "ConfigState.xml")) {
+                        success = Utils_File.File_Copy(this.textpad_config_path, "ConfigState.xml", this.textpad_config_path, "ConfigState.xml.bak") && success;
+                    }
+                    success = Utils_File.File_Copy(textpad_src_path, "ConfigState.xml", this.textpad_config_path) && success;
+                }
+            }
+            this.UpdateCurrentStatus();
+            if(!success) {
+                MessageBox.Show("One or more items could not be fixed, see the Status log", this.tool_name_full, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             GC.KeepAlive(this);
         }
@@ -502,6 +571,15 @@ namespace dordaTo {
         /// </summary>
         private void table_CurrentCellDirtyStateChanged(object sender, EventArgs e) {
             this.UpdateLabels();
+        }
+
+        /// <summary>
+        /// While Textpad is missing, a click on row 0's comment opens the Textpad download page.
+        /// </summary>
+        private void table_CellContentClick(object sender, DataGridViewCellEventArgs e) {
+            if(e.RowIndex == 0 && e.ColumnIndex == 2 && (string)null == this.textpad_version) {
+                Utils.Process_Run("https://www.textpad.com/download", ProcessWaitForExit.NO, ProcessCreateWindow.YES, ProcessUseShell.YES, ProcessElevateToAdmin.NO);
+            }
         }
 
         /// <summary>

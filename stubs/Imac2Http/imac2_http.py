@@ -67,7 +67,7 @@ class Controller:
                 ("P_MAC_Address", "02:00:00:00:00:01"),
                 ("P_IP_Address", ADDRESS),
             ]
-        return "".join("%s=%s\r\n" % f for f in fields).encode("ascii")
+        return "".join("%s=%s\r\n" % f for f in fields).encode("utf-8")
 
 
 def zip_entry(zip_file, names):
@@ -146,7 +146,7 @@ class Handler(BaseHTTPRequestHandler):
                 if path == "/update_firmware/website_upload.cgi":
                     self.controller.home_page = found
                 else:
-                    self.controller.log_version = found.decode("utf-8", "replace").strip()
+                    self.controller.log_version = found.decode("utf-8-sig", "replace").strip()
         self.reply(200, b"Update OK")
 
     def log_message(self, fmt, *args):

@@ -20,6 +20,10 @@ Table contents at start:
              ImacSlimModbusMaster.RC_RDSN_WRSN_REG_ADDR)
   1536-1697  controller info segment (flags, temperature x100, tag and version strings, 2 chars per
              register, first char in the high byte)
+  0x1800     ISUPS V1 log record counts: periodic, event (ISUPS_V1.cs names the same registers)
+  0x2000...  ISUPS V1 periodic log, 6 words a record: year, month << 8 | day, hour << 8 | minute,
+             battery V x100, load A x100, temperature C x10 (signed)
+  0x4000...  ISUPS V1 event log, 4 words a record: year, month << 8 | day, hour << 8 | minute, code
 
 Command block (9 words), written by the master: w0 = (generation << 8) | op, op 1 roll-call reset,
 2 roll-call next, 8 read parm block by S/N, 16 write parm block by S/N; w2 S/N, w4 parm block,
@@ -50,6 +54,17 @@ MODULES = [
     (20, 31002, 1, 34, 0, 4),    # Telltale
 ]
 GM4_TYPES = (25, 34)
+# ISUPS V1 log records, oldest first: periodic (year, month, day, hour, minute, V x100, A x100, C x10)
+# and event (year, month, day, hour, minute, code)
+ISUPS_PERIODIC_LOG = [
+    (2024, 3, 1, 10, 0, 2740, 125, 235),
+    (2024, 3, 1, 11, 0, 2735, 130, 241),
+    (2024, 3, 1, 12, 0, 2410, 410, -15),
+]
+ISUPS_EVENT_LOG = [
+    (2024, 3, 1, 11, 42, 1),
+    (2024, 3, 1, 11, 57, 2),
+]
 MODULE_OWNED_BLOCKS = range(21, 33)
 
 
@@ -104,6 +119,11 @@ class Device:
             raw = text.encode("ascii").ljust(qty * 2, b"\0")
             for i in range(qty):
                 self.regs[addr + i] = (raw[2 * i] << 8) | raw[2 * i + 1]
+        self.regs[0x1800:0x1802] = [len(ISUPS_PERIODIC_LOG), len(ISUPS_EVENT_LOG)]
+        for n, (y, mo, d, h, mi, volts, amps, temp) in enumerate(ISUPS_PERIODIC_LOG):
+            self.regs[0x2000 + 6 * n:0x2000 + 6 * n + 6] = [y, (mo << 8) | d, (h << 8) | mi, volts, amps, temp & 0xFFFF]
+        for n, (y, mo, d, h, mi, code) in enumerate(ISUPS_EVENT_LOG):
+            self.regs[0x4000 + 4 * n:0x4000 + 4 * n + 4] = [y, (mo << 8) | d, (h << 8) | mi, code]
 
     def log(self, text):
         if self.verbose:
