@@ -787,7 +787,9 @@ public partial class Utils : IDisposable
         string folder       = path_and_filename.Substring(0, folder_end).Replace('\\', Path.DirectorySeparatorChar);
         if (Directory.Exists(folder) == false) { Directory.CreateDirectory(folder); }}
 
-        return new StreamWriter(path_and_filename, append); }
+        // Shared, so a second writer of the same log (a second instance of a tool) can still append.
+        FileStream stream   = new FileStream(path_and_filename, append ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+        return new StreamWriter(stream); }
 
         catch (Exception) { return null; }
         }
