@@ -139,6 +139,8 @@ public class PimFirmwareTests
             Application.DoEvents();
             Thread.Sleep(10);
         }
+        // Mono's worker is still busy for a moment after its completion handler set the status
+        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
         answer_timer.Dispose();
         return bootl.Status();
     }
