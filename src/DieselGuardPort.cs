@@ -495,10 +495,15 @@ public partial class DieselGuardPort : IDisposable
 			regs.gas_sp_lo		= Utils.Convert_ucArray_To_Int16BE(data, 11);
 			regs.gas_sp_hi_vv	= DG_Convert.Gas_Raw_to_VV(regs.gas_sp_hi);
 			regs.gas_sp_lo_vv	= DG_Convert.Gas_Raw_to_VV(regs.gas_sp_lo);
+			// Both gas alarm levels are reached from below, the high one being the worse
 			if (regs.gas_value_cnt < DGP_CONST.GAS_UNDER_RANGE_LIMIT)
 				regs.gas_status = DG_STATUS_FLAG.UNDER_RANGE;				// well below 4mA, the sensor loop is broken
+			else if (regs.gas_value_cnt >= regs.gas_sp_hi)
+				regs.gas_status = DG_STATUS_FLAG.ALARM_HI;
+			else if (regs.gas_value_cnt >= regs.gas_sp_lo)
+				regs.gas_status = DG_STATUS_FLAG.ALARM_LO;
 			else
-				regs.gas_status = Alarm_Status_Get(regs.gas_value_cnt, regs.gas_sp_lo, regs.gas_sp_hi, DG_STATUS_FLAG.OK);
+				regs.gas_status = DG_STATUS_FLAG.OK;
 
 			// Battery: charging above 0.5A is the absorption stage, below it trickle
 			regs.bat_i			= DG_Convert.Bat_Raw_to_mA(Utils.Convert_ucArray_To_Int16BE(data, 2));
@@ -517,32 +522,32 @@ public partial class DieselGuardPort : IDisposable
 			regs.rtd1_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 32);
 			regs.rtd1_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 34);
 			regs.rtd1_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 44) == (int)DG_SHDN_ENABLE.TRUE);
-			regs.rtd1_status		= Alarm_Status_Get(regs.rtd1_degc, regs.rtd1_sp_lo, regs.rtd1_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+			regs.rtd1_status		= Alarm_Status_Get(regs.rtd1_degc, regs.rtd1_sp_lo, regs.rtd1_sp_hi);
 
 			regs.rtd2_degc			= data[7];
 			regs.rtd2_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 36);
 			regs.rtd2_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 38);
 			regs.rtd2_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 46) == (int)DG_SHDN_ENABLE.TRUE);
-			regs.rtd2_status		= Alarm_Status_Get(regs.rtd2_degc, regs.rtd2_sp_lo, regs.rtd2_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+			regs.rtd2_status		= Alarm_Status_Get(regs.rtd2_degc, regs.rtd2_sp_lo, regs.rtd2_sp_hi);
 
 			regs.rtd3_degc			= data[8];
 			regs.rtd3_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 40);
 			regs.rtd3_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 42);
 			regs.rtd3_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 48) == (int)DG_SHDN_ENABLE.TRUE);
-			regs.rtd3_status		= Alarm_Status_Get(regs.rtd3_degc, regs.rtd3_sp_lo, regs.rtd3_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+			regs.rtd3_status		= Alarm_Status_Get(regs.rtd3_degc, regs.rtd3_sp_lo, regs.rtd3_sp_hi);
 
 			regs.rpm_hz				= Utils.Convert_ucArray_To_Int16BE(data, 16);
 			regs.rpm_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 50);
 			regs.rpm_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 52);
 			regs.rpm_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 54) == (int)DG_SHDN_ENABLE.TRUE);
-			regs.rpm_status			= Alarm_Status_Get(regs.rpm_hz, regs.rpm_sp_lo, regs.rpm_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+			regs.rpm_status			= Alarm_Status_Get(regs.rpm_hz, regs.rpm_sp_lo, regs.rpm_sp_hi);
 
 			int aux_raw				= Utils.Convert_ucArray_To_Int16BE(data, 20);
 			regs.aux_v				= DG_Convert.Aux_Raw_to_V(aux_raw);
 			regs.aux_sp_lo			= Utils.Convert_ucArray_To_Int16BE(data, 58);
 			regs.aux_sp_hi			= Utils.Convert_ucArray_To_Int16BE(data, 60);
 			regs.aux_shdn_enable	= (Utils.Convert_ucArray_To_Int16BE(data, 62) == (int)DG_SHDN_ENABLE.TRUE);
-			regs.aux_status			= Alarm_Status_Get(aux_raw, regs.aux_sp_lo, regs.aux_sp_hi, DG_STATUS_FLAG.OK_INVIS);
+			regs.aux_status			= Alarm_Status_Get(aux_raw, regs.aux_sp_lo, regs.aux_sp_hi);
 
 			// Unit settings
 			regs.engine_hours		= DG_Convert.EngHrs_Raw_to_Hours(Utils.Convert_ucArray_To_Int16BE(data, 13));
@@ -572,19 +577,19 @@ public partial class DieselGuardPort : IDisposable
 		}
 
 		/// <summary>
-		/// Both alarm levels are reached from below: the value at or above the high setpoint is
-		/// ALARM_HI, at or above the low one ALARM_LO. Setpoints both at the disable code mean the
-		/// input is off.
+		/// An input's setpoints bound its normal range: below the low one is ALARM_LO, above the
+		/// high one ALARM_HI, and in range shows no status. Setpoints both at the disable code mean
+		/// the input is off.
 		/// </summary>
-		DG_STATUS_FLAG Alarm_Status_Get(int value, int sp_lo, int sp_hi, DG_STATUS_FLAG ok_flag)
+		DG_STATUS_FLAG Alarm_Status_Get(int value, int sp_lo, int sp_hi)
 		{
 			if ((sp_lo == DG_Input_Cfg_Item.SP_DISABLE_CODE) && (sp_hi == DG_Input_Cfg_Item.SP_DISABLE_CODE))
 				return DG_STATUS_FLAG.DISABLED;
-			if (value >= sp_hi)
+			if (value > sp_hi)
 				return DG_STATUS_FLAG.ALARM_HI;
-			if (value >= sp_lo)
+			if (value < sp_lo)
 				return DG_STATUS_FLAG.ALARM_LO;
-			return ok_flag;
+			return DG_STATUS_FLAG.OK_INVIS;
 		}
 
 		void Registers_ControlFlags_Update(DGP_Task task)

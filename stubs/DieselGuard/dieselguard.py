@@ -75,11 +75,11 @@ class DieselGuard:
         self.engine_hours = 1234        # 308.5 h in quarter hours
         # Settings
         self.gas_sp = [6400, 7200]      # 0.75 V low, 1.00 V high
-        self.rtd_sp = [[10, 140], [SP_OFF, SP_OFF], [10, 140]]
+        self.rtd_sp = [[10, 140], [SP_OFF, SP_OFF], [10, 60]]
         self.rtd_shdn = [SHDN_FALSE, SHDN_FALSE, SHDN_FALSE]
-        self.rpm_sp = [1600, 1800]
+        self.rpm_sp = [500, 1800]
         self.rpm_shdn = SHDN_FALSE
-        self.aux_sp = [10000, 15000]
+        self.aux_sp = [5000, 15000]
         self.aux_shdn = SHDN_FALSE
         self.shdn_time = 120
         self.disp = 0x55
