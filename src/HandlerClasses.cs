@@ -99,6 +99,42 @@ public class IMM_Rc_Rdsn_Wrsn_Ctrl
     }
 
     /// <summary>
+    /// Takes the controller's reply to operation op, left in regs_raw once the controller has
+    /// cleared the operation byte: word 0 = generation << 8, 1 = module address, 2 = serial number
+    /// (0 once a roll call has no more modules), 4 = parm block, 5 to 8 = the four parms (for a
+    /// roll call: type, hw version, fw version). failed sets the failed bit of the operation.
+    /// </summary>
+    public void Reply_Unpack(int op, bool failed)
+    {
+        generation      = regs_raw[0] >> 8;
+        addr            = regs_raw[1];
+        sn              = regs_raw[2];
+        // The serial number with its generation number, e.g. "25068-G2" for GEN2 (1)
+        sn_plus_gen_str = sn.ToString() + "-G" + (generation + 1).ToString();
+        parm_block_num  = regs_raw[4];
+        parm1           = regs_raw[5];
+        parm2           = regs_raw[6];
+        parm3           = regs_raw[7];
+        parm4           = regs_raw[8];
+        switch (op)
+        {
+            case 1:
+            case 2:
+                type_num        = regs_raw[5];
+                hw_ver          = regs_raw[6];
+                fw_ver          = regs_raw[7];
+                rc_failed_bit   = failed;
+                break;
+            case 8:
+                rdsn_failed_bit = failed;
+                break;
+            case 16:
+                wrsn_failed_bit = failed;
+                break;
+        }
+    }
+
+    /// <summary>
     /// Returns a new array in the order parm1 to parm4.
     /// </summary>
     public int[] Parms_Get()

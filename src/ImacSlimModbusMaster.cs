@@ -213,8 +213,8 @@ public partial class ImacSlimModbusMaster : IDisposable {
 
     // Register address of the controller's roll-call / read-by-serial / write-by-serial command
     // block (IMM_Rc_Rdsn_Wrsn_Ctrl, 9 words). See Rc_Rdsn_Wrsn_Execute for the handshake.
-    private const int RC_RDSN_WRSN_REG_ADDR = 1100;
-    private const int RC_RDSN_WRSN_TIMEOUT_MS = 3000;
+    public const int RC_RDSN_WRSN_REG_ADDR = 1100;
+    public const int RC_RDSN_WRSN_TIMEOUT_MS = 3000;
     private const int RC_RDSN_WRSN_POLL_MS = 20;
 
     /// <summary>
@@ -437,29 +437,7 @@ public partial class ImacSlimModbusMaster : IDisposable {
         for (int i = 0; i < regs.Length; i++) {
             ctrl.regs_raw[i] = (ushort)regs[i];
         }
-        ctrl.generation = regs[0] >> 8;
-        ctrl.addr = regs[1];
-        ctrl.sn = regs[2];
-        ctrl.parm_block_num = regs[4];
-        ctrl.parm1 = regs[5];
-        ctrl.parm2 = regs[6];
-        ctrl.parm3 = regs[7];
-        ctrl.parm4 = regs[8];
-        switch (op) {
-            case 1:
-            case 2:
-                ctrl.type_num = regs[5];
-                ctrl.hw_ver = regs[6];
-                ctrl.fw_ver = regs[7];
-                ctrl.rc_failed_bit = failed;
-                break;
-            case 8:
-                ctrl.rdsn_failed_bit = failed;
-                break;
-            case 16:
-                ctrl.wrsn_failed_bit = failed;
-                break;
-        }
+        ctrl.Reply_Unpack(op, failed);
         return true;
     }
 

@@ -221,7 +221,7 @@ public class Sensor_Tools_Manager : IDisposable
 		// their plotted samples.
 		if (new_prefix != chart_name_prefix)
 		{
-			chart_name_prefix = new_prefix; System.Console.WriteLine("DBGCA " + System.Environment.StackTrace);
+			chart_name_prefix = new_prefix;
 			foreach (ChartForm cf in charts)
 			{
 				// Null entries are skipped.

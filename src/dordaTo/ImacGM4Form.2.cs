@@ -689,7 +689,7 @@ namespace dordaTo
                             }
                             break;
                         case GM4_TASK.MARK_FOCUSED_READ_ITEMS:
-                            Task_DgvItems_MarkFocusedForReading();
+                            result = Task_DgvItems_MarkFocusedForReading();
                             break;
                         case GM4_TASK.WRITE_ALL_MODIFIED_ITEMS:
                             result = Task_DgvItems_ModuleParms_Write();

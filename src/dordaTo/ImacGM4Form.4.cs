@@ -12,7 +12,7 @@ namespace dordaTo;
 public partial class ImacGM4Form : Form
 {
     private static int status_flash_timeout;
-    private static int read_focused_timeout;
+    private static int read_focused_timeout = 4;
     private static int paint_sequence;
     private static bool execute_state_flag;
 

@@ -654,7 +654,15 @@ namespace dordaTo
       // "_".
       this.imac_l1_rx_buf = "1," + dt.Ticks + ",";
 
-			this.serial_port.ReceivedBytesThreshold = 3;
+			// Mono has no threshold (its setter throws) and raises no DataReceived; the worker
+			// polls the port, so the capture runs without it there.
+			try
+			{
+				this.serial_port.ReceivedBytesThreshold = 3;
+			}
+			catch (NotImplementedException)
+			{
+			}
       this.rx_errors = 0;
 
       this.imac_l1_maintenance_mode = true;

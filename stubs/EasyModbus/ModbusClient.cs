@@ -57,11 +57,20 @@ namespace EasyModbus
             string failure = "timed out";
             try
             {
-                if (tcp_client.ConnectAsync(IPAddress, Port).Wait(ConnectionTimeout) && tcp_client.Connected) failure = null;
+                // A non-blocking connect waited for with Poll: no thread pool thread takes part, so it
+                // also works while the program's long-running workers hold all of Mono's pool threads
+                // (ConnectAsync then only completes after the timeout)
+                tcp_client.Client.Blocking = false;
+                try { tcp_client.Client.Connect(IPAddress, Port); }
+                catch (SocketException ex) when (ex.SocketErrorCode == SocketError.WouldBlock || ex.SocketErrorCode == SocketError.InProgress) { }
+                if (tcp_client.Client.Poll(ConnectionTimeout * 1000, SelectMode.SelectWrite) && tcp_client.Client.Connected) failure = null;
+                int error = (int)tcp_client.Client.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error);
+                if (error != 0) failure = new SocketException(error).Message;
+                tcp_client.Client.Blocking = true;
             }
-            catch (AggregateException ex)
+            catch (SocketException ex)
             {
-                failure = ex.InnerException.Message;
+                failure = ex.Message;
             }
             if (failure != null)
             {

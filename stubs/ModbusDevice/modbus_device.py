@@ -5,8 +5,9 @@ Plays an iMAC2 controller with a few modules on its bus, as a Modbus slave on TC
 MBAP header, any unit id) and/or RTU (CRC-16, slave address --slave) on a pty path, e.g. the device
 end of a socat pty pair. Both serve one register table of 65536 holding registers kept in memory
 (plus 65536 coils), answering FC03 read holding registers, FC05 write single coil, FC06 write single
-register, FC16 write multiple registers and FC17 report slave id; anything else gets exception 01,
-addresses past the table 02 and bad quantities 03.
+register, FC16 write multiple registers and FC17 report slave id (the controller version, see
+CTRL_VERSION_PAGES); anything else gets exception 01, addresses past the table 02 and bad
+quantities 03.
 
 Table contents at start:
   0-255      module data, one register per module address
@@ -66,6 +67,9 @@ ISUPS_EVENT_LOG = [
     (2024, 3, 1, 11, 57, 2),
 ]
 MODULE_OWNED_BLOCKS = range(21, 33)
+# FC17 report slave id: slave id 1, run indicator FF, then the controller version as 4 display pages
+# of 20 characters (IMM_Specials splits them)
+CTRL_VERSION_PAGES = ["iMAC2 Controller", "FW 5.02  SW 5.02.7", "SLP 3.4  HW 2.1", "BOOT 1.02  A12345"]
 
 
 def crc16(data):
@@ -144,7 +148,7 @@ class Device:
                 if fc == 0x10:
                     return self.fc16(pdu)
                 if fc == 0x11:
-                    ident = b"dordaTo iMAC2 stand-in"
+                    ident = "".join(page.ljust(20) for page in CTRL_VERSION_PAGES).encode("ascii")
                     return bytes([0x11, len(ident) + 2, 1, 0xFF]) + ident
                 raise ModbusException(1)
         except ModbusException as ex:

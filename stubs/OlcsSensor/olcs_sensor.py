@@ -55,7 +55,7 @@ def main():
     left_hist = collections.deque(maxlen=50)
     right_hist = collections.deque(maxlen=50)
     n = 0
-    start = time.time()
+    due = time.time()
     while args.lines == 0 or n < args.lines:
         t = n * args.interval / 1000.0
         sway = 100 * math.sin(2 * math.pi * t / 2.0)
@@ -73,7 +73,9 @@ def main():
         except OSError:
             break                                   # the pty pair is gone
         n += 1
-        time.sleep(max(0.0, start + n * args.interval / 1000.0 - time.time()))
+        # A write held up (nobody reading the port yet) does not make a burst of late lines after it
+        due = max(due + args.interval / 1000.0, time.time())
+        time.sleep(max(0.0, due - time.time()))
 
 
 if __name__ == "__main__":
