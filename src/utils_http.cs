@@ -358,6 +358,94 @@ public partial class HttpUtils : IDisposable
 
 
   //----------------------------------------------------------------------------
+  // Download a file from the uri with an http GET into path_and_filename (its folder must exist)
+  // The file is written once the whole answer is in, so a failed download leaves no part file.
+  // Success is a 2xx answer. Waits up to timeout_ms, stepping the progress every 100 ms.
+  public bool Http_File_Download(
+    Uri uri,
+    string path_and_filename,
+    int timeout_ms)
+  {
+    Task<HttpResponseMessage> task;
+    int waited_ms;
+
+    status_log.Add("Http_File_Download() " + uri.AbsoluteUri + " -> " + path_and_filename);
+
+    // A failed PingTest returns false before any request is made
+    bool result_ok = PingTest(uri, 1000);
+    if (!result_ok)
+      return false;
+
+    using (CancellationTokenSource cancel = new CancellationTokenSource())
+    {
+      // Non Blocking version
+      task = http_client.GetAsync(uri, cancel.Token);
+
+      // Blocking version - in 100 ms steps so the progress moves while the file comes down
+      waited_ms = 0;
+      try
+      {
+        while ((task.Wait(100) == false) && (waited_ms < timeout_ms))
+        {
+          waited_ms += 100;
+          ProgressIncrement();
+        }
+      }
+      catch (AggregateException)
+      {
+        // Faulted or canceled task - handled below
+      }
+
+      if (task.Status == TaskStatus.RanToCompletion)
+      {
+        using (HttpResponseMessage response = task.Result)
+        {
+          status_log.Add("Answer " + (int)response.StatusCode + " " + response.ReasonPhrase);
+          // eg. 404 when the server does not have the file
+          if (response.IsSuccessStatusCode == false)
+          {
+            GC.KeepAlive(this);
+            return false;
+          }
+
+          try
+          {
+            System.IO.File.WriteAllBytes(path_and_filename, response.Content.ReadAsByteArrayAsync().Result);
+          }
+          catch (Exception ex)
+          {
+            status_log.Add("ERROR - " + ex.Message);
+
+            GC.KeepAlive(this);
+            return false;
+          }
+
+          GC.KeepAlive(this);
+          return true;
+        }
+      }
+
+      if (task.Status == TaskStatus.Faulted)
+      {
+        // eg. connection refused or dropped
+        status_log.Add("ERROR - " + task.Exception.GetBaseException().Message);
+
+        GC.KeepAlive(this);
+        return false;
+      }
+
+      // Still running, or canceled by the HttpClient's own Timeout: the request timed out
+      cancel.Cancel();
+      status_log.Add("ERROR - Timeout");
+    }
+
+    GC.KeepAlive(this);
+    return false;
+  }
+
+
+
+  //----------------------------------------------------------------------------
   public void Gui_Show_Log()
   {
     status_log.Gui_Show();

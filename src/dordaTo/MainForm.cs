@@ -1065,7 +1065,8 @@ namespace dordaTo
             userInfo.Set_AutoScale_Factor(factor);
         }
 
-        private void Debug_Unit_Tests()
+        // SuperAdminUtilsForm's "Unit Tests" button runs this, and shows the combined result.
+        public static bool Debug_Unit_Tests()
         {
             bool tmp = true;
 
@@ -1085,6 +1086,7 @@ namespace dordaTo
             {
                 MessageBox.Show("!!! ONE OR MORE UNIT TESTS FAILED !!!");
             }
+            return results;
         }
 
         private void Updates_CheckFor()

@@ -167,7 +167,7 @@ namespace dordaTo
                 if (DocNum_IsInFilename(pd_rule.doc_num, src_filename) == YES) // we have a match
                 {
                     status_log.Add("Rule matches for: " + src_filename);
-                    if (Filename_Parse(src_filename).doc_ver == pd_rule.doc_ver)
+                    if (Import_ProcessFilename(src_filename).doc_ver == pd_rule.doc_ver)
                     {
                         status_log.Add("Version matches: " + pd_rule.doc_ver);
                         status_log.Add("...added as master item");
@@ -187,6 +187,37 @@ namespace dordaTo
         }
 
 
+        private void Docs_Selection_Init()
+        {
+            status_log.Add("-Docs_Selection_Init()-");
+            // One radio button per primary group ("ALL" first), two to a row. Its Tag is the group
+            // key that Docs_Dgv_FilterByGroup compares with each rule's primary group.
+            const int COL_WIDTH = 88;
+            const int ROW_HEIGHT = 16;
+            RadioButton all_rb = null;
+            int i = 0;
+            foreach (KeyValuePair<string, string> pri_group in pd_data.pri_groups_dic)
+            {
+                RadioButton rb = new RadioButton();
+                rb.AutoSize = true;
+                rb.Text = pri_group.Value;
+                rb.Tag = pri_group.Key;
+                rb.Location = new System.Drawing.Point(6 + (i % 2) * COL_WIDTH, 16 + (i / 2) * ROW_HEIGHT);
+                rb.CheckedChanged += new EventHandler(PrimaryGroup_RadioButton_CheckedChanged);
+                pri_group_groupBox.Controls.Add(rb);
+                if (i == 0) { all_rb = rb; }
+                i++;
+            }
+            pri_group_groupBox.Height = Math.Max(pri_group_groupBox.Height, 20 + ((i + 1) / 2) * ROW_HEIGHT);
+
+            // One grid row per rule: the filters hide rows, they never remove them
+            docs_dgv.RowCount = pd_data.pd_rules.Count;
+
+            // Defaults: no filter text, and every group. Checking "ALL" applies both filters.
+            filter_comboBox.Text = "";
+            all_rb.Checked = true;
+            GC.KeepAlive(this);
+        }
         private void PrimaryGroup_RadioButton_CheckedChanged(object sender, EventArgs e)
         {
             const bool YES = true;
@@ -329,6 +360,22 @@ namespace dordaTo
         }
         // Product docs Import Stuff
         // ***********************************************************************
+        private void Import_FileDrop_Process(string[] path_and_filenames)
+        {
+            status_log.Add("-Import_FileDrop_Process()-");
+            foreach (string path_and_filename in path_and_filenames)
+            {
+                // The file stays where it was dropped from: Import_Items_Save renames it there
+                string src_path = Path.GetDirectoryName(path_and_filename);
+                string src_name = Path.GetFileName(path_and_filename);
+                status_log.Add("Dropped: " + src_name);
+                ProdDoc_Rule prod_doc_rule = Import_ProcessFilename(src_name);
+                // Cells: 0 #, 1 source name, 2 number, 3 version, 4 description, 5 path, 6 internal,
+                // the order Import_Items_Save reads them back in
+                import_dgv.Rows.Add(import_dgv.Rows.Count + 1, src_name, prod_doc_rule.doc_num, prod_doc_rule.doc_ver, prod_doc_rule.doc_desc, src_path, prod_doc_rule.doc_ac_eyes_only ? "Yes" : "No");
+            }
+            GC.KeepAlive(this);
+        }
         private ProdDoc_Rule Import_ProcessFilename(string filename)
         {
             const bool YES = true;

@@ -127,6 +127,7 @@ namespace dordaTo
 
             status_log.Add("Create Thread");
             main_thread = new Custom_BackgroundWorker(this, MainThread_DoWork, MainThread_ProgressChanged, MainThread_RunWorkerCompleted);
+            main_thread.RunWorkerAsync();
 
 
             // tab1_tlp is non-null only because InitializeComponent has already run.

@@ -110,6 +110,9 @@ namespace dordaTo
 			cfg_file.ReadKeysForm(this);
 			string s = cfg_file.ReadKeyStr("prod_docs_current_version", "1");
 			updates_mgr.prod_docs.current_version = s;
+			// The update server's address, eg. "http://server:port/": the folder that holds
+			// dordato_updates_meta.csv and the zips it lists. Not set until the user sets it.
+			updates_mgr.server_url = cfg_file.ReadKeyStr("updates_server_url", "");
 			GC.KeepAlive(this);
 		}
 
@@ -117,6 +120,7 @@ namespace dordaTo
 		{
 			cfg_file.WriteKeysForm(this);
 			cfg_file.WriteKeyStr("prod_docs_current_version", updates_mgr.prod_docs.current_version);
+			cfg_file.WriteKeyStr("updates_server_url", updates_mgr.server_url);
 			cfg_file.SaveToFile();
 			GC.KeepAlive(this);
 		}
@@ -130,7 +134,9 @@ namespace dordaTo
 				UM_MGR_TASK task = updates_mgr.task;
 				if (last_task != task)
 				{
-					main_thread.ReportProgress(0);
+					// The task goes with the report: by the time the GUI thread gets it, GO_IDLE
+					// has already become IDLE
+					main_thread.ReportProgress((int)task);
 					task = updates_mgr.task;
 					last_task = task;
 				}
@@ -144,6 +150,10 @@ namespace dordaTo
 					break;
 
 					case UM_MGR_TASK.IDLE:
+					{
+						// Waiting for a button: no need to spin
+						System.Threading.Thread.Sleep(100);
+					}
 					break;
 
 					case UM_MGR_TASK.INIT:
@@ -179,7 +189,7 @@ namespace dordaTo
 		public void MainThread_ProgressChanged()
 		{
 			status_label.ForeColor = Color.Black;
-			switch (updates_mgr.task)
+			switch ((UM_MGR_TASK)main_thread.custom_progress_percent)
 			{
 				case UM_MGR_TASK.IDLE:
 				{
@@ -188,6 +198,35 @@ namespace dordaTo
 						status_label.ForeColor = Color.Red;
 						status_label.Text = "Failed to connect to Server / Download Meta Data at " + Utils.DateTime_GetCurrent("h:mm:ss tt");
 						action_button.Text = "Check for Updates";
+					}
+					else
+					{
+						// What the server has against what is here
+						UM_Update_Item dordato = updates_mgr.dordato;
+						switch (dordato.download_state)
+						{
+							case UM_DOWNLOAD_STATE.AVAILABLE:
+							{
+								status_label.Text = "dordaTo v" + dordato.latest_version + " is available (this is " + dordato.current_version + ")";
+								action_button.Text = "Download v" + dordato.latest_version;
+							}
+							break;
+
+							case UM_DOWNLOAD_STATE.COMPLETE:
+							{
+								status_label.ForeColor = Color.Green;
+								status_label.Text = "dordaTo v" + dordato.latest_version + " downloaded to " + Dordato_Download_Path_Get() + dordato.Download_Filename_Get();
+								action_button.Text = "Check for Updates";
+							}
+							break;
+
+							default:
+							{
+								status_label.Text = "dordaTo is up to date (" + dordato.current_version + ")";
+								action_button.Text = "Check for Updates";
+							}
+							break;
+						}
 					}
 				}
 				break;
@@ -204,6 +243,99 @@ namespace dordaTo
 
 		public void MainThread_RunWorkerCompleted()
 		{
+		}
+
+		// ---------------------------------------------------------------------------------------------
+		// Downloads (on main_thread)
+		// ---------------------------------------------------------------------------------------------
+
+		// Gets the meta file from the update server and keeps it as the master copy, which also holds
+		// the product docs rules ProductDocsForm reads. Its HEADER section gives the latest version of
+		// each item: "dordato_ver" and "prod_docs_ver" (and "meta_ver", "meta_date").
+		public void MetaFile_Download()
+		{
+			status_log.Add("MetaFile_Download()");
+			updates_mgr.server_ok = false;
+
+			Uri server_uri;
+			if (Uri.TryCreate(updates_mgr.server_url, UriKind.Absolute, out server_uri) == false)
+			{
+				status_log.Add("ERROR - No update server set (updates_server_url in the " + name + " config file)");
+				return;
+			}
+
+			string meta_data = "";
+			string meta_file = "dordato_updates_meta.csv";
+			if (http_utils.WebPage_Scrape(new Uri(server_uri, meta_file), 5000, HU_ADD_CACHE_BUSTING.YES, ref meta_data) == false)
+			{
+				return;
+			}
+
+			string data_path = @"\Priledor\dordaTo\";
+			string master_path = @"Updates\Master\";
+			string master_and_path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + data_path + master_path;
+			using (System.IO.StreamWriter writer = utils.File_Text_CreateStreamWriter(master_and_path + meta_file, "csv", false))
+			{
+				if (writer == null)
+				{
+					status_log.Add("ERROR - Could not write " + master_and_path + meta_file);
+					return;
+				}
+				writer.Write(meta_data);
+			}
+
+			using (CSV csv_file = new CSV())
+			{
+				csv_file.Data_LoadFromFile(master_and_path + meta_file);
+				updates_mgr.meta_ver = csv_file.HeaderValueKeySet_GetValue("meta_ver", EXCLUDE_FIRST_ROW.NO) ?? "";
+				updates_mgr.meta_date = csv_file.HeaderValueKeySet_GetValue("meta_date", EXCLUDE_FIRST_ROW.NO) ?? "";
+				updates_mgr.dordato.latest_version = csv_file.HeaderValueKeySet_GetValue("dordato_ver", EXCLUDE_FIRST_ROW.NO) ?? "";
+				updates_mgr.prod_docs.latest_version = csv_file.HeaderValueKeySet_GetValue("prod_docs_ver", EXCLUDE_FIRST_ROW.NO) ?? "";
+			}
+			status_log.Add("Meta Data v" + updates_mgr.meta_ver + " of " + updates_mgr.meta_date);
+
+			updates_mgr.Cleanup_AfterMetaProcess();
+			foreach (UM_Update_Item item in updates_mgr.update_item)
+			{
+				item.Check_IsDownloadAvailable();
+				item.download_state = (item.download_available == true) ? UM_DOWNLOAD_STATE.AVAILABLE : UM_DOWNLOAD_STATE.NONE;
+				status_log.Add(item.Download_Filename_Get() + " - here " + item.current_version + " - " + item.download_state.ToString());
+			}
+
+			updates_mgr.server_ok = true;
+			GC.KeepAlive(this);
+		}
+
+		// Gets the latest dordaTo zip the meta file names into the downloads folder
+		public void Dordato_Download()
+		{
+			status_log.Add("Dordato_Download()");
+			UM_Update_Item dordato = updates_mgr.dordato;
+			dordato.download_state = UM_DOWNLOAD_STATE.BUSY;
+
+			string filename = dordato.Download_Filename_Get();
+			string downld_path = Dordato_Download_Path_Get();
+			Utils_File.Directory_Create(downld_path);
+
+			Uri server_uri;
+			if ((Uri.TryCreate(updates_mgr.server_url, UriKind.Absolute, out server_uri) == false) ||
+				(http_utils.Http_File_Download(new Uri(server_uri, filename), downld_path + filename, 60000) == false))
+			{
+				// Shown as a failed connection: the next click checks the server again
+				dordato.download_state = UM_DOWNLOAD_STATE.AVAILABLE;
+				updates_mgr.server_ok = false;
+				return;
+			}
+
+			dordato.download_state = UM_DOWNLOAD_STATE.COMPLETE;
+			GC.KeepAlive(this);
+		}
+
+		private string Dordato_Download_Path_Get()
+		{
+			string data_path = @"\Priledor\dordaTo\";
+			string downld_path = @"Updates\Downloaded\";
+			return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + data_path + downld_path;
 		}
 
 		private void InitializeComponent()
@@ -424,6 +556,15 @@ namespace dordaTo
 
 				// Download Metadata
 				if ((!updates_mgr.server_ok))
+				{
+					updates_mgr.task = UM_MGR_TASK.META_DOWNLOAD;
+				}
+				// Download what the metadata shows is newer, else look again
+				else if (updates_mgr.dordato.download_state == UM_DOWNLOAD_STATE.AVAILABLE)
+				{
+					updates_mgr.task = UM_MGR_TASK.DORDATO_DOWNLOAD;
+				}
+				else
 				{
 					updates_mgr.task = UM_MGR_TASK.META_DOWNLOAD;
 				}

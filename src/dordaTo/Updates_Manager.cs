@@ -13,6 +13,9 @@ namespace dordaTo
         public string meta_ver = "";
         public string meta_date = "";
 
+        // Where the meta file and the zips are, eg. "http://server:port/" (a setting)
+        public string server_url = "";
+
         public List<UM_Update_Item> update_item;
 
         public UM_Update_Item dordato;
