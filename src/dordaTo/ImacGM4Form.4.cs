@@ -197,7 +197,7 @@ public partial class ImacGM4Form : Form
             if (read_focused_button.Enabled == false)
             {
                 read_focused_timeout--;
-                if (read_focused_timeout == 0)
+                if (read_focused_timeout <= 0)
                 {
                     read_focused_button.Enabled = true;
                 }
