@@ -78,14 +78,16 @@ public partial class EsiUsbPort : IDisposable
   // Pause between two pressure readings, and between two looks at an idle task.
   const Int32 READ_PERIOD_MS = 250;
   const Int32 IDLE_PERIOD_MS = 100;
+  // Longest wait for the window to list the gauges found before the first read starts.
+  const Int32 GUI_LIST_WAIT_MS = 3000;
 
   /// <summary>
   /// Runs for the life of the port, until Dispose asks it to stop. Each pass acts on active_task,
   /// which the constructor, the Search button and Read_Start / Read_Stop set, moves it on, and
   /// reports every state the window shows to MainThread_ProgressChanged.
   /// INIT searches for gauges. On the first failure the ESI software is run once (KICK_ESI_*) and
-  /// the search repeated. A search that finds a gauge goes straight on to read it, so the first
-  /// start of the reference gets readings once the search is done. READ_CONTINUE reads the sensor
+  /// the search repeated. A search that finds a gauge goes on to read it once the window lists it,
+  /// so the first start of the reference gets readings when the search is done. READ_CONTINUE reads the sensor
   /// chosen in the window every READ_PERIOD_MS into esi_data, in the configured unit and gauge type.
   /// </summary>
   private void MainThread_DoWork()
@@ -128,7 +130,33 @@ public partial class EsiUsbPort : IDisposable
       case ESI_TASK.INIT_COMPLETE:
         {
           main_thread.ReportProgress(0, ESI_TASK.INIT_COMPLETE);
-          active_task = ( esi.devices.Count > 0 ) ? ESI_TASK.READ_START : ESI_TASK.PRE_IDLE;
+          if ( esi.devices.Count > 0 )
+          {
+            // READ_START reads the gauge chosen in the window, so the window is first given time
+            // to list the gauges found (MainThread_ProgressChanged does it on the GUI thread).
+            String first_item = "SN " + esi.devices[0].sn + ",";
+            Boolean listed = false;
+            Int32 wait_ms;
+            for ( wait_ms = 0; listed == false && wait_ms < GUI_LIST_WAIT_MS; wait_ms += IDLE_PERIOD_MS )
+            {
+              Thread.Sleep(IDLE_PERIOD_MS);
+              try
+              {
+                listed = this.sensor_comboBox.SelectedIndex == 0
+                      && this.sensor_comboBox.Items.Count == esi.devices.Count
+                      && this.sensor_comboBox.Items[0].ToString().StartsWith(first_item);
+              }
+              catch ( ArgumentOutOfRangeException )
+              {
+                // the list is being refilled
+              }
+            }
+            active_task = ESI_TASK.READ_START;
+          }
+          else
+          {
+            active_task = ESI_TASK.PRE_IDLE;
+          }
           break;
         }
       case ESI_TASK.KICK_ESI_START:

@@ -116,8 +116,15 @@ public class OlcsTests
         Ui_Wait(() => run_stop.Enabled && run_stop.Text == "Run", 5000);
     }
 
-    static double[] Newest(OlcsGraphForm form, string series, int count) =>
-        Field<Chart>(form, "graph1").Series[series].Points.Take(count).Select(p => p.YValues[0]).ToArray();
+    // The form's serial worker adds points while this reads: a read that meets a removal is taken again
+    static double[] Newest(OlcsGraphForm form, string series, int count)
+    {
+        for (int attempt = 0; ; attempt++)
+        {
+            try { return Field<Chart>(form, "graph1").Series[series].Points.Take(count).Select(p => p.YValues[0]).ToArray(); }
+            catch (ArgumentOutOfRangeException) when (attempt < 10) { Thread.Sleep(5); }
+        }
+    }
 
     [Fact]
     public void Job_PlaybackCsv_GraphsTheFileInALoop()
