@@ -297,12 +297,21 @@ public class ConfigFile : IDisposable
         //So I am doing this
         if (form.MinimumSize.Width != 0)
         {
-            // Only the width is checked against MinimumSize; the height is left as stored.
+            // Width and height are each raised to MinimumSize: Windows clamps the height itself,
+            // Mono does not.
             if (cfg_form_size.Width < form.MinimumSize.Width)
             {
                 cfg_form_size.Width = form.MinimumSize.Width;
             }
+            if (cfg_form_size.Height < form.MinimumSize.Height)
+            {
+                cfg_form_size.Height = form.MinimumSize.Height;
+            }
         }
+
+        // Under Mono an AutoSize form whose children are docked is sized to them and ignores
+        // MinimumSize (it opens a few pixels wide); the stored/minimum size applies instead.
+        if (Type.GetType("Mono.Runtime") != null) form.AutoSize = false;
 
         // StartPosition must be Manual before Location is set, or the form picks its own start
         // position when shown and ignores the stored one.

@@ -349,7 +349,8 @@ public class EthernetConfigForm : IDisposable
     #region USER FUNCTIONS
     /// <summary>
     /// Saved values are read first, and a locked field is then forced back to its default. A lock
-    /// therefore always beats the file.
+    /// beats the field's saved value; a locked address comes from the key "cfg_locked_ip_addr"
+    /// (the default when missing), so a config file can point the address at another controller.
     /// </summary>
     private void Config_Load(Ethernet_Config cfg_defaults, ETHERNET_CFG_LOCKS locks)
     {
@@ -360,7 +361,7 @@ public class EthernetConfigForm : IDisposable
         ip_addr_textBox.Text = cfg_file.ReadKeyStr("cfg_ip_addr", cfg_defaults.ip_addr);
         if ((locks & ETHERNET_CFG_LOCKS.IP_ADDR) != 0)
         {
-            ip_addr_textBox.Text = cfg_defaults.ip_addr;
+            ip_addr_textBox.Text = cfg_file.ReadKeyStr("cfg_locked_ip_addr", cfg_defaults.ip_addr);
             ip_addr_textBox.Enabled = false;
             ip_addr_lock_image.Visible = true;
         }

@@ -30,7 +30,7 @@ public class UM_Update_Item
 	{
 		switch (item_type)
 		{
-		case UM_ITEM_TYPE.APP:
+		case UM_ITEM_TYPE.DORDATO:
 			// One digit after the dot gets a zero added. For example, "2.5" becomes "2.50", while
 			// "2.15" and "2" stay unchanged.
 			if (new Regex("^\\d+\\.\\d$").IsMatch(latest_version))
@@ -69,7 +69,7 @@ public class UM_Update_Item
 	{
 		switch (item_type)
 		{
-		case UM_ITEM_TYPE.APP:
+		case UM_ITEM_TYPE.DORDATO:
 		{
 			string str2 = ".zip";
 			// For example, latest "2.50" gives "dordato_v2.50.zip".

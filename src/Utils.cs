@@ -929,8 +929,8 @@ public partial class Utils : IDisposable
 
     /// <summary>
     /// Checks an Intel-HEX file from line first_line: every record well formed with a good
-    /// checksum, types 00 to 05 only, an end record (type 01) with nothing but blank lines after
-    /// it. When data_record_count is not 0 there must be exactly that many data records, and when
+    /// checksum, types 00 to 05 only, an end record (type 01) as the last line (the writers send
+    /// the last line as the end record). When data_record_count is not 0 there must be exactly that many data records, and when
     /// data_record_length is not 0 each must hold exactly that many bytes. For example an SLP file
     /// is 1024 records of 32 bytes.
     /// </summary>
@@ -944,10 +944,7 @@ public partial class Utils : IDisposable
 
     int i; for (i = first_line; i < lines.Length; i++)
     {
-    if (end_found == true)
-    {
-    if (lines[i].Trim().Length != 0) { return false; }
-    continue; }
+    if (end_found == true) { return false; }
 
     byte[] record           = IntelHex_Record_Parse(lines[i]);
     if (record == null || record[3] > 0x05) { return false; }

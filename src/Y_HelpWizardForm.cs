@@ -446,13 +446,18 @@ class HelpWizardForm : IDisposable {
                 // Gui_Show or Dialog starts from the beginning. With no steps at all, last_step is
                 // -1, so this branch is taken.
                 current_step = 0;
-                form.Visible = false;
+                // A modal showing ends through its DialogResult: hiding it leaves the other forms
+                // disabled under Mono.
+                if (form.Modal) { form.DialogResult = DialogResult.OK; }
+                else { form.Visible = false; }
             }
         }
 
 
 
         void Form_Closing (object sender, FormClosingEventArgs e){
+             // A modal showing closes by its DialogResult, which only hides a dialog (see above).
+             if (form.Modal) { return; }
              // Because the close is cancelled, the form and its controls live until Dispose, so
              // the same window can be shown again and again. The saved size and position are
              // written only in Dispose.

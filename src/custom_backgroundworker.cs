@@ -72,6 +72,7 @@ public class Custom_BackgroundWorker : System.ComponentModel.BackgroundWorker
 
 		// Cleared at the start of every run.
 		custom_abort = false;
+		custom_error = false;
 		dw_func();
 		GC.KeepAlive(this);
 	}

@@ -103,7 +103,10 @@ namespace dordaTo
             const string factory_pw = "csmwshop";  
 
             // Exact, case-sensitive match on every keystroke. The factory sections are only ever
-            // made visible here and nothing in this handler hides them again.
+            // made visible here and nothing in this handler hides them again. The compare runs once
+            // the change has landed: under Mono, Text still reads as the mask characters here.
+            BeginInvoke(new Action(() =>
+            {
             if (factory_pw_mkb.Text == factory_pw)
             {
                 fac_general_gpb.Visible = true;
@@ -111,6 +114,7 @@ namespace dordaTo
                 fac_cal_gpb.Visible = true;
                 
             }
+            }));
 
         }      // End - Password entering function
 

@@ -1396,7 +1396,7 @@ namespace dordaTo
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(1100, 600);
-            this.MinimumSize = new System.Drawing.Size(900, 400);
+            this.MinimumSize = new System.Drawing.Size(1060, 400);
             this.Controls.Add(this.tableLayoutPanel);
             this.Name = "ImacModbusMasterForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ImacModbusMasterForm_FormClosing);

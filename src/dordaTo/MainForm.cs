@@ -182,6 +182,7 @@ namespace dordaTo
             // Items[0] is version_label, so the version shown in the status strip is what other
             // forms receive.
             global_struct.dordato_version = title;
+            version = title;
 
             // The designer font is kept before AutoScale_Form changes the form's scaling.
             default_form_font = this.Font;
@@ -1030,6 +1031,8 @@ namespace dordaTo
 
             //zip the files
             zip.AddFiles(file_list);
+            // The Desktop folder may not exist (a Linux home often has none)
+            Utils_File.Directory_Create(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Utils_File.Zip_Save(zip, $@"{Environment.GetFolderPath(Environment.SpecialFolder.Desktop)}\" + zipname);
             tableForm.Dispose();
 
@@ -1471,7 +1474,7 @@ namespace dordaTo
         
         private void docs_button_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://products.example/sites/ProductPortal");
+            Utils.Process_Run("https://products.example/sites/ProductPortal", ProcessWaitForExit.NO, ProcessCreateWindow.YES, ProcessUseShell.YES, ProcessElevateToAdmin.NO);
         }
 
         private void display_scaling_comboBox_SelectedIndexChanged(object sender, EventArgs e)

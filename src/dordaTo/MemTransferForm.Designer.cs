@@ -91,7 +91,7 @@ namespace dordaTo
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-			this.tableLayoutPanel1.Controls.Add(this.file_datetime_label, 0, 8);
+			this.tableLayoutPanel1.Controls.Add(this.file_datetime_label, 8, 8);
 			this.tableLayoutPanel1.Controls.Add(this.view_file_button, 16, 8);
 			this.tableLayoutPanel1.Controls.Add(this.reload_file_button, 10, 5);
 			this.tableLayoutPanel1.Controls.Add(this.version_string_label, 0, 14);

@@ -324,7 +324,7 @@ namespace dordaTo
 
                         // Each queued item is matched by one progress report. Graph_Update takes
                         // one item per report on the UI thread.
-                        Thread1.ReportProgress(0);
+                        Thread1.ReportProgress(0, olcs_rawdata.csv_data);
                         olcs_rawdata.valid = false;
                     }
                     else
@@ -358,7 +358,7 @@ namespace dordaTo
             {
                 // Only live serial samples are written. Replaying a file never appends to a
                 // capture.
-                Capture_Add();
+                Capture_Add((string)e.UserState);
             }
         }
 
@@ -557,10 +557,10 @@ namespace dordaTo
             GC.KeepAlive(this);
         }
 
-        void Capture_Add()
+        void Capture_Add(string csv_data)
         {
             string[] lines = new string[1];
-            lines[0] = olcs_rawdata.csv_data;
+            lines[0] = csv_data;
             utils.File_Text_StreamWriter_AddLines(capture_data_stream, lines);
 
             // Flushed after every line, so the file holds every sample written so far if the

@@ -192,7 +192,10 @@ namespace dordaTo
             status_log.Add("-Docs_Selection_Init()-");
             // One radio button per primary group ("ALL" first), two to a row. Its Tag is the group
             // key that Docs_Dgv_FilterByGroup compares with each rule's primary group.
-            const int COL_WIDTH = 88;
+            // A column is as wide as its longest group name, beside its radio button's circle
+            int col_width = 24;
+            foreach (string pri_group_name in pd_data.pri_groups_dic.Values)
+                col_width = Math.Max(col_width, TextRenderer.MeasureText(pri_group_name, pri_group_groupBox.Font).Width + 24);
             const int ROW_HEIGHT = 16;
             RadioButton all_rb = null;
             int i = 0;
@@ -202,13 +205,14 @@ namespace dordaTo
                 rb.AutoSize = true;
                 rb.Text = pri_group.Value;
                 rb.Tag = pri_group.Key;
-                rb.Location = new System.Drawing.Point(6 + (i % 2) * COL_WIDTH, 16 + (i / 2) * ROW_HEIGHT);
+                rb.Location = new System.Drawing.Point(6 + (i % 2) * col_width, 16 + (i / 2) * ROW_HEIGHT);
                 rb.CheckedChanged += new EventHandler(PrimaryGroup_RadioButton_CheckedChanged);
                 pri_group_groupBox.Controls.Add(rb);
                 if (i == 0) { all_rb = rb; }
                 i++;
             }
             pri_group_groupBox.Height = Math.Max(pri_group_groupBox.Height, 20 + ((i + 1) / 2) * ROW_HEIGHT);
+            pri_group_groupBox.Width = Math.Max(pri_group_groupBox.Width, 12 + 2 * col_width);
 
             // One grid row per rule: the filters hide rows, they never remove them
             docs_dgv.RowCount = pd_data.pd_rules.Count;
@@ -240,7 +244,7 @@ namespace dordaTo
         private void Any_Button_Click(object sender, EventArgs e)
         {
             if (sender == status_log_button) { status_log.Gui_Show(); }
-            if (sender == product_portal_button) { Process.Start("https://productportal.example/sites/ProductPortal"); }
+            if (sender == product_portal_button) { Utils.Process_Run("https://productportal.example/sites/ProductPortal", ProcessWaitForExit.NO, ProcessCreateWindow.YES, ProcessUseShell.YES, ProcessElevateToAdmin.NO); }
             if (sender == import_clear_items_button) { import_dgv.Rows.Clear(); import_dgv.Refresh();  }
             if (sender == import_save_items_button) { Import_Items_Save(); }
         }

@@ -6,7 +6,6 @@ namespace dordaTo
         /// This matches MAIN_DGV_ROW numerically, with DORDATO as 0 and PROD_DOCS as 1.
         /// </summary>
         DORDATO,
-        PROD_DOCS,
-        APP = DORDATO
+        PROD_DOCS
     }
 }

@@ -374,10 +374,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 }
             }
 
-            // labels at the major steps
+            // labels at the major steps, to 7 significant digits of the step, so that a step given
+            // as a float (0.4f) shows as given (0.4)
             foreach (double v in Positions_Get(range, interval, IntervalOffset))
             {
-                string text = LabelStyle.Text_Get(Math.Round(v, 9));
+                int digits = Math.Max(0, Math.Min(15, 6 - (int)Math.Floor(Math.Log10(interval))));
+                string text = LabelStyle.Text_Get(Math.Round(v, digits));
                 SizeF size = g.MeasureString(text, font);
                 float p = Map(v, range, plot);
                 if (is_x)

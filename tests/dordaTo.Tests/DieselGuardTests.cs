@@ -155,11 +155,10 @@ public class DieselGuardTests
         {
             dg.Find_Unlock_Read();
             Assert.False(dg.Ctl("fac_general_gpb").Visible);
-            // Mono's MaskedTextBox hands TextChanged its password characters while the text goes in,
-            // so the form's check is run once more with the text in place, as Windows runs it
-            Control pw = dg.Ctl("factory_pw_mkb");
-            pw.Text = "csmwshop";
-            typeof(Control).GetMethod("OnTextChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pw, new object[] { EventArgs.Empty });
+            // Mono's MaskedTextBox hands TextChanged its mask characters while the text goes in:
+            // the form compares once the text has landed
+            dg.Ctl("factory_pw_mkb").Text = "csmwshop";
+            Ui_Pump(() => dg.Ctl("fac_general_gpb").Visible, 2000);
             Assert.True(dg.Ctl("fac_general_gpb").Visible && dg.Ctl("fac_cal_gpb").Visible);
 
             dg.Ctl("id_cfg_mkb").Text = "00077";

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -143,6 +142,13 @@ public class Imac2HttpTests
             cfg.WriteKeyStr("Filename", Path.GetFileName(zip_path));
             cfg.SaveToFile();
         }
+        // The form's HTTP port locks its address to the controller's (10.1.1.10), which no test may
+        // reach: its saved locked address points it at the stand-in.
+        using (var cfg = new ConfigFile(name + " - Imac Http Port - Ethernet Config"))
+        {
+            cfg.WriteKeyStr("cfg_locked_ip_addr", "127.0.0.1");
+            cfg.SaveToFile();
+        }
         var answer_timer = new System.Windows.Forms.Timer { Interval = 100 };
         answer_timer.Tick += (s, e) => Dialog_Answer(dialogs);
         answer_timer.Start();
@@ -151,12 +157,6 @@ public class Imac2HttpTests
             using (var global_struct = new GlobalStruct { tool_type = tool_type, tool_name_full = name })
             using (var form = new MemTransferForm(global_struct))
             {
-                // The form's HTTP port locks its address to the controller's (10.1.1.10), which no
-                // test may reach: the live Ethernet config it reads is pointed at the stand-in.
-                object port = typeof(MemTransferForm).GetField("imac_http_port", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                var eth_cfg_form = (EthernetConfigForm)typeof(ImacHttpPort).GetField("eth_cfg_form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(port);
-                eth_cfg_form.Config_Get().ip_addr = "127.0.0.1";
-
                 form.Show();
                 var go_button = (Button)form.Controls.Find("go_button", true)[0];
                 var result_label = form.Controls.Find("result_label", true)[0];

@@ -63,6 +63,7 @@ public class UtilsTests
             Assert.False(u.IntelHexFile_Verify(new[] { ":0300300002337A1F", end }, 0, 0, 0));   // checksum
             Assert.False(u.IntelHexFile_Verify(new[] { ":0400300002337A1E", end }, 0, 0, 0));   // length
             Assert.False(u.IntelHexFile_Verify(new[] { good }, 0, 0, 0));                       // no end record
+            Assert.False(u.IntelHexFile_Verify(new[] { good, end, "" }, 0, 0, 0));              // a line after the end record
             Assert.False(u.IntelHexFile_Verify(new[] { good, end }, 0, 2, 0));                  // record count
             Assert.False(u.IntelHexFile_Verify(new[] { good, end }, 0, 0, 32));                 // record length
 
