@@ -309,6 +309,10 @@ public class ConfigFile : IDisposable
             }
         }
 
+        // MaximumSize lowers it the same way (a form whose minimum and maximum fix its size).
+        if (form.MaximumSize.Width != 0) cfg_form_size.Width = Math.Min(cfg_form_size.Width, form.MaximumSize.Width);
+        if (form.MaximumSize.Height != 0) cfg_form_size.Height = Math.Min(cfg_form_size.Height, form.MaximumSize.Height);
+
         // Under Mono an AutoSize form whose children are docked is sized to them and ignores
         // MinimumSize (it opens a few pixels wide); the stored/minimum size applies instead.
         if (Type.GetType("Mono.Runtime") != null) form.AutoSize = false;

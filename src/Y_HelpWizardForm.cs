@@ -316,6 +316,10 @@ class HelpWizardForm : IDisposable {
             utils.Form_EnsureLocationIsOnScreen(form);
 
             this.form.WindowState = FormWindowState.Normal;
+
+            // Mono sizes the rows without the cells' padding and then draws no text that does not
+            // fit: the text goes without padding there.
+            if (Type.GetType("Mono.Runtime") != null) { dataGridViewCellStyle_Col1.Padding = dataGridViewCellStyle_Col2.Padding = Padding.Empty; }
         
         #endregion   
         }
@@ -391,6 +395,8 @@ class HelpWizardForm : IDisposable {
                 }
                 textbox_dgv.Rows[textbox_dgv.RowCount-1].Cells[1].Value = line;
             }
+            // Mono does not size a row again when its values are set after it was added
+            textbox_dgv.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCells);
            
 
             // 4 ..... UPDATE STEP LABEL

@@ -195,6 +195,9 @@ public class Gm4JobTests : IClassFixture<Gm4JobTests.Device>
     {
         Form_Run((form, boxes) =>
         {
+            // Read ALL with no module found yet fails; the next job's result is its own
+            Click(form, "read_all_button");
+            Pump_Until(() => Field<Label>(form, "status_label").Text == "ERROR - Process Failed");
             Assert.Contains("Pass", Job_Run(form, "gm4s_find_button"));
             var found = Field<ComboBox>(form, "gm4s_found_comboBox");
             Assert.Equal(new[] { "25068-G2 PIM-DP (100 kPa)", "25071-G2 PIM-SP (360 bar)", "31002-G2 TELLTALE" }, found.Items.Cast<string>());

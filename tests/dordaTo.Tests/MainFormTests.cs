@@ -31,6 +31,10 @@ public class MainFormTests
             using (var main = new MainForm())
             {
                 main.Show();
+                // The start logs the version the status strip shows
+                string log = app_root + @"DebugLogs\" + DateTime.Now.ToString("yyyy_MM_dd") + " - dordaTo-Main - Status Log.log";
+                using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    Assert.Contains("Software Version : " + Ctrl<StatusStrip>(main, "status_strip").Items[0].Text, reader.ReadToEnd());
                 var tree = Ctrl<TreeView>(main, "treeView");
                 var launch = Ctrl<Button>(main, "launch_button");
                 var scaling = Ctrl<ComboBox>(main, "display_scaling_comboBox");
@@ -48,9 +52,8 @@ public class MainFormTests
                     TreeNode node = Select(tree, tool.Key);
                     var before = Application.OpenForms.Cast<Form>().ToList();
                     launch.PerformClick();
-                    // Under Mono a dialog that hides itself (the SLP write warning of 1102) leaves
-                    // the window that was active disabled; Windows enables it again
-                    main.Enabled = true;
+                    // The SLP write warning of 1102 is a dialog: the main window is enabled again after it
+                    Assert.True(main.Enabled);
                     Form form = Application.OpenForms.Cast<Form>().Except(before).Single(f => f.GetType() == tool.Value);
                     Assert.Equal(node.FullPath.Replace(@"\", " - "), form.Text);
                     Assert.False(tree.Enabled || launch.Enabled || scaling.Enabled);
@@ -63,6 +66,8 @@ public class MainFormTests
                 // Help opens (under Mono its browser shows nothing)
                 Ctrl<Button>(main, "imac_help_button").PerformClick();
                 Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is HelpForm && f.Visible);
+                // Docs keeps the program up where no browser can be started
+                Ctrl<Button>(main, "docs_button").PerformClick();
             }
             // The last tool chosen is selected again at the next start
             using (var cfg_file = new ConfigFile("dordaTo-Main"))
@@ -76,14 +81,14 @@ public class MainFormTests
     public void Export_ZipsTheConfigAndTheLast30DaysOfLogs()
     {
         string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\";
+        // The export makes the Desktop folder where there is none
         bool desktop_made = !Directory.Exists(desktop);
-        Directory.CreateDirectory(desktop);
         string cfg = app_root + @"Config\MainFormTests-export.cfg";
         string log_29 = app_root + @"DebugLogs\" + DateTime.Today.AddDays(-29).ToString("yyyy_MM_dd") + " - MainFormTests export.log";
         string log_30 = app_root + @"DebugLogs\" + DateTime.Today.AddDays(-30).ToString("yyyy_MM_dd") + " - MainFormTests export.log";
         Directory.CreateDirectory(app_root + "DebugLogs");
         foreach (string file in new[] { cfg, log_29, log_30 }) { File.WriteAllText(file, "x"); }
-        var before = Directory.GetFiles(desktop, "dordaTo_CfgAndLogs__*.zip");
+        var before = desktop_made ? new string[0] : Directory.GetFiles(desktop, "dordaTo_CfgAndLogs__*.zip");
         var dialogs = new List<string>();
         string zip_file = null;
         try

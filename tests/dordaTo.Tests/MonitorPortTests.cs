@@ -81,6 +81,7 @@ public class MonitorPortTests : IDisposable
             Ctrl<CheckBox>(form, "general_checkBox2").Checked = true;   // verify by reading back
             Assert.Equal("COMPLETE", Go(form, 5));
             Assert.Equal(2, dialogs_agreed);                            // and the "AFTER writing" pages
+            Assert.True(form.Enabled);                                  // which end leaving the tool usable
             Close(form);
         });
         Assert.Equal(image, File.ReadAllBytes(Path.Combine(dir, "state", "xram.bin")));
@@ -106,6 +107,7 @@ public class MonitorPortTests : IDisposable
             Choose(form, "OS v4_6.hex");
             Assert.Equal("COMPLETE", Go(form, 1));
             Assert.Equal(1000, Ctrl<ProgressBar>(form, "progressBar").Value);
+            Assert.Equal("COMPLETE", Go(form, 1));                      // the port (8E2) opens again
             Close(form);
         });
         byte[] rom = File.ReadAllBytes(Path.Combine(dir, "state", "rom.bin"));

@@ -203,6 +203,13 @@ public class OlcsTests
             Assert.StartsWith("LH Ratio,RH Ratio,", lines[data + 1]);
             Assert.True(lines.Length - data - 2 > 40, "captured " + (lines.Length - data - 2));
             Assert.All(lines.Skip(data + 2), line => Assert.Matches("^\\d+(,\\d+){9}$", line));
+            // Each sample is written once, as it came: the sensor's slow sway repeats a line at most
+            // 3 times in a row
+            for (int i = data + 3, run = 1; i < lines.Length; i++)
+            {
+                run = (lines[i] == lines[i - 1]) ? run + 1 : 1;
+                Assert.True(run <= 3, "line " + i + " written " + run + " times");
+            }
             foreach (string file in files) File.Delete(file);
         }
         finally

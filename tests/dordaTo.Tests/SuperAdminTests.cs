@@ -132,6 +132,9 @@ public class SuperAdminTests
                     Assert.Equal("dordaTo v6.50 is available (this is v6.40)", status.Text);
                     // The server's meta file is now the master copy
                     Assert.Contains("meta_ver,2", File.ReadAllText(Path.Combine(data, "Updates", "Master", "dordato_updates_meta.csv")));
+                    // and its docs pack is offered too
+                    Assert.Equal("product_docs_pack_v2.zip", form.updates_mgr.prod_docs.Download_Filename_Get());
+                    Assert.Equal(UM_DOWNLOAD_STATE.AVAILABLE, form.updates_mgr.prod_docs.download_state);
 
                     action.PerformClick();
                     Ui_Wait(() => status.Text.Contains("downloaded") && action.Enabled, 20000);
