@@ -197,7 +197,8 @@ internal partial class TableForm : IDisposable
         table.Dock = DockStyle.None;
         table.MouseEnter += new EventHandler(table_MouseEnter);
 
-        //Set the default font and font size, keeping the grid's default colours (Mono paints with a style's empty colours)
+        //Set the default font and font size
+        //(on the grid's default colours: Mono paints a style's empty colours as they are)
         DataGridViewCellStyle cell_style = new DataGridViewCellStyle(table.DefaultCellStyle);
         cell_style.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
         table.DefaultCellStyle = cell_style;

@@ -930,9 +930,9 @@ public partial class Utils : IDisposable
     /// <summary>
     /// Checks an Intel-HEX file from line first_line: every record well formed with a good
     /// checksum, types 00 to 05 only, an end record (type 01) as the last line (the writers send
-    /// the last line as the end record). When data_record_count is not 0 there must be exactly that many data records, and when
-    /// data_record_length is not 0 each must hold exactly that many bytes. For example an SLP file
-    /// is 1024 records of 32 bytes.
+    /// the last line as the end record). When data_record_count is not 0 there must be exactly
+    /// that many data records, and when data_record_length is not 0 each must hold exactly that
+    /// many bytes. For example an SLP file is 1024 records of 32 bytes.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public bool IntelHexFile_Verify(string[] lines, int first_line, int data_record_count, int data_record_length)
