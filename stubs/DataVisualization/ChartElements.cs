@@ -272,8 +272,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return range[0] + fraction * (range[1] - range[0]);
         }
 
-        // values every interval up to max (at most 500 of them), from min + offset; or, when the
-        // axis chose its own interval, from the first multiple of it
+        // values every interval up to max (at most 500 of them, max taken with a float's rounding),
+        // from min + offset; or, when the axis chose its own interval, from the first multiple of it
         internal List<double> Positions_Get(double[] range, double interval, double offset)
         {
             List<double> list = new List<double>();
@@ -281,7 +281,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (double.IsNaN(offset)) offset = 0;
             double start = range[0];
             if (!(Interval > 0)) start = Math.Ceiling(range[0] / interval - 1e-9) * interval;
-            for (double v = start + offset; v <= range[1] + interval * 1e-9 && list.Count < 500; v += interval)
+            for (double v = start + offset; v <= range[1] + interval * 1e-6 && list.Count < 500; v += interval)
             {
                 list.Add(v);
             }
@@ -374,12 +374,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 }
             }
 
-            // labels at the major steps, to 7 significant digits of the step, so that a step given
-            // as a float (0.4f) shows as given (0.4)
+            // labels at the major steps, to a float's 7 significant digits of the axis (at least 4 of
+            // the step), so that a step or minimum given as a float (0.4f) shows as given (0.4)
+            double scale = Math.Max(interval, Math.Max(Math.Abs(range[0]), Math.Abs(range[1])));
+            int digits = Math.Max(6 - (int)Math.Floor(Math.Log10(scale)), 3 - (int)Math.Floor(Math.Log10(interval)));
             foreach (double v in Positions_Get(range, interval, IntervalOffset))
             {
-                int digits = Math.Max(0, Math.Min(15, 6 - (int)Math.Floor(Math.Log10(interval))));
-                string text = LabelStyle.Text_Get(Math.Round(v, digits));
+                string text = LabelStyle.Text_Get(Math.Round(v, Math.Max(0, Math.Min(15, digits))));
                 SizeF size = g.MeasureString(text, font);
                 float p = Map(v, range, plot);
                 if (is_x)
