@@ -255,6 +255,28 @@ public partial class HttpUtils : IDisposable
 
 
   //----------------------------------------------------------------------------
+  // Waits for the task up to timeout_ms in 100 ms steps, stepping the progress each time. A
+  // faulted or canceled task is left for the caller to find in its Status.
+  void Task_Wait_WithProgress(Task task, int timeout_ms)
+  {
+    int waited_ms = 0;
+    try
+    {
+      while ((task.Wait(100) == false) && (waited_ms < timeout_ms))
+      {
+        waited_ms += 100;
+        ProgressIncrement();
+      }
+    }
+    catch (AggregateException)
+    {
+      // Faulted or canceled task - handled by the caller
+    }
+  }
+
+
+
+  //----------------------------------------------------------------------------
   // Upload a file to the uri with an http POST
   // The file goes as multipart/form-data in the field "file" (with its file name), and
   // user_and_password ("user:password") as basic authentication. Success is a 2xx answer.
@@ -270,7 +292,6 @@ public partial class HttpUtils : IDisposable
   {
     Task<HttpResponseMessage> task;
     byte[] file_data;
-    int waited_ms;
 
     status_log.Add("Http_File_UploadAsync() " + uri.AbsoluteUri + " <- " + path_and_filename);
 
@@ -303,20 +324,8 @@ public partial class HttpUtils : IDisposable
       // Non Blocking version
       task = http_client.SendAsync(request, cancel.Token);
 
-      // Blocking version - in 100 ms steps so the progress moves while the file goes up
-      waited_ms = 0;
-      try
-      {
-        while ((task.Wait(100) == false) && (waited_ms < timeout_ms))
-        {
-          waited_ms += 100;
-          ProgressIncrement();
-        }
-      }
-      catch (AggregateException)
-      {
-        // Faulted or canceled task - handled below
-      }
+      // Blocking version - the progress moves while the file goes up
+      Task_Wait_WithProgress(task, timeout_ms);
 
       if (task.Status == TaskStatus.RanToCompletion)
       {
@@ -367,7 +376,6 @@ public partial class HttpUtils : IDisposable
     int timeout_ms)
   {
     Task<HttpResponseMessage> task;
-    int waited_ms;
 
     status_log.Add("Http_File_Download() " + uri.AbsoluteUri + " -> " + path_and_filename);
 
@@ -381,20 +389,8 @@ public partial class HttpUtils : IDisposable
       // Non Blocking version
       task = http_client.GetAsync(uri, cancel.Token);
 
-      // Blocking version - in 100 ms steps so the progress moves while the file comes down
-      waited_ms = 0;
-      try
-      {
-        while ((task.Wait(100) == false) && (waited_ms < timeout_ms))
-        {
-          waited_ms += 100;
-          ProgressIncrement();
-        }
-      }
-      catch (AggregateException)
-      {
-        // Faulted or canceled task - handled below
-      }
+      // Blocking version - the progress moves while the file comes down
+      Task_Wait_WithProgress(task, timeout_ms);
 
       if (task.Status == TaskStatus.RanToCompletion)
       {
