@@ -292,6 +292,16 @@ public class ConfigFile : IDisposable
         cfg_form_size = ReadKeysFormSize(new Size(300, 300));   //this will automatically add the keys to the list if they don't exist
         cfg_form_location = ReadKeysFormLocation(new Point(0, 0));
 
+        // Mono scales a form's layout for the font it uses (AutoScaleMode Font) but, unlike .NET,
+        // not its MinimumSize and MaximumSize, and AutoScaleDimensions already holds that font's
+        // by now: a fixed-size form (minimum = maximum) had that size when it was scaled, so its
+        // scaled size is its scaled minimum and maximum (unless AutoSize has since sized the form
+        // to its contents).
+        if (Type.GetType("Mono.Runtime") != null && form.MinimumSize == form.MaximumSize && form.MaximumSize.Width != 0 && form.Size != form.PreferredSize)
+        {
+            form.MinimumSize = form.MaximumSize = form.Size;
+        }
+
         //no... freaking... clue... why this was the case but...when changing the scale of the UI in windows, it can get confused
         //if the minimum size is zero then the form goes back to its original sizing method... It should really adapt as the UI scale changes in Windows.
         //So I am doing this

@@ -20,6 +20,25 @@ public class HelpWizardStep {
     }
 }
 
+/// <summary>
+/// Mono's text cell measures and draws each line of its text unwrapped and draws only its first
+/// line: under Mono, HelpWizardForm's text column uses this cell, which wraps its text to the
+/// column's width in both.
+/// </summary>
+class HelpWizardTextCell : DataGridViewTextBoxCell {
+    const TextFormatFlags FLAGS = TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl;
+
+    protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize){
+        return TextRenderer.MeasureText(graphics, "" + Value, cellStyle.Font, new Size(OwningColumn.Width, 0), FLAGS);
+    }
+
+    protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts){
+        // the base paints the background only, the text is drawn here
+        base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, null, errorText, cellStyle, advancedBorderStyle, paintParts);
+        TextRenderer.DrawText(graphics, "" + formattedValue, cellStyle.Font, cellBounds, cellStyle.ForeColor, FLAGS);
+    }
+}
+
 class HelpWizardForm : IDisposable {
         // CONSTRUCTOR PARAMETERS
             string name;           
@@ -319,7 +338,14 @@ class HelpWizardForm : IDisposable {
 
             // Mono sizes the rows without the cells' padding and then draws no text that does not
             // fit: the text goes without padding there.
-            if (Type.GetType("Mono.Runtime") != null) { dataGridViewCellStyle_Col1.Padding = dataGridViewCellStyle_Col2.Padding = Padding.Empty; }
+            // Mono also scales the buttons' width by the form's font against AutoScaleDimensions
+            // 96x96, leaving a few pixels: they get a button's default width (75) back. Its text
+            // cells draw unwrapped (see HelpWizardTextCell).
+            if (Type.GetType("Mono.Runtime") != null) {
+                dataGridViewCellStyle_Col1.Padding = dataGridViewCellStyle_Col2.Padding = Padding.Empty;
+                back_button.Width = next_button.Width = 75;
+                Column2.CellTemplate = new HelpWizardTextCell();
+            }
         
         #endregion   
         }

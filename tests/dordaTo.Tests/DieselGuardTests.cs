@@ -226,7 +226,10 @@ public class DieselGuardTests
         {
             // the main thread's completion is posted to the context current when it starts
             SynchronizationContext.SetSynchronizationContext(Ui_Context.ui_thread);
-            ((Button)Ctl(button)).PerformClick();
+            // a user reaches only a button that lies inside the window
+            Control b = Ctl(button);
+            Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))), button + " lies outside the window");
+            ((Button)b).PerformClick();
             Ui_Pump(() => Ctl("find_pnl").Enabled, 30000);
             return Row_Value("events_dgv", event_label, 0);
         }

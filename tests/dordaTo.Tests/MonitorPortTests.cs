@@ -240,7 +240,13 @@ public class MonitorPortTests : IDisposable
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 foreach (Button b in All(f).OfType<Button>().Where(b => b.Text == "I Agree" && b.Visible))
-                { b.PerformClick(); dialogs_agreed++; }
+                {
+                    // counted where a user can read it: the button shows its text, each row all of its text
+                    bool readable = b.Width >= TextRenderer.MeasureText(b.Text, b.Font).Width && All(f).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                        .All(r => r.Height >= TextRenderer.MeasureText("" + r.Cells[1].Value, r.Cells[1].InheritedStyle.Font, new System.Drawing.Size(r.Cells[1].OwningColumn.Width, 0), TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl).Height);
+                    b.PerformClick();
+                    if (readable) dialogs_agreed++;
+                }
         };
         agree.Start();
         var gs = new GlobalStruct { tool_type = tool, tool_name_full = "MonitorPortTests " + tool, admin_mode = admin, dordato_version = "test" };
