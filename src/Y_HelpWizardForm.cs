@@ -337,12 +337,12 @@ class HelpWizardForm : IDisposable {
             this.form.WindowState = FormWindowState.Normal;
 
             // Mono sizes the rows without the cells' padding and then draws no text that does not
-            // fit: the text goes without padding there.
+            // fit: the numbers go without padding there (HelpWizardTextCell ignores it).
             // Mono also scales the buttons' width by the form's font against AutoScaleDimensions
             // 96x96, leaving a few pixels: they get a button's default width (75) back. Its text
             // cells draw unwrapped (see HelpWizardTextCell).
             if (Type.GetType("Mono.Runtime") != null) {
-                dataGridViewCellStyle_Col1.Padding = dataGridViewCellStyle_Col2.Padding = Padding.Empty;
+                dataGridViewCellStyle_Col1.Padding = Padding.Empty;
                 back_button.Width = next_button.Width = 75;
                 Column2.CellTemplate = new HelpWizardTextCell();
             }
