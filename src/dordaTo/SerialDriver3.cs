@@ -303,6 +303,14 @@ namespace dordaTo
       this.form.Visible = false;
       this.form.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
       this.form.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+      // Mono scales the layout by the font against AutoScaleDimensions 96x96, which leaves the
+      // window and its controls a third of their size: there it is not scaled, and the port list
+      // is wide enough for the ports' device paths (/dev/ttyUSB11).
+      if (Type.GetType("Mono.Runtime") != null)
+      {
+        this.form.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+        this.com_select.DropDownWidth = 160;
+      }
       this.form.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
       this.form.ClientSize = new System.Drawing.Size(362, 123);
       this.form.MinimumSize = new System.Drawing.Size(370, 150);

@@ -258,6 +258,14 @@ public class MonitorPortTests : IDisposable
         Ctrl<Button>(form, "comport_cfg_button").PerformClick();
         Form port_form = Application.OpenForms.Cast<Form>().Last(f => f.Name == "SerialDriver" && f.Visible);
         ComboBox com_select = Ctrl<ComboBox>(port_form, "com_select");
+        // where a user can pick: each control inside the window, as wide as its text or its list's items
+        foreach (Control c in All(port_form).Where(c => c.Visible && !(c is TableLayoutPanel)))
+        {
+            ComboBox box = c as ComboBox;
+            int text_width = box == null ? TextRenderer.MeasureText(c.Text, c.Font).Width : box.Items.Cast<object>().Max(i => TextRenderer.MeasureText("" + i, c.Font).Width);
+            Assert.True(port_form.ClientRectangle.Contains(port_form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)))
+                && (box == null ? c.Width : box.DropDownWidth) >= text_width, c.Name);
+        }
         com_select.SelectedItem = APP_PORT;
         Assert.Equal(APP_PORT, com_select.Text);
         Ctrl<Button>(port_form, "ok_button").PerformClick();
