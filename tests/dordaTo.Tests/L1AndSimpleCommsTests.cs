@@ -101,7 +101,7 @@ public class L1AndSimpleCommsTests
     public void Job_L1Capture_ShowsThePackets_ViewChangesTheColumns_SummaryCounts()
     {
         const string TOOL = "L1AndSimpleCommsTests L1";
-        using (new Peer("l1", "--interval 5 --bad-every 2"))
+        using (new Peer("l1", "--interval 20 --bad-every 2"))
         {
             Port_Set(TOOL);
             Form_Run(TOOL, gs => new ImacDiagsL1CommsForm(gs), form =>
