@@ -190,7 +190,7 @@ public partial class CSV : IDisposable
     while (cells.Length > section.columns.Length)
     {
     Array.Resize(ref section.columns, section.columns.Length + 1);
-    section.columns[section.columns.Length - 1] = new ArrayList(); }
+    section.columns[section.columns.Length - 1] = new ArrayList(ArrayList.Repeat("", section.rows.Count)); }
 
     if (cells != null)
     {
