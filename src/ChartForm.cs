@@ -657,8 +657,8 @@ public partial class ChartForm : IDisposable {
 
 
     /// <summary>
-    /// New values go in at index 0, so the newest point is first. Once the count equals
-    /// AxisX.Maximum, the oldest (last) point is dropped before inserting. For example, with
+    /// New values go in at index 0, so the newest point is first. Once the count reaches
+    /// AxisX.Maximum, the oldest (last) points are dropped before inserting. For example, with
     /// Maximum 100 the count stays at 100.
     /// </summary>
     void Series_Scroller_Insert_YValue(Series series, float y_value)
@@ -668,8 +668,7 @@ public partial class ChartForm : IDisposable {
         //
         if(series.Points != null)
         {
-            double point_count = series.Points.Count;
-            if(point_count == chart_area.AxisX.Maximum)
+            while(series.Points.Count > 0 && series.Points.Count >= chart_area.AxisX.Maximum)
             {
                 series.Points.RemoveAt(series.Points.Count - 1);
             }
@@ -866,7 +865,8 @@ public partial class ChartForm : IDisposable {
                 else if(major_tick < 10000) major_tick += 1000;                
                 else if(major_tick < 100000) major_tick += 10000;                
                 else if(major_tick < 1000000) major_tick += 100000;                
-                else major_tick = 1;                
+                else if(major_tick < int.MaxValue - 1000000) major_tick += 1000000;
+                else break;                
             }
         }
         
