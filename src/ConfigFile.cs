@@ -54,6 +54,7 @@ public class ConfigFile : IDisposable
             string msg = Er.Message;
 
             System.Windows.Forms.MessageBox.Show("Unable to OPEN config file - " + name + er_txt + msg, "Fatal Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            cfg_open_failed = true;
             return;
         }
 
@@ -229,8 +230,8 @@ public class ConfigFile : IDisposable
         //sizes
         cfg_form_size = form.Size;
 
-        if (cfg_form_size.Width > form.MaximumSize.Width) cfg_form_size.Width = form.MaximumSize.Width;
-        if (cfg_form_size.Height > form.MaximumSize.Height) cfg_form_size.Height = form.MaximumSize.Height;
+        if (form.MaximumSize.Width > 0 && cfg_form_size.Width > form.MaximumSize.Width) cfg_form_size.Width = form.MaximumSize.Width;
+        if (form.MaximumSize.Height > 0 && cfg_form_size.Height > form.MaximumSize.Height) cfg_form_size.Height = form.MaximumSize.Height;
 
         WriteKeyStr("Form_size.Width", Convert.ToString(cfg_form_size.Width));
         GC.KeepAlive(this);
@@ -368,10 +369,12 @@ public class ConfigFile : IDisposable
 
     /// <summary>
     /// Rewrites the whole file as key=value lines in list order, including defaults added by reads.
-    /// Dispose calls this, so disposing also saves.
+    /// Dispose calls this, so disposing also saves. A file that could not be opened at construction
+    /// is never written.
     /// </summary>
     public void SaveToFile()
     {
+        if (cfg_open_failed) return;
         int i = 0;
         StreamWriter sw = null;
 
@@ -411,6 +414,7 @@ public class ConfigFile : IDisposable
     private string cfg_file;
     private ArrayList cfg_keys;
     private ArrayList cfg_values;
+    private bool cfg_open_failed = false;
 
     private Point cfg_form_location;
     private Size cfg_form_size;
