@@ -61,6 +61,7 @@ public class Custom_Label : Label
         {
             Standard_Init(text, DockStyle.None, text_alignment);
             Location = location;
+            AutoSize = false;
             Size = size;
             val_false = true;
         }
