@@ -649,6 +649,15 @@ public partial class DGV : IDisposable
 
             // is this row empty?
             if (arr_Content.Length == 0) { continue; }
+            // quote any value holding a comma, quote or line break, doubling inner quotes
+            for (int k = 0; k < arr_Content.Length; k++)
+            {
+                string s = arr_Content[k] as string;
+                if (s != null && s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                {
+                    arr_Content[k] = "\"" + s.Replace("\"", "\"\"") + "\"";
+                }
+            }
             // write the content row
             sw.WriteLine(string.Format(sFormat, arr_Content));
             // reset array size to 0 for next loop
