@@ -38,6 +38,7 @@ public class Esi_Config
         {
             unit = ESI_PRESSURE_UNIT.bar;
         }
+        unit_str = Unit_EnumToString(unit);
     }
 
     /// <summary>
@@ -49,6 +50,7 @@ public class Esi_Config
         {
             gauge_type = ESI_GAUGE_TYPE.Absolute;
         }
+        gauge_type_str = GaugeType_EnumToString(gauge_type);
     }
 
     /// <summary>
