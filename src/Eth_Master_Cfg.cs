@@ -442,7 +442,9 @@ public class EthernetConfigForm : IDisposable
     {
         cfg.ip_addr  = ip_addr_textBox.Text;
 
-        cfg.port_num = Convert.ToInt32(port_num_textBox.Text);
+        int port_num;
+        if (int.TryParse(port_num_textBox.Text, out port_num))
+            cfg.port_num = port_num;
 
         cfg.slave_addr =  Convert.ToInt32(slave_addr_comboBox.GetItemText(
             slave_addr_comboBox.SelectedItem));
