@@ -23,7 +23,7 @@ class ImacUtils : IDisposable
 	GG2_Sub_Type_Rule[]   gg2_sub_type_rules;
 	Dictionary<int, SLP_PDCT_Item> slp_pdct_dic;
 	/// <summary>
-	/// Replaced by reference in ModbusMap_RawPushCopy. It is not a private buffer after the first
+	/// Replaced by a copy in ModbusMap_RawPushCopy. It stays a private buffer after each
 	/// push.
 	/// </summary>
 	ushort[] modbus_map_raw;
@@ -693,8 +693,8 @@ class ImacUtils : IDisposable
 		};
 		module_types[25].versions = versions;
 
-		// PIM-SP setpoints are stored ×10. The limit 3600 is entered as 360.0, the 40 bar limit 40
-		// as 4.0 and the 10 bar limit 100 as 10.0.
+		// PIM-SP setpoints are stored ×10. The limit 3600 is entered as 360.0, the 40 bar limit 400
+		// as 40.0 and the 10 bar limit 100 as 10.0.
 		parm_rules1 = new[]    // PIM-SP (360 bar)
 		{
 			new ImacModuleType_Item(ImacData_Type.uInt_5, true, 0, 255, true, "Address"),
@@ -705,8 +705,8 @@ class ImacUtils : IDisposable
 		parm_rules2 = new[]    // PIM-SP (40 bar)
 		{
 			new ImacModuleType_Item(ImacData_Type.uInt_5, true, 0, 255, true, "Address"),
-			new ImacModuleType_Item(ImacData_Type.PIM_SP_setpoint, true, 0, 40, 10f, true, "Warn setpoint"),
-			new ImacModuleType_Item(ImacData_Type.PIM_SP_setpoint, true, 0, 40, 10f, true, "Trip setpoint"),
+			new ImacModuleType_Item(ImacData_Type.PIM_SP_setpoint, true, 0, 400, 10f, true, "Warn setpoint"),
+			new ImacModuleType_Item(ImacData_Type.PIM_SP_setpoint, true, 0, 400, 10f, true, "Trip setpoint"),
 			new ImacModuleType_Item(ImacData_Type.W, false, 0, 65535, true, "Future use")
 		};
 		parm_rules3 = new[]    // PIM-SP (10 bar)
@@ -2000,7 +2000,7 @@ class ImacUtils : IDisposable
 		tmpSplitStrings = module_txt_names;
 		offset_into_names = module_number + module_txt_names_offset;
 
-		if (tmpSplitStrings.Length > offset_into_names && 0 < module_number)
+		if (tmpSplitStrings.Length > offset_into_names && 0 < module_number && tmpSplitStrings[offset_into_names] != null)
 		{
 			txt = tmpSplitStrings[offset_into_names];
 			txt = txt.TrimEnd(' ');
@@ -2805,12 +2805,11 @@ class ImacUtils : IDisposable
 
 	public void ModbusMap_RawPushCopy(ushort[] _modbus_map_raw)
 	{
-		// The clear runs on the array held before the swap. After an earlier push, that is the
-		// previous caller's own array, and that caller sees it zeroed.
+		// The clear runs on the private array held before the swap.
 		Array.Clear(modbus_map_raw, 0, modbus_map_raw.Length);
-		// This keeps the caller's array by reference and makes no copy. Later writes by the caller
-		// show up in the getters below, and a null or shorter array makes them throw.
-		modbus_map_raw = _modbus_map_raw;
+		// This keeps a copy of the caller's array. Later writes by the caller do not show up in
+		// the getters below, and a null or shorter array makes them throw.
+		modbus_map_raw = _modbus_map_raw == null ? null : (ushort[])_modbus_map_raw.Clone();
 	}
 
 	public int ModbusMap_Get_RotarySwitch()
