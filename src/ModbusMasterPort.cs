@@ -1149,6 +1149,7 @@ public class ModbusMasterPort : IDisposable
             {
                 CodeSequenceTracker(41);
                 status = STATUS_ERROR;
+                tx_retry_cnt = 0;
             }
 
             mode = NORMAL_REQ;
