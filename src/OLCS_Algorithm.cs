@@ -77,6 +77,8 @@ public class Olcs_RawData
         // Scales the normalised difference of the counts to ±5000, then offsets by 4. Example:
         // a=600, b=400 gives 1000, then 996.
         float ratio = ((float) (raw_cnt_a-raw_cnt_b) / (float) (raw_cnt_a+raw_cnt_b)) * (float) 5000;
+        if (float.IsNaN(ratio))
+        { ratio = 0; }
         ratio = ratio - 4;
         // The clamp bounds the cubic below, so the result stays within about ±294 mm.
         if (ratio > 668)
