@@ -46,7 +46,7 @@ public class Section_Msg_Pool
 					}
 					tmp_str2 = "";
 				}
-				else if (tmp_str2.Length == 0)
+				else if (string.IsNullOrEmpty(tmp_str2))
 				{
 					tmp_str2 += tmp_str1;
 				}
