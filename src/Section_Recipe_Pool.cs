@@ -40,7 +40,7 @@ public class Section_Recipe_Pool
 						steps = arrayList2;
 						arrayList2.Add(tmp_str1);
 					}
-					else
+					else if (steps != null)
 					{
 						steps.Add(tmp_str1);
 					}
