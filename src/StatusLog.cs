@@ -549,7 +549,7 @@ public unsafe partial class StatusLog : IDisposable
 			this.status_msg_changed = false;
 		}
 
-		if (this.parent_status_indicator != null)
+		if (this.parent_status_indicator != null && this.parent_status != null)
 		{
 			int step = parent_status_update_step;
 			parent_status_update_step++;
