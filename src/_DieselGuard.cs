@@ -112,7 +112,7 @@ public class DG_Input_Cfg_Item
         {
             sp_lo_txb.Text = Convert_RawValue_ToUIValue(_sp_lo);
             sp_hi_txb.Text = Convert_RawValue_ToUIValue(_sp_hi);
-            shdn_enable = _shdn_enable;
+            shdn_enable = shdn_allowed && _shdn_enable;
             // The setpoints are stored before Checked becomes true, so the handler that fires sees
             // real values and does not reset them to sp_min.
             sp_lo = _sp_lo;
@@ -305,12 +305,20 @@ public class DG_Input_Cfg_Item
             return false;
         }
 
-        //convert back to RAW
-        setpoint_dec = setpoint_dec * disp_div;
+        try
+        {
+            //convert back to RAW
+            setpoint_dec = setpoint_dec * disp_div;
 
-        // decimal.ToInt32 truncates toward zero: "89.95" with disp_div 10 gives 899.5, stored as
-        // 899.
-        int_part = decimal.ToInt32(setpoint_dec);
+            // decimal.ToInt32 truncates toward zero: "89.95" with disp_div 10 gives 899.5, stored as
+            // 899.
+            int_part = decimal.ToInt32(setpoint_dec);
+        }
+        catch (OverflowException)
+        {
+            raw_value = (setpoint_dec < 0) ? sp_min : sp_max;
+            return false;
+        }
         raw_value = int_part;
 
         // Out-of-range input is clamped to the nearer limit, not rejected; sp_min and sp_max are
