@@ -141,6 +141,8 @@ namespace dordaTo {
                 cfg_file.WriteKeyStr("cfg_src_file_" + i, path_and_file);
                 i++;
             }
+            // An empty key after the last file ends the list that Config_Load reads back.
+            cfg_file.WriteKeyStr("cfg_src_file_" + i, "");
 
             cfg_file.SaveToFile();
 
