@@ -125,8 +125,9 @@ namespace dordaTo
 
         private void HelpForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Every close is cancelled and the form only hidden, so the same instance can be shown
+            // A close by the user is cancelled and the form only hidden, so the same instance can be shown
             // again. Settings are saved on Dispose, not on close.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             this.Hide();
         }
