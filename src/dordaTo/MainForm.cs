@@ -394,7 +394,7 @@ namespace dordaTo
         {
             // A single help window is kept and reused. It is brought out of minimised state first
             // so that Show makes it visible.
-            if (help_form == null) 
+            if (help_form == null || help_form.IsDisposed) 
             {
                 help_form = new HelpForm("dordaTo-Help.mht");
             }
