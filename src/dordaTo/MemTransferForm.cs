@@ -997,7 +997,7 @@ namespace dordaTo
 						GroupCollection groups = matches[0].Groups;
 						// Worked example: group 2 holds "4.2", 4.2 × 10 = 42.0, Round gives 42.0,
 						// and ToInt32 gives 42. OsCodeWrite compares this with 42.
-						this.file_version_number = Convert.ToInt32( Math.Round(Convert.ToSingle(groups[2].Value) * 10d, 1));
+						this.file_version_number = Convert.ToInt32( Math.Round(Convert.ToSingle(groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) * 10d, 1));
 						this.go_button.Enabled = true;
 					}
 					else
