@@ -347,9 +347,9 @@ namespace dordaTo
             {
                 string upd_path = @"ProductDocs\Master\";
                 string data_path = @"\Priledor\dordaTo\";
-                // Every master PDF whose name starts with this number is removed before the copy,
-                // so only one version per number is kept in the master folder.
-                string upd_filespec = pd_rule.doc_num + "*.pdf";
+                // Every master PDF whose name starts with this number and a version is removed
+                // before the copy, so only one version per number is kept in the master folder.
+                string upd_filespec = pd_rule.doc_num + " V*.pdf";
                 Utils_File.File_Delete(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + data_path + upd_path, upd_filespec);
             }
             // The copy is saved under the rule's built name, not the source name, so it matches
