@@ -669,7 +669,15 @@ namespace dordaTo
       this.status = SD_STATUS.BUSY;
       this.imac_l1_maintenance_first_packet = true;
 
-      this.Thread_Start();
+      if (this.Thread1.IsBusy == false)
+      {
+        this.Thread_Start();
+      }
+      else
+      {
+        this.imac_l1_maintenance_mode = false;
+        this.status = SD_STATUS.FAILURE;
+      }
     }//end of func
 
     //---------------------------------------------------------//
