@@ -492,6 +492,7 @@ namespace dordaTo
         MessageBox.Show(ex.Message, "Unexpected Error", MessageBoxButtons.OK,
                             MessageBoxIcon.Asterisk);
         this.status_log.Add("Search result - an unexpected exception occured");
+        names = new string[0];
         this.status_log.Gui_Show();
       }
 
