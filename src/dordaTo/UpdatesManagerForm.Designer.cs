@@ -56,6 +56,7 @@ namespace dordaTo
 		private TabPage manager_tab;
 
 		private static UM_MGR_TASK last_task;
+		private volatile bool main_thread_exit;
 
 		public UpdatesManagerForm(GlobalStruct _global_struct)
 		{
@@ -93,6 +94,7 @@ namespace dordaTo
 
 		private void Destructor()
 		{
+			main_thread_exit = true;
 			Config_Save();
 
 			if (cfg_file != null) cfg_file.Dispose();
@@ -129,7 +131,7 @@ namespace dordaTo
 		{
 			status_log.Add("Thread1_DoWork()");
 
-			while (true)
+			while (!main_thread_exit)
 			{
 				UM_MGR_TASK task = updates_mgr.task;
 				if (last_task != task)
