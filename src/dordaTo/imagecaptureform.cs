@@ -8,7 +8,7 @@ namespace dordaTo
 
 
   /// <summary>
-  /// One long-lived window. Closing only hides it. Settings are restored at construction and saved
+  /// One long-lived window. Closing by the user only hides it. Settings are restored at construction and saved
   /// at disposal.
   /// </summary>
   public class ImageCaptureForm : Form
@@ -154,9 +154,10 @@ namespace dordaTo
     private void Form_Closing(object sender, FormClosingEventArgs e)
     {
       // Keep the form alive, just hide it
+      if (e.CloseReason != CloseReason.UserClosing)
+        return;
       e.Cancel = true;
-      // Cancel applies to every close reason, so the next Show reuses this instance and only
-      // Dispose ends it.
+      // Cancel applies only to user closes, so the next Show reuses this instance.
       this.Hide();
     }
 
