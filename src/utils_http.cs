@@ -50,9 +50,9 @@ public partial class HttpUtils : IDisposable
     string dt = Utils.DateTime_GetCurrent("dd_MM_yyyy_HH_mm_ss_ffff");
 
     temp = uri;
-    // Resolving a query-only relative reference keeps the path and replaces any existing query.
-    // Example: .../page?x=1 becomes .../page?_=<stamp>.
-    uri = new Uri(temp, $"?_={dt}");
+    // Resolving a query-only relative reference keeps the path; any existing query is carried over.
+    // Example: .../page?x=1 becomes .../page?x=1&_=<stamp>.
+    uri = new Uri(temp, string.IsNullOrEmpty(temp.Query) ? $"?_={dt}" : $"{temp.Query}&_={dt}");
 
     GC.KeepAlive(this);
   }
