@@ -812,8 +812,8 @@ internal class ChartConfigForm : IDisposable
   
   private void Form_Closing(object sender, FormClosingEventArgs e)
   {
-    // Cancelling keeps the form object alive; it is only destroyed in CleanObjects.
-    e.Cancel = true; // dont actually close the form, just close it down
+    // Cancelling a user's close keeps the form object alive; it is only destroyed in CleanObjects.
+    e.Cancel = e.CloseReason == CloseReason.UserClosing;
     form.Hide();
   }
 

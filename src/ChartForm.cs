@@ -1030,9 +1030,9 @@ public partial class ChartForm : IDisposable {
     //====== Form Events =====================================================
     void Form_Closing(object sender, FormClosingEventArgs e)
     {
-        // Closing only hides the form, so its state survives. Settings are saved from Dispose, not
-        // here.
-        e.Cancel = true; //never actually close the window for this form... just hide it...
+        // A close by the user only hides the form, so its state survives; application exit and
+        // shutdown are not held up. Settings are saved from Dispose, not here.
+        e.Cancel = e.CloseReason == CloseReason.UserClosing;
         form.Hide();
     }
 

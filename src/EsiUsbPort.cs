@@ -54,9 +54,9 @@ public partial class EsiUsbPort : IDisposable
 
   private void Form_Closing(Object sender, FormClosingEventArgs e)
   {
-    // Closing is always cancelled and the window is only hidden. The same form object is reused by
+    // A close by the user is cancelled and the window only hidden. The same form object is reused by
     // Gui_Show, and it is destroyed only in Dispose.
-    e.Cancel = true;
+    e.Cancel = e.CloseReason == CloseReason.UserClosing;
     form.Hide();
     Config_UpdateLocalVariables(); //copy gui unit and gauge type to config
   }

@@ -63,9 +63,9 @@ public class EthernetConfigForm : IDisposable
     #region CLOSING, SAVE AND LOAD
     private void Form_Closing(object sender, FormClosingEventArgs e)
     {
-        // Cancelling the close keeps the form and its controls alive, so Gui_Show can show it
+        // Cancelling a user's close keeps the form and its controls alive, so Gui_Show can show it
         // again and cfg stays readable after the user closes the window.
-        e.Cancel = true;
+        e.Cancel = e.CloseReason == CloseReason.UserClosing;
         form.Hide();
         // Closing is the only point where edits reach cfg and the parent is notified. Nothing
         // updates while the form is open.

@@ -75,9 +75,9 @@ public partial class SerialDriverConfigForm : IDisposable
 
     private void Form_Closing(object sender, FormClosingEventArgs e)
     {
-        // Cancelling the close keeps the form and its controls alive so Gui_Show can show it
+        // Cancelling a user's close keeps the form and its controls alive so Gui_Show can show it
         // again. Only Dispose destroys it.
-        e.Cancel = true;
+        e.Cancel = e.CloseReason == CloseReason.UserClosing;
         form.Hide();
         // This is the same step the Close button runs, so closing with the window's X and closing
         // with Close have the same effect.

@@ -132,11 +132,11 @@ public unsafe partial class StatusLog : IDisposable
 	}
 
 	/// <summary>
-	/// Closing only hides the form so it can be shown again. Gui_Hide goes through here too.
+	/// A close by the user only hides the form so it can be shown again. Gui_Hide goes through here too.
 	/// </summary>
 	private void form_FormClosing(object sender, FormClosingEventArgs e)
 	{
-		e.Cancel = true;
+		e.Cancel = e.CloseReason == CloseReason.UserClosing;
 		this.form.Hide();
 	}
 

@@ -38,9 +38,9 @@ internal partial class TableForm : IDisposable
 
     private void form_FormClosing(Object sender, FormClosingEventArgs e)
     {
-        // Closing is always cancelled and the form is only hidden, so it is never disposed here
+        // A close by the user is cancelled and the form only hidden, so it is not disposed here
         // and can be shown again. Gui_Hide goes through form.Close, so it ends up here too.
-        e.Cancel = true;
+        e.Cancel = e.CloseReason == CloseReason.UserClosing;
 
         // With no buttons, any close request hides the form. With buttons, a close request does
         // nothing until a button handler has set button_pressed.

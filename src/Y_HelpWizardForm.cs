@@ -490,10 +490,10 @@ class HelpWizardForm : IDisposable {
         void Form_Closing (object sender, FormClosingEventArgs e){
              // A modal showing closes by its DialogResult, which only hides a dialog (see above).
              if (form.Modal) { return; }
-             // Because the close is cancelled, the form and its controls live until Dispose, so
+             // Because a user's close is cancelled, the form and its controls live until Dispose, so
              // the same window can be shown again and again. The saved size and position are
              // written only in Dispose.
-             e.Cancel = true;           // cancels the form destruction and just hides it => form remembers all the values it had
+             e.Cancel = e.CloseReason == CloseReason.UserClosing;
              form.Visible = false;      
         }
         

@@ -730,7 +730,7 @@ namespace dordaTo
         {
             //so the user cannot destroy this form, only hide it
             this.Visible = false;
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             GC.KeepAlive(this);
         }
         private void filter_comboBox_TextChanged(object sender, EventArgs e)

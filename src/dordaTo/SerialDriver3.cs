@@ -76,9 +76,9 @@ namespace dordaTo
     //---------------------------------------------------------//
     private void form_FormClosing(object sender, FormClosingEventArgs e)
     {
-      // Closing only hides the window, so the same form and controls remain in use for the life of
-      // the driver.
-      e.Cancel = true;
+      // A close by the user only hides the window, so the same form and controls remain in use for
+      // the life of the driver.
+      e.Cancel = e.CloseReason == CloseReason.UserClosing;
       this.form.Hide();
       this.callback_to_parent.raise_EventHandler(SD_CALLBACK_CMD.CONFIG_OR_STATUS_CHANGED);
     }//end of func
