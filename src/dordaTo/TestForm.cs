@@ -17,6 +17,7 @@ namespace dordaTo
         #region --- variables ---
 
         private Custom_BackgroundWorker         main_thread;                // main thread
+        private volatile bool                   main_thread_exit;
         private GlobalStruct                    global_struct;              // global_struct is used to hold all status information about dordaTo, and can be passed to any function that requires it
         private ConfigFile                      cfg_file;
         private Utils                           utils;
@@ -144,6 +145,7 @@ namespace dordaTo
         /// </summary>
         private void Destructor()
             {
+            main_thread_exit = true;
             // Saved first, before anything is disposed, so the values are read from live controls.
             Config_Save();
 
@@ -183,12 +185,11 @@ namespace dordaTo
 
         #region --- thread functions ---
         /// <summary>
-        /// Reports once every 500 ms, about twice a second; the loop never returns by itself, so
-        /// MainThread_RunWorkerCompleted is not reached from this loop.
+        /// Reports once every 500 ms, about twice a second, until the form is disposed.
         /// </summary>
         private void MainThread_DoWork()
             {
-            while (true)
+            while (!main_thread_exit)
                 {
                 main_thread.ReportProgress(0);
                 System.Threading.Thread.Sleep(500);
