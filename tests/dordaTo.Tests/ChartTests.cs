@@ -80,6 +80,11 @@ public class ChartTests
             Chart chart = Chart_Find(cf.form);
             Assert.Equal(new[] { 6.0, 5, 4, 3 }, chart.Series["raw"].Points.Select(p => p.YValues[0]));
             Assert.Equal(new[] { 5.5, 4.5, 3.5, 2.5 }, chart.Series["raw-AveSeries"].Points.Select(p => p.YValues[0]));
+
+            // Zoomed in to 2 points wide: the next value trims the series to the new width
+            chart.ChartAreas[0].AxisX.Maximum = 2;
+            cf.Series_Scroller_Add_YValue("raw", 7);
+            Assert.Equal(new[] { 7.0, 6 }, chart.Series["raw"].Points.Select(p => p.YValues[0]));
         }
     }
 
@@ -88,7 +93,8 @@ public class ChartTests
     {
         string path = TempFile_Write("sections.csv",
             "[SECTION-HEADER]", "version,7", "owner,lab",
-            "[SECTION-DATA]", "t,a,b", "0,1,2", "1,3");
+            "[SECTION-DATA]", "t,a,b", "0,1,2", "1,3",
+            "[SECTION-TITLES]", "names", "a,b");
 
         using (var csv = new CSV())
         {
@@ -98,6 +104,7 @@ public class ChartTests
             Assert.Null(csv.Column_Get("DATA", 3, EXCLUDE_FIRST_ROW.NO));
             Assert.Equal(3, csv.Columns_Get_All("DATA", CSV_DATA_HAS_HEADERS.YES).Count);
             Assert.Equal("lab", csv.HeaderValueKeySet_GetValue("owner", EXCLUDE_FIRST_ROW.NO));
+            Assert.Equal(new[] { "", "b" }, csv.Column_Get("TITLES", 1, EXCLUDE_FIRST_ROW.NO));    // a wider later row
 
             Assert.Null(csv.Column_Get("MISSING", 0, EXCLUDE_FIRST_ROW.NO));
             Assert.Null(csv.Lines_Get("MISSING", EXCLUDE_FIRST_ROW.NO));

@@ -186,6 +186,9 @@ public class DieselGuardTests
             dg.Type("rtd1_alarm_lo_sp_txb", "150");
             Assert.Equal("Failed", dg.Job("rtd1_cfg_set_btn", "RTD1"));
             Assert.Equal(2, dialogs.Count(d => d == "Setpoint Error"));
+            dg.Type("rtd1_alarm_hi_sp_txb", "99999999999");         // too long: set to the top limit
+            Assert.Equal("200", dg.Ctl("rtd1_alarm_hi_sp_txb").Text);
+            Assert.Equal(3, dialogs.Count(d => d == "Setpoint Error"));
         });
         Assert.DoesNotContain(device, l => l.StartsWith("SA1") || l.StartsWith("T1L"));
     }

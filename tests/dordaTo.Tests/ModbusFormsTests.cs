@@ -236,6 +236,17 @@ public class ModbusFormsTests : IClassFixture<ModbusFormsTests.Device>
     }
 
     [Fact]
+    public void EthernetConfig_ClosedWithAnEmptyPort_KeepsThePortInUse()
+    {
+        using (var eth = new EthernetConfigForm("ModbusFormsTests Eth", new Ethernet_Config("127.0.0.1", 1502, 1, 1000), ETHERNET_CFG_LOCKS.NONE))
+        {
+            Field<TextBox>(eth, "port_num_textBox").Text = "";
+            eth.GetType().GetMethod("Close_Button_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(eth, new object[] { null, EventArgs.Empty });
+            Assert.Equal(1502, Field<Ethernet_Config>(eth, "cfg").port_num);
+        }
+    }
+
+    [Fact]
     public void Job_Spotlight_ReadFromAClosedPort_Fails()
     {
         // Nothing listens on the port: the Modbus port cannot connect, so the read fails with no values

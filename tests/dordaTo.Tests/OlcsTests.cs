@@ -22,6 +22,7 @@ public class OlcsTests
         Assert.Equal(-1, raw.Calculate_Millimeters(500, 500));        // ratio -4 -> -1.49 mm, truncated
         Assert.Equal(294, raw.Calculate_Millimeters(1000, 0));        // clamped at ratio 668
         Assert.Equal(-294, raw.Calculate_Millimeters(0, 1000));
+        Assert.Equal(-1, raw.Calculate_Millimeters(0, 0));            // no signal reads as equal counts
     }
 
     // 3 samples at 0, then a step to 1000

@@ -67,11 +67,11 @@ public class SharedTests
             foreach (string f in new[] { "PK12 V1 Manual.pdf", "PK12 V2 Manual.pdf", "PK120 V1 Guide.pdf", "PK13 V1 Manual.pdf", "PK12 notes.txt" })
             { File.WriteAllText(dir + f, f); }
 
-            // as ProductDocsForm.MasterFile_Replace: every "PK12*.pdf" goes, the rest stays
-            Utils_File.File_Delete(dir, "PK12*.pdf");
+            // as ProductDocsForm.MasterFile_Replace: every "PK12 V*.pdf" goes, the rest stays
+            Utils_File.File_Delete(dir, "PK12 V*.pdf");
 
-            Assert.Equal(new[] { "PK12 notes.txt", "PK13 V1 Manual.pdf" }, Utils_File.Filename_GetList(dir, FileKeepPath.NO, FileKeepExt.YES));
-            Assert.Equal(new[] { "PK13 V1 Manual" }, Utils_File.Filename_GetList(dir, "*.pdf"));
+            Assert.Equal(new[] { "PK12 notes.txt", "PK120 V1 Guide.pdf", "PK13 V1 Manual.pdf" }, Utils_File.Filename_GetList(dir, FileKeepPath.NO, FileKeepExt.YES));
+            Assert.Equal(new[] { "PK120 V1 Guide", "PK13 V1 Manual" }, Utils_File.Filename_GetList(dir, "*.pdf"));
             Assert.Equal(new[] { dir + "PK12 notes.txt" }, Utils_File.Filename_GetList(dir, "*.txt", FileKeepPath.YES, 0));
             Assert.Empty(Utils_File.Filename_GetList(dir + "nothing_here", "*"));
         }

@@ -90,9 +90,10 @@ public class SuperAdminTests
             // name; a version no rule has is dropped
             File.Move(Path.Combine(drop_dir, "PK12A V3 User Manual.pdf"), Path.Combine(installed, "PK12A V3 User Manual.pdf"));
             File.WriteAllText(Path.Combine(installed, "GG2-DS V1 Datasheet.pdf"), "%PDF-1.4 old");
+            File.WriteAllText(Path.Combine(master, "PK12AB V1 Other.pdf"), "%PDF-1.4 other");  // another number starting alike
             using (var form = new ProductDocsForm())
             {
-                Assert.Equal(new[] { "PK12A V3 Keypad User Manual.PDF" }, Directory.GetFiles(master).Select(Path.GetFileName));
+                Assert.Equal(new[] { "PK12A V3 Keypad User Manual.PDF", "PK12AB V1 Other.pdf" }, Directory.GetFiles(master).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Empty(Directory.GetFiles(installed));
 
                 // Listed, one row a rule; a group shows its rules only
