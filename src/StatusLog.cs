@@ -90,7 +90,6 @@ public unsafe partial class StatusLog : IDisposable
 	/// </summary>
 	private void Init(string _parent_name, int _log_size, Status _parent_status, System.Windows.Forms.Button _parent_status_indicator, System.Windows.Forms.Label _parent_status_msg)
 	{
-		bool v = true;
 		this.parent_status_indicator = _parent_status_indicator;
 		this.parent_status_msg = _parent_status_msg;
 		this.name = _parent_name + " - Status Log";
@@ -113,7 +112,7 @@ public unsafe partial class StatusLog : IDisposable
 		this.paused = false;
 		this.debug_log_file = new DebugLogFile(this.name, true);
 		this.Gui_Create_Remaining();
-		if (this.cfg_file.ReadKeyBool("StatusLogWindowVisible", false) == v)
+		if (this.cfg_file.ReadKeyBool("StatusLogWindowVisible", false))
 		{
 			this.Gui_Show();
 		}
@@ -146,8 +145,7 @@ public unsafe partial class StatusLog : IDisposable
 
 	private void pause_button_Click(object sender, System.EventArgs e)
 	{
-		bool v = true;
-		if (this.paused == v)
+		if (this.paused)
 		{
 			this.paused = false;
 			this.pause_button.Text = "Pause";
@@ -222,8 +220,7 @@ public unsafe partial class StatusLog : IDisposable
 	/// </summary>
 	private string StatusMsg_SaveAny(string @string)
 	{
-		bool v = true;
-		if (@string.Contains("+s") == v)
+		if (@string.Contains("+s"))
 		{
 			if (@string.Contains("+c"))
 			{
@@ -271,8 +268,7 @@ public unsafe partial class StatusLog : IDisposable
 	/// </summary>
 	private void Table_Update()
 	{
-		bool v = true;
-		if (this.paused != v && this.form.Visible)
+		if (!this.paused && this.form.Visible)
 		{
 			if (table_update_busy == 0)
 			{
@@ -410,7 +406,6 @@ public unsafe partial class StatusLog : IDisposable
 	/// </summary>
 	private void Thread1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 	{
-		bool v = true;
 		System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
 		for (
 ; ; )
@@ -428,7 +423,7 @@ public unsafe partial class StatusLog : IDisposable
 				System.Threading.Thread.Sleep(10);
 			}
 			while (delay != 0);
-			if (this.Thread1.CancellationPending == v)
+			if (this.Thread1.CancellationPending)
 			{
 				break;
 			}
@@ -540,9 +535,7 @@ public unsafe partial class StatusLog : IDisposable
 	/// </summary>
 	private void ParentStatus_Update()
 	{
-		bool v = true;
-
-		if (this.parent_status_msg != null && this.status_msg_changed == v)
+		if (this.parent_status_msg != null && this.status_msg_changed)
 		{
 			this.parent_status_msg.Text = this.status_msg.Text;
 			this.parent_status_msg.ForeColor = this.status_msg.ForeColor;
