@@ -10,7 +10,7 @@ public class Custom_Label : Label
     /// </summary>
     public Custom_Label(string text, Panel parent_panel, int location_x, int location_y) : base()
     {
-        bool val_false = false;
+        bool init_ok = false;
         try
         {
             if (parent_panel != null)
@@ -20,11 +20,11 @@ public class Custom_Label : Label
             Standard_Init(text, DockStyle.None, ContentAlignment.MiddleLeft);
             var loc = new Point(location_x, location_y);
             Location = loc;
-            val_false = true;
+            init_ok = true;
         }
         finally
         {
-            if (!val_false)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }
@@ -33,7 +33,7 @@ public class Custom_Label : Label
 
     public Custom_Label(string text, TableLayoutPanel parent_tlp, int tlp_row, int tlp_col, int tlp_row_span, int tlp_col_span, ContentAlignment text_alignment) : base()
     {
-        bool val_false = false;
+        bool init_ok = false;
         try
         {
             if (parent_tlp != null)
@@ -43,11 +43,11 @@ public class Custom_Label : Label
                 parent_tlp.SetColumnSpan(this, tlp_col_span);
             }
             Standard_Init(text, DockStyle.Fill, text_alignment);
-            val_false = true;
+            init_ok = true;
         }
         finally
         {
-            if (!val_false)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }
@@ -56,18 +56,18 @@ public class Custom_Label : Label
 
     public Custom_Label(string text, Point location, Size size, ContentAlignment text_alignment) : base()
     {
-        bool val_false = false;
+        bool init_ok = false;
         try
         {
             Standard_Init(text, DockStyle.None, text_alignment);
             Location = location;
             AutoSize = false;
             Size = size;
-            val_false = true;
+            init_ok = true;
         }
         finally
         {
-            if (!val_false)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }
