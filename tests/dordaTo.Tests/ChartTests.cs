@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
@@ -68,6 +69,9 @@ public class ChartTests
         {
             cfg.WriteKeyBool("cfg_ave_enable_checkbox", true);
             cfg.WriteKeyStr("cfg_ave_samples_textbox", "1");    // averages the newest 2 points
+            cfg.WriteKeyStr("cfg_y_scale_type0", "Auto");       // the Y axis follows the newest 4 points +/- 5
+            cfg.WriteKeyStr("cfg_y_scale_min_0", "5");
+            cfg.WriteKeyStr("cfg_y_scale_samples0", "4");
             cfg.SaveToFile();
         }
 
@@ -85,6 +89,9 @@ public class ChartTests
             chart.ChartAreas[0].AxisX.Maximum = 2;
             cf.Series_Scroller_Add_YValue("raw", 7);
             Assert.Equal(new[] { 7.0, 6 }, chart.Series["raw"].Points.Select(p => p.YValues[0]));
+
+            // A value past ten million rescales the Y axis without hanging
+            Assert.True(Task.Run(() => cf.Series_Scroller_Add_YValue("raw", 3e7f)).Wait(10000));
         }
     }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 
 // The small shared rules: config booleans, zip integrity before an upload, file lists and deletes.
 public class SharedTests
@@ -19,6 +21,28 @@ public class SharedTests
                 Assert.True(cfg_file.ReadKeyBool("missing", true));
                 Assert.False(cfg_file.ReadKeyBool("missing_too", false));
             }
+        }
+        finally { File.Delete(cfg); }
+    }
+
+    [Fact]
+    public void ConfigFile_BusyWhenOpened_IsNotOverwritten()
+    {
+        const string name = "SharedTests_Busy";
+        string cfg = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Priledor\dordaTo\", @"Config\") + name + ".cfg";
+        Directory.CreateDirectory(Path.GetDirectoryName(cfg));
+        File.WriteAllText(cfg, "saved=True\r\n");
+        try
+        {
+            ConfigFile cfg_file;
+            using (var ok_timer = new Timer { Interval = 100 })     // closes the "Unable to OPEN" message
+            {
+                ok_timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
+                ok_timer.Start();
+                using (new FileStream(cfg, FileMode.Open, FileAccess.Read, FileShare.None)) { cfg_file = new ConfigFile(name); }
+            }
+            cfg_file.Dispose();
+            Assert.Equal("saved=True", File.ReadAllText(cfg).Trim());
         }
         finally { File.Delete(cfg); }
     }
