@@ -98,6 +98,7 @@ public class MonitorPortTests : IDisposable
         OnUiThread(() =>
         {
             MemTransferForm form = Open(1202, false);
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");    // "4.1" is still 4.1
             Choose(form, "OS v4_1.hex");
             Assert.Equal("O.S. : S/W O.S. V4.1 ABC 11", Ctrl<Label>(form, "version_string_label").Text);
             int refusals = Log_Count(form, "O.S. File version incorrect. Should be v4.2 or greater");
