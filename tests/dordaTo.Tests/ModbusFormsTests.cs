@@ -260,6 +260,15 @@ public class ModbusFormsTests : IClassFixture<ModbusFormsTests.Device>
 
     // ---- IMM_ModuleData and the module sort ----------------------------------------------------------
 
+    [Fact]
+    public void ModuleNames_WithoutModuleTxt_AreUnknown()
+    {
+        string txt = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SLP Tool Chain", "module.txt");
+        File.Move(txt, txt + ".away");
+        try { using (var imac_utils = new ImacUtils()) Assert.Equal("Unknown", imac_utils.ModuleTxt_GetRollCallName(1)); }
+        finally { File.Move(txt + ".away", txt); }
+    }
+
     static IMM_ModuleData Module(int addr, int sn, int type_num)
     {
         var ctrl = new IMM_Rc_Rdsn_Wrsn_Ctrl { addr = addr, sn = sn, type_num = type_num };
