@@ -123,9 +123,11 @@ public class SuperAdminTests
 
             Ui_Run(() =>
             {
+                Custom_BackgroundWorker worker;
                 using (var global_struct = new GlobalStruct { dordato_version = "v6.40" })
                 using (var form = new UpdatesManagerForm(global_struct))
                 {
+                    worker = form.main_thread;
                     form.Show();
                     var status = Field<Label>(form, "status_label");
                     var action = Field<Button>(form, "action_button");
@@ -140,6 +142,7 @@ public class SuperAdminTests
                     action.PerformClick();
                     Ui_Wait(() => status.Text.Contains("downloaded") && action.Enabled, 20000);
                 }
+                Ui_Wait(() => !worker.IsBusy, 10000);                   // closed: its worker ends
             });
             using (var archive = Ionic.Zip.ZipFile.Read(zip))
             using (var version = new MemoryStream())
@@ -160,6 +163,7 @@ public class SuperAdminTests
     {
         Ui_Run(() =>
         {
+            Custom_BackgroundWorker test_worker;
             using (var global_struct = new GlobalStruct { tool_name_full = "SuperAdminTests" })
             using (var form = new SuperAdminUtilsForm(global_struct))
             {
@@ -175,7 +179,9 @@ public class SuperAdminTests
                 var status = Field<Label>(form, "status_label");
                 Ui_Wait(() => status.Text == "Unit Tests Passed" || status.Text == "Unit Tests Failed", 10000);
                 Assert.Equal("Unit Tests Passed", status.Text);
+                test_worker = Field<Custom_BackgroundWorker>(Field<Form>(form, "test_form"), "main_thread");
             }
+            Ui_Wait(() => !test_worker.IsBusy, 10000);                  // closed: the test form's worker ends
         });
     }
 }
