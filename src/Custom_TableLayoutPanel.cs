@@ -56,22 +56,20 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
         Dock = DockStyle.Fill;
         Padding = (Margin = new Padding(0));
         RowCount = rows;
-        int num = rows;
-        int num0 = 0;
-        while (num0 < num)
+        int added = 0;
+        while (added < rows)
         {
             // Every row and column starts at 30 pixels absolute, so 4 rows by 3 columns measure 90
             // by 120 in Custom_Size_GetOverall.
             RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            num0 = checked(num0 + 1);
+            added = checked(added + 1);
         }
         ColumnCount = cols;
-        num = cols;
-        num0 = 0;
-        while (num0 < num)
+        added = 0;
+        while (added < cols)
         {
             ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 30f));
-            num0 = checked(num0 + 1);
+            added = checked(added + 1);
         }
     }
 
@@ -91,15 +89,13 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
         Custom_Tlp_Size_Item Custom_Tlp_Size_Item;
 
         i = 0;
-        int num2 = i;
-        int num = checked(size_list.Length - 1);
-        while (num2 <= num)
+        int last = checked(size_list.Length - 1);
+        while (i <= last)
         {
             Custom_Tlp_Size_Item = size_list[i];
             base.RowStyles[Custom_Tlp_Size_Item.row_idx].SizeType = Custom_Tlp_Size_Item.size_type;
             base.RowStyles[Custom_Tlp_Size_Item.row_idx].Height = (float)Custom_Tlp_Size_Item.size;
             i = checked(i + 1);
-            num2 = num2 = i;
         }
     }
 
@@ -109,15 +105,13 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
         Custom_Tlp_Size_Item Custom_Tlp_Size_Item;
 
         i = 0;
-        int num2 = i;
-        int num = checked(size_list.Length - 1);
-        while (num2 <= num)
+        int last = checked(size_list.Length - 1);
+        while (i <= last)
         {
             Custom_Tlp_Size_Item = size_list[i];
             base.ColumnStyles[Custom_Tlp_Size_Item.row_idx].SizeType = Custom_Tlp_Size_Item.size_type;
             base.ColumnStyles[Custom_Tlp_Size_Item.row_idx].Width = (float)Custom_Tlp_Size_Item.size;
             i = checked(i + 1);
-            num2 = num2 = i;
         }
     }
 

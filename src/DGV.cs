@@ -48,9 +48,8 @@ public partial class DGV : IDisposable
     {
         int i;
         i = 0;
-        int num = i;
         int length = headings.Length;
-        while (num < length)
+        while (i < length)
         {
             string text = headings[i];
             dgv.Columns.AddRange(new DataGridViewColumn[] { new DataGridViewTextBoxColumn() });
@@ -63,7 +62,6 @@ public partial class DGV : IDisposable
             // Header clicks do not sort these columns; ordering goes through Sort.
             dgv.Columns[dgv.Columns.Count - 1].SortMode = DataGridViewColumnSortMode.Programmatic;
             i = checked(i + 1);
-            num = i;
         }
         GC.KeepAlive(this);
     }
@@ -128,14 +126,12 @@ public partial class DGV : IDisposable
         Object[] value = new Object[qty - 1 + 1];
 
         j = 0;
-        int num3 = j;
-        int num2 = qty - 1;
-        while (num3 <= num2)
+        int last = qty - 1;
+        while (j <= last)
         {
             value[j] = integer;
             integer = integer_increment + integer;
             j = checked(j + 1);
-            num3 = j;
         }
         this.Cell_Set_MultipleRows(dgv, value, start_row, col);
     }
@@ -149,13 +145,11 @@ public partial class DGV : IDisposable
         Object[] values = new Object[qty - 1 + 1];
 
         j = 0;
-        int num3 = j;
-        int num2 = (qty - 1);
-        while (num3 <= num2)
+        int last = (qty - 1);
+        while (j <= last)
         {
             values[j] = value;
             j = checked(j + 1);
-            num3 = j;
         }
         this.Cell_Set_MultipleRows(dgv, values, start_row, col);
     }
@@ -224,13 +218,11 @@ public partial class DGV : IDisposable
         if (start_row >= dgv.RowCount) { GC.KeepAlive(this); return null; }
 
         i = 0;
-        int num2 = i;
-        int num = checked(dgv.RowCount - 1 - start_row);
-        while (num2 <= num)
+        int last = checked(dgv.RowCount - 1 - start_row);
+        while (i <= last)
         {
             list.Add(dgv.Rows[checked(i + start_row)].Cells[col].Value);
             i = checked(i + 1);
-            num2 = num2 = i;
         }
         GC.KeepAlive(this);
         return list;
@@ -483,13 +475,11 @@ public partial class DGV : IDisposable
         int height = dgv.ColumnHeadersHeight;
 
         i = 0;
-        int num2 = i;
-        int num = checked(dgv.RowCount - 1);
-        while (num2 <= num)
+        int last = checked(dgv.RowCount - 1);
+        while (i <= last)
         {
             height = checked(dgv.Rows[i].Height + height);
             i = checked(i + 1);
-            num2 = num2 = i;
         }
         GC.KeepAlive(this);
         return height;
