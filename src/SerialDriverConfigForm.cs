@@ -485,9 +485,9 @@ public partial class SerialDriverConfigForm : IDisposable
     Dispose()
     ***********************************************************************************************/
 
-    protected virtual void Dispose(bool A_0)
+    protected virtual void Dispose(bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             // Stop background thread
             main_thread.Custom_AbortRequest();

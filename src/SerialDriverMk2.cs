@@ -236,9 +236,9 @@ public partial class SerialDriverMk2 : IDisposable
     /**********************************************************************************************
     Dispose
     ***********************************************************************************************/
-    protected virtual void Dispose(bool A_0)
+    protected virtual void Dispose(bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             bool force_dispose = true;
             // The handler is detached before closing, so no error event arrives while the port is

@@ -587,8 +587,8 @@ namespace dordaTo {
         /// saving settings or disposing helpers throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0) {
-            if(A_0) {
+        protected override void Dispose(bool disposing) {
+            if(disposing) {
                 try {
                     this.lp();
                 }

@@ -11,9 +11,9 @@ namespace dordaTo
 	{
 		// Form overrides dispose to clean up the component list.
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
