@@ -434,8 +434,7 @@ public class ISUPS_V1 : IDisposable
     public string Basic_Port_Info()
     {
         string text = ", Modbus RTU (slave address 1)";
-        string text1 = modbus_master_port.Basic_Port_Info() + text;
-        return text1;
+        return modbus_master_port.Basic_Port_Info() + text;
     }
 
 

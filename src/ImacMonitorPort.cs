@@ -799,8 +799,7 @@ public class ImacMonitorPort : IDisposable
 		}
 		catch (UnauthorizedAccessException ex)
 		{
-			string text2 = "Unexpected error closing port";
-			MessageBox.Show(ex.Message, text2, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(ex.Message, "Unexpected error closing port", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 		if (Thread1 != null)
 		{

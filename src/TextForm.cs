@@ -151,11 +151,11 @@ internal class TextForm : IDisposable
 		{
 			do
 			{
-				string text2 = _text_lines[num];
-				text += text2;
+				string line = _text_lines[num];
+				text += line;
 				// A line gets CRLF only if it lacks one. For example, {"a", "b\r\n"} gives
 				// "a\r\nb\r\n".
-				if (!text2.EndsWith("\r\n"))
+				if (!line.EndsWith("\r\n"))
 				{
 					text += "\r\n";
 				}

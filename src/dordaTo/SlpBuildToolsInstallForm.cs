@@ -72,9 +72,8 @@ namespace dordaTo {
         /// UpdateLabels address them by fixed index 0 to 5, so the row order here must not change.
         /// </summary>
         private void Constructor(GlobalStruct global_struct) {
-            string text1;
-            this.tool_name_full = text1 = global_struct.tool_name_full;
-            this.Text = text1;
+            this.tool_name_full = global_struct.tool_name_full;
+            this.Text = this.tool_name_full;
             this.cfg_file = new ConfigFile(this.tool_name_full);
             this.Config_Load();
             this.status_log = new StatusLog(this.tool_name_full, 100);
