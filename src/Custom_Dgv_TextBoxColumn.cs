@@ -11,21 +11,21 @@ public class Custom_Dgv_TextBoxColumn : DataGridViewTextBoxColumn
     private DataGridView parent_dgv;
     public Custom_Dgv_TextBoxColumn(DataGridView _parent_dgv, string hdr_text, string name)
     {
-        // flag turns true only after Standard_Init returns; if it throws, for example on a null
+        // init_ok turns true only after Standard_Init returns; if it throws, for example on a null
         // grid, the finally block disposes the half-built column before the exception leaves the
         // constructor.
-        bool flag = false;
+        bool init_ok = false;
         try
         {
             parent_dgv = _parent_dgv;
             // In Fill mode the grid sizes the column from its spare space, so the 0 width passed
             // here does not fix the column's size.
             Standard_Init(hdr_text, name, DataGridViewAutoSizeColumnMode.Fill, 0);
-            flag = true;
+            init_ok = true;
         }
         finally
         {
-            if (!flag)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }
@@ -37,16 +37,16 @@ public class Custom_Dgv_TextBoxColumn : DataGridViewTextBoxColumn
     /// </summary>
     public Custom_Dgv_TextBoxColumn(DataGridView _parent_dgv, string hdr_text, string name, int width)
     {
-        bool flag = false;
+        bool init_ok = false;
         try
         {
             parent_dgv = _parent_dgv;
             Standard_Init(hdr_text, name, DataGridViewAutoSizeColumnMode.NotSet, width);
-            flag = true;
+            init_ok = true;
         }
         finally
         {
-            if (!flag)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }

@@ -8,7 +8,7 @@ public class Custom_Panel : Panel
     /// </summary>
     public Custom_Panel(TableLayoutPanel parent_tlp, int tlp_row, int tlp_col, int tlp_row_span, int tlp_col_span) : base()
     {
-        bool flag = false;
+        bool init_ok = false;
         try
         {
             if (parent_tlp != null)
@@ -18,11 +18,11 @@ public class Custom_Panel : Panel
                 parent_tlp.SetColumnSpan(this, tlp_col_span);
             }
             Standard_Init();
-            flag = true;
+            init_ok = true;
         }
         finally
         {
-            if (!flag)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }

@@ -28,16 +28,16 @@ public class Custom_TableLayoutPanel : TableLayoutPanel
     /// </summary>
     public Custom_TableLayoutPanel(Form parent_form, int rows, int cols) : base()
     {
-        bool flag = false;
+        bool init_ok = false;
         try
         {
             Standard_Init(rows, cols);
             parent_form.Controls.Add(this);
-            flag = true;
+            init_ok = true;
         }
         finally
         {
-            if (!flag)
+            if (!init_ok)
             {
                 base.Dispose(true);
             }

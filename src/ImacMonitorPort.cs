@@ -474,12 +474,12 @@ public class ImacMonitorPort : IDisposable
 			int offset = 0;
 			do
 			{
-				bool flag = true;
+				bool row_ok = true;
 				string text = Convert.ToString(array[block_idx]);
 				// Each row must carry its own address, 16 bytes above the previous row.
 				string header = "XRAM(" + string.Format("{0:X4}", offset + Convert.ToInt32(data_start_addr, 16)) + ")=";
-				flag = (text.StartsWith(header) ? flag : false);
-				flag = ((text.Length == 58) ? flag : false);
+				row_ok = (text.StartsWith(header) ? row_ok : false);
+				row_ok = ((text.Length == 58) ? row_ok : false);
 				int spaces = 0;
 				for (int i = 0; i < text.Length; i++)
 				{
@@ -490,14 +490,14 @@ public class ImacMonitorPort : IDisposable
 				}
 				if (spaces != 15)
 				{
-					flag = false;
+					row_ok = false;
 				}
 				// Rows are stripped even when they fail the check, so the array always ends up as
 				// 32 hex chars per row.
 				text = text.Substring(11);
 				text = text.Replace(" ", "");
 				data_blocks_1.SetValue(text, block_idx);
-				if (!flag)
+				if (!row_ok)
 				{
 					result = false;
 					status_log.Add("Error - Data verify error starting at address " + header);

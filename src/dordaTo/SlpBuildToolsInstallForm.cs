@@ -29,19 +29,19 @@ namespace dordaTo {
         private Container components;
 
         /// <summary>
-        /// If InitializeComponent or Constructor throws, flag stays false and the form is disposed
+        /// If InitializeComponent or Constructor throws, init_ok stays false and the form is disposed
         /// before the exception leaves the constructor.
         /// </summary>
         public SlpBuildToolsInstallForm(GlobalStruct global_struct) {
-            bool flag = false;
+            bool init_ok = false;
             try {
                 this.init_complete = false;
                 this.InitializeComponent();
                 this.Constructor(global_struct);
                 this.init_complete = true;
-                flag = true;
+                init_ok = true;
             } finally {
-                if (!flag) {
+                if (!init_ok) {
                     base.Dispose(true);
                 }
             }
@@ -120,7 +120,6 @@ namespace dordaTo {
         /// version lookup is done once per form.
         /// </summary>
         private void UpdateCurrentStatus() {
-            bool condition = true;
             int index1 = 0;
             if(0 < this.table.RowCount) {
                 do {
@@ -185,7 +184,7 @@ namespace dordaTo {
                 while(index3 < this.table.RowCount);
             }
             this.status_log.Add("Checking for C:\\imanager");
-            if(condition.Equals(File.Exists("C:\\imanager\\Slp_beta.exe"))) {
+            if(File.Exists("C:\\imanager\\Slp_beta.exe")) {
                 // The installed tool chain has to match the copy in "SLP Tool Chain" beside this
                 // executable byte for byte. File.ReadAllBytes throws if that copy is missing.
                 byte[] buffer1 = File.ReadAllBytes("C:\\imanager\\" + "Slp_beta.exe");
@@ -237,7 +236,7 @@ namespace dordaTo {
                 this.table.Rows[2].Cells[2].Value = "Pass - Found the latest version of module.txt at C:\\imanager";
             }
             this.status_log.Add("Checking for Syntax highlighting File in Textpad system directory - textpad_imac_slp_syntax.syn...");
-            if((string)null != this.textpad_config_path && condition.Equals(File.Exists(this.textpad_config_path + "textpad_imac_slp_syntax.syn"))) {
+            if(null != this.textpad_config_path && File.Exists(this.textpad_config_path + "textpad_imac_slp_syntax.syn")) {
                 this.table.Rows[3].Cells[1].Value = true;
                 this.table.Rows[3].Cells[2].Value = "Pass - Found File for Syntax highlighting installed in Textpad";
                 StatusLog statusLog = this.status_log;
@@ -266,9 +265,8 @@ namespace dordaTo {
         }
 
         private void UpdateLabels() {
-            bool condition = true;
             int index = 0;
-            bool flag = false;
+            bool any_missing = false;
             if(!this.init_complete)
                 return;
             // A checkbox click raises the dirty event before the value is committed. EndEdit
@@ -277,13 +275,13 @@ namespace dordaTo {
             }
             if(0 < this.table.RowCount) {
                 do {
-                    // flag becomes true if any row is unchecked and never resets. A single missing
+                    // any_missing becomes true if any row is unchecked and never resets. A single missing
                     // item shows the fix button.
-                    flag = (bool)this.table.Rows[index].Cells[1].Value ? flag : true;
+                    any_missing = (bool)this.table.Rows[index].Cells[1].Value ? any_missing : true;
                     ++index;
                 } while(index < this.table.RowCount);
             }
-            if(flag == condition) {
+            if(any_missing) {
                 this.go_button.Visible = true;
                 this.go_button.Text = "Fix missing / incorrect items";
                 this.status_label.ForeColor = Color.Red;
