@@ -133,12 +133,9 @@ internal class TextForm : IDisposable
 
 	private void Form_Closing(object sender, FormClosingEventArgs e)
 	{
-		// Closing only hides the form, except at application exit or shutdown. It is released in
-		// dispose, so Gui_Show can show it again.
-		if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
-		{
-			return;
-		}
+		// A close by the user only hides the form. It is released in dispose, so Gui_Show can show
+		// it again.
+		if (e.CloseReason != CloseReason.UserClosing) return;
 		e.Cancel = true;
 		form.Hide();
 	}
