@@ -99,7 +99,8 @@ namespace dordaTo
             GUI_UpdateBasedOnMode();
 
             tmp_list = new System.Collections.ArrayList();
-            graph_data = new System.Collections.ArrayList();
+            // The serial worker adds to the queue while the UI thread's progress handler takes from it
+            graph_data = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList());
 
 
 
@@ -662,6 +663,7 @@ namespace dordaTo
         {
             Olcs_Graph_Data rr;
             float millimeters;
+            int trip_graph_y;
             if (graph_data.Count != 0)
             {
                 rr = (Olcs_Graph_Data)graph_data[0]; // Get First item
@@ -698,15 +700,17 @@ namespace dordaTo
                 }
 
                 graph1.Series["tripped"].Points.RemoveAt(graph1.Series["tripped"].Points.Count - 1);
+                // An empty base box, cleared while the session runs, draws the base at 0, as Leave sets it
+                Int32.TryParse(trip_graph_y_textBox.Text, out trip_graph_y);
                 // A tripped sample is drawn 200 above the base. With the base clamped to 1800, the
                 // tripped line reaches 2000, the Y axis maximum.
                 if (rr.trip_status == true)
                 {
-                    graph1.Series["tripped"].Points.InsertY(0, Convert.ToInt32(trip_graph_y_textBox.Text) + 200); // Add to start (right)
+                    graph1.Series["tripped"].Points.InsertY(0, trip_graph_y + 200); // Add to start (right)
                 }
                 else
                 {
-                    graph1.Series["tripped"].Points.InsertY(0, Convert.ToInt32(trip_graph_y_textBox.Text)); // Add to start (right)
+                    graph1.Series["tripped"].Points.InsertY(0, trip_graph_y); // Add to start (right)
                 }
 
 

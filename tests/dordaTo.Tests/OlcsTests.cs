@@ -144,6 +144,9 @@ public class OlcsTests
 
                 var chart = Field<Chart>(form, "graph1");
                 Ui_Wait(() => chart.Titles["X Axis Title"].Text.EndsWith("of 3 (File will loop until you click Stop)") && Newest(form, "input", 7).All(y => y != 0), 10000);
+                // The trip graph base box cleared while the file plays: the base is drawn at 0 (200 when tripped)
+                Field<RichTextBox>(form, "trip_graph_y_textBox").Text = "";
+                Ui_Wait(() => Newest(form, "tripped", 1)[0] <= 200, 5000);
                 Stop(form);
 
                 double[] input = Newest(form, "input", 6);
