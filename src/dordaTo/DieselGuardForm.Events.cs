@@ -100,7 +100,9 @@ namespace dordaTo
 
         private void factory_pw_mkb_TextChanged(object sender, EventArgs e)
         {
-            const string factory_pw = "csmwshop";  
+            // The factory password is the program's setting (factory_pw in dordaTo.exe.config), so it can
+            // be changed without a new build; with no setting nothing unlocks.
+            string factory_pw = System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(DieselGuardForm).Assembly.Location).AppSettings.Settings["factory_pw"]?.Value;
 
             // Exact, case-sensitive match on every keystroke. The factory sections are only ever
             // made visible here and nothing in this handler hides them again. The compare runs once

@@ -155,8 +155,19 @@ public class DieselGuardTests
         {
             dg.Find_Unlock_Read();
             Assert.False(dg.Ctl("fac_general_gpb").Visible);
+            // The password is the program's setting: changed in dordaTo.exe.config, the shipped one unlocks nothing
+            string config = typeof(DieselGuardForm).Assembly.Location + ".config", shipped = File.ReadAllText(config);
+            File.WriteAllText(config, shipped.Replace("\"csmwshop\"", "\"shopflor\""));
+            try
+            {
+                dg.Ctl("factory_pw_mkb").Text = "csmwshop";
+                Ui_Pump(() => dg.Ctl("fac_general_gpb").Visible, 1000);
+                Assert.False(dg.Ctl("fac_general_gpb").Visible);
+            }
+            finally { File.WriteAllText(config, shipped); }
             // Mono's MaskedTextBox hands TextChanged its mask characters while the text goes in:
             // the form compares once the text has landed
+            dg.Ctl("factory_pw_mkb").Text = "";
             dg.Ctl("factory_pw_mkb").Text = "csmwshop";
             Ui_Pump(() => dg.Ctl("fac_general_gpb").Visible, 2000);
             Assert.True(dg.Ctl("fac_general_gpb").Visible && dg.Ctl("fac_cal_gpb").Visible);
